@@ -1,0 +1,22 @@
+namespace ObroTor
+{
+	/// <summary>
+	/// Values are implicit by position. NONE is 3, not 0, so default(COMMAND_SERVER) is
+	/// DISCONNECT_FROM_SERVER.
+	/// </summary>
+	public enum COMMAND_SERVER
+	{
+		DISCONNECT_FROM_SERVER,
+		LOGIN_ERROR,
+		OTHER_PLAYER_LOGIN,
+		NONE,
+		REGISTER_ERROR,
+		KICK_PLAYER_FOR_NOT_ENOUGH_MONEY,
+		NOT_ENOUGHT_CONDITION_JOIN_GAME,
+		BLOCK_USER,
+		KICK_PLAYER,
+		SHOW_MARK,
+		CLOSE_POPUP,
+		DISCONNECT_FROM_CLIENT
+	}
+}

@@ -1,0 +1,78 @@
+namespace ObroTor
+{
+	using ObroTor;
+	/// <summary>
+	/// Pooled snare effect placed at a world position that plays the animation for its gun id.
+	/// </summary>
+	public class SnareUI : UnityEngine.MonoBehaviour
+	{
+		private UnityEngine.Animator animator;
+		public void Init(UnityEngine.Vector3 pos, int snareId)
+		{
+			base.transform.localScale = UnityEngine.Vector3.one;
+			base.GetComponent<UnityEngine.RectTransform>().position = pos;
+			this.PlayAnimation(snareId);
+		}
+		/// <summary>
+		/// The Animator is cached on first use and cleared in DestroySnare, so a reused pooled
+		/// object fetches it again. An id outside the listed cases plays nothing.
+		/// </summary>
+		private void PlayAnimation(int a)
+		{
+			if (this.animator == null)
+			{
+				this.animator = base.GetComponent<UnityEngine.Animator>();
+			}
+			if (a == CONFIG.GUN_ID_1)
+			{
+				this.animator.Play(am.uo(611303899));
+				return;
+			}
+			if (a == 2)
+			{
+				this.animator.Play(am.uo(611303876));
+				return;
+			}
+			if (a == 3)
+			{
+				this.animator.Play(am.uo(611303984));
+				return;
+			}
+			if (a == 4)
+			{
+				this.animator.Play(am.uo(611303964));
+				return;
+			}
+			if (a == 5)
+			{
+				this.animator.Play(am.uo(611303944));
+				return;
+			}
+			if (a == 6)
+			{
+				this.animator.Play(am.uo(611304052));
+				return;
+			}
+			if (a == 7)
+			{
+				this.animator.Play(am.uo(611304032));
+				return;
+			}
+			if (a == 8)
+			{
+				this.animator.Play(am.uo(611304012));
+				return;
+			}
+			if (a == 9)
+			{
+				this.animator.Play(am.uo(611304120));
+			}
+		}
+		public void DestroySnare()
+		{
+			// Clear the cached animator before returning the object to the pool.
+			this.animator = null;
+			ObjectPoolManager.Inst.RemoveEffect(base.gameObject);
+		}
+	}
+}

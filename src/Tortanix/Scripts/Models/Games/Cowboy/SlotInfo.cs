@@ -1,0 +1,5 @@
+using UnityEngine;
+
+namespace Tortanix.Scripts.Models.Games.Cowboy
+{
+}

@@ -1,0 +1,24 @@
+namespace Tortanix.Scripts.Models.Games.ThreeCard
+{
+    using System;
+    using System.Collections.Generic;
+
+    public class ThreeCardGameHistory : IComparable<ThreeCardGameHistory>
+    {
+        /// <summary>
+        /// Sorting relies solely on this value; Value plays no part in ordering.
+        /// </summary>
+        public long Key { get; set; }
+
+        public List<ThreeCardResult> Value { get; set; }
+
+        /// <summary>
+        /// Orders histories by Key ascending; a null argument throws because a.Key is read without
+        /// a check.
+        /// </summary>
+        public int CompareTo(ThreeCardGameHistory a)
+        {
+            return this.Key.CompareTo(a.Key);
+        }
+    }
+}
