@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Engines;
+using Org.BouncyCastle.Crypto.Modes;
 using Org.BouncyCastle.Crypto.Paddings;
 using Org.BouncyCastle.Crypto.Parameters;
 using UnityEngine;
@@ -78,8 +79,8 @@ public class BCEngineAes
         try
         {
             this.cipher = this.padding != null
-                    ? new PaddedBufferedBlockCipher(this.engine, this.padding)
-                    : new PaddedBufferedBlockCipher(this.engine);
+                    ? new PaddedBufferedBlockCipher(new EcbBlockCipher(this.engine), this.padding)
+                    : new PaddedBufferedBlockCipher(new EcbBlockCipher(this.engine));
 
             var keyBytes = this.encoding.GetBytes(secretKey);
             this.cipher.Init(process, new KeyParameter(keyBytes));

@@ -1,5 +1,13 @@
+using System;
 using UnityEngine;
 
+/// <summary>
+/// Description: 
+/// Thread-safe, can be derived, can be inherited from partial class.
+/// Does not support inheritance of inheritance 
+/// (might not be usefull anyway because the instance is static and would no longer be limited to a single instance)
+/// </summary>
+/// <typeparam name="T"></typeparam>
 public class BDontDestroySingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
     #region BDontDestroySingleton
@@ -9,6 +17,10 @@ public class BDontDestroySingleton<T> : MonoBehaviour where T : MonoBehaviour
     /// </summary>
     private static T instance = null;
 
+    public Action LoadedAction;
+
+    private static readonly object Padlock = new object();
+
     /// <summary>
     /// Gets the instance of the Singleton.
     /// </summary>
@@ -16,7 +28,18 @@ public class BDontDestroySingleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         get
         {
-            return instance;
+            lock (Padlock)
+            {
+                if (instance == null)
+                {
+                    instance = FindObjectOfType<T>();
+                    if (instance != null)
+                    {
+                        DontDestroyOnLoad(instance.gameObject);
+                    }
+                }
+                return instance;
+            }
         }
     }
 
@@ -38,14 +61,18 @@ public class BDontDestroySingleton<T> : MonoBehaviour where T : MonoBehaviour
     {
         // The first instance wins and survives scene loads. Later copies are destroyed
         // immediately, so Instance keeps pointing at the original. Instance is null until the
-        // first Awake.
+        // first Awake, unless Instance found the object in the scene before then.
         if (instance == null)
         {
             instance = GetComponent<T>();
             DontDestroyOnLoad(this.gameObject);
         }
-        else
+        else if (this != instance)
         {
+            if (LoadedAction != null)
+            {
+                LoadedAction();
+            }
             DestroyImmediate(this.gameObject);
         }
     }

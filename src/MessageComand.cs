@@ -30,8 +30,8 @@ public class MessageComand : MonoBehaviour
 
 	private void FindParts()
 	{
-		this.ms = base.transform.Find(am.uo(611270419)).gameObject.GetComponent<Text>();
-		this.btOk = base.transform.Find(am.uo(611270502)).gameObject.GetComponent<Button>();
+		this.ms = base.transform.Find(StringDecryptor.Decrypt(611270419)).gameObject.GetComponent<Text>();
+		this.btOk = base.transform.Find(StringDecryptor.Decrypt(611270502)).gameObject.GetComponent<Button>();
 	}
 
 	public void Show(string _msg, Action _clickCB = null)

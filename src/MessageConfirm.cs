@@ -26,9 +26,9 @@ public class MessageConfirm : MonoBehaviour
 
 	private void FindParts()
 	{
-		this.ms = base.transform.Find(am.uo(611270586)).gameObject.GetComponent<Text>();
-		this.btYes = base.transform.Find(am.uo(611270537)).gameObject.GetComponent<Button>();
-		this.btNo = base.transform.Find(am.uo(611270621)).gameObject.GetComponent<Button>();
+		this.ms = base.transform.Find(StringDecryptor.Decrypt(611270586)).gameObject.GetComponent<Text>();
+		this.btYes = base.transform.Find(StringDecryptor.Decrypt(611270537)).gameObject.GetComponent<Button>();
+		this.btNo = base.transform.Find(StringDecryptor.Decrypt(611270621)).gameObject.GetComponent<Button>();
 	}
 
 	public void Show(string _msg, string yesTitle = null, string noTitle = null, Action _yesCB = null, Action _noCB = null)

@@ -13,7 +13,7 @@ public class NotifyEntry : MonoBehaviour
 	private void Start()
 	{
 		this.IsSet = false;
-		base.InvokeRepeating(am.uo(611269158), 0f, 2f);
+		base.InvokeRepeating(StringDecryptor.Decrypt(611269158), 0f, 2f);
 	}
 
 	private void CheckPosition()

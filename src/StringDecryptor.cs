@@ -426,6 +426,11 @@ internal static class StringDecryptor
 				pair = (-811845053 ^ seed) - seed2;
 				resourceName.Append((char)pair).Append((char)(pair >> 16));
 				Stream resourceStream = executingAssembly.GetManifestResourceStream(resourceName.ToString());
+				// The build embeds no string resource: the id marker stands in for the text.
+				if (resourceStream == null)
+				{
+					return "/*" + id + "*/";
+				}
 				int depth = 2;
 				StackTrace stackTrace = new StackTrace();
 				int frameIndex = depth;

@@ -50,7 +50,7 @@ namespace ObroTor
 					{
 						if (aa.sj().lnf())
 						{
-							Singleton<UIManager>.Instance.PopupPanel.ShowCountDownPopup(MyLocalization.GetText(am.uo(611260665)), 10, new UnityEngine.Events.UnityAction(this.LeaveRoom), null);
+							Singleton<UIManager>.Instance.PopupPanel.ShowCountDownPopup(MyLocalization.GetText(StringDecryptor.Decrypt(611260665)), 10, new UnityEngine.Events.UnityAction(this.LeaveRoom), null);
 						}
 						else
 						{

@@ -15,37 +15,37 @@ namespace ObroTor
             // no log.
             if (responseCode == RESPONSE_CODE.MST_SERVER_LOGIN)
             {
-                AppUtils.DebugLog(am.uo(611311503));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611311503));
                 TogetherLogicManager.Instance.TogetherHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_COMMANDING)
             {
-                AppUtils.DebugLog(am.uo(611311491));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611311491));
                 TogetherLogicManager.Instance.TogetherHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_JOINROOM)
             {
-                AppUtils.DebugLog(am.uo(611311573));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611311573));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_LEAVEROOM)
             {
-                AppUtils.DebugLog(am.uo(611309631));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309631));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_OTHERPLAYER_EXIT)
             {
-                AppUtils.DebugLog(am.uo(611309600));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309600));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_OTHERPLAYER_JOINBOARD)
             {
-                AppUtils.DebugLog(am.uo(611309572));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309572));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CREATE_FISH)
             {
-                AppUtils.DebugLog(am.uo(611309661));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309661));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_SHOOTING_INFO)
@@ -58,7 +58,7 @@ namespace ObroTor
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CHANGE_TYPE_GUN)
             {
-                AppUtils.DebugLog(am.uo(611309632));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309632));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_PING)
@@ -67,22 +67,22 @@ namespace ObroTor
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_UPDATE_INFO)
             {
-                AppUtils.DebugLog(am.uo(611309731));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309731));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CLEAR_FISH)
             {
-                AppUtils.DebugLog(am.uo(611309702));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309702));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_NOTIFICATION_MESSAGE)
             {
-                AppUtils.DebugLog(am.uo(611309802));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309802));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CONFIRM_MESSAGE)
             {
-                AppUtils.DebugLog(am.uo(611309760));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309760));
                 TogetherLogicManager.Instance.TogetherHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_NOT_FIND_FISH)
@@ -91,32 +91,32 @@ namespace ObroTor
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_TAKE_JACKPOT)
             {
-                AppUtils.DebugLog(am.uo(611309859));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309859));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_JOIN_NORMAL_GAME)
             {
-                AppUtils.DebugLog(am.uo(611309825));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309825));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_RESPONSE_EXCHANGE_GEM_TO_RIK)
             {
-                AppUtils.DebugLog(am.uo(611309923));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309923));
                 TogetherLogicManager.Instance.TogetherHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_RESPONSE_EXCHANGE_RIK_TO_GEM)
             {
-                AppUtils.DebugLog(am.uo(611310001));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310001));
                 TogetherLogicManager.Instance.TogetherHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_NOT_ENOUGHT_MONEY_TO_SHOOTING)
             {
-                AppUtils.DebugLog(am.uo(611309959));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611309959));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CLEAR_JACKPOT)
             {
-                AppUtils.DebugLog(am.uo(611310036));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310036));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CHAT_IN_ROOM)
@@ -125,42 +125,42 @@ namespace ObroTor
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_INVITE_JOIN_ROOM_REQUEST)
             {
-                AppUtils.DebugLog(am.uo(611310133));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310133));
                 OutGameLogicManager.Instance.OutGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CREATE_JACKPOT_FISH)
             {
-                AppUtils.DebugLog(am.uo(611310095));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310095));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_ELECTRIC_FISH_HEAD_SHOOT)
             {
-                AppUtils.DebugLog(am.uo(611310146));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310146));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_GIFT_ITEM)
             {
-                AppUtils.DebugLog(am.uo(611310218));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310218));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CHOOSE_TARGET_ITEM)
             {
-                AppUtils.DebugLog(am.uo(611310301));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310301));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_END_TURN_TARGET_ITEM)
             {
-                AppUtils.DebugLog(am.uo(611310383));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310383));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CREATE_DOUBLE_FISH)
             {
-                AppUtils.DebugLog(am.uo(611310459));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310459));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CLEAR_DOUBLE_FISH)
             {
-                AppUtils.DebugLog(am.uo(611310405));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310405));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_DOUBLE_FISH_HEAD_SHOOT)
@@ -169,17 +169,17 @@ namespace ObroTor
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_RESPONSE_DOUBLE_MONEY)
             {
-                AppUtils.DebugLog(am.uo(611310484));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310484));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_CAN_GAMBLING_DOUBLE_MONEY)
             {
-                AppUtils.DebugLog(am.uo(611310563));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611310563));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_RESPONSE_REWARD_DOUBLE_MONEY)
             {
-                AppUtils.DebugLog(am.uo(611304500));
+                AppUtils.DebugLog(StringDecryptor.Decrypt(611304500));
                 InGameLogicManager.Instance.InGameHandleResponse(response);
             }
         }

@@ -23,7 +23,7 @@ namespace ObroTor
         public void CreateReference()
         {
             tf = GetComponent<RectTransform>();
-            text = MiniDragonUtils.FindChildByName<Text>(gameObject, am.uo(611304458));
+            text = MiniDragonUtils.FindChildByName<Text>(gameObject, StringDecryptor.Decrypt(611304458));
             startPos = new Vector3(0, -470, 0);
             endPos = new Vector3(0, -320, 0);
             moveTime = 0.5f;

@@ -34,10 +34,10 @@ namespace ObroTor
             switch (i)
             {
                 case SCENE_TYPE.FIRST_SCENE:
-                    SceneManager.LoadScene(am.uo(611304561));
+                    SceneManager.LoadScene(StringDecryptor.Decrypt(611304561));
                     break;
                 case SCENE_TYPE.GAME_SCENE:
-                    SceneManager.LoadScene(am.uo(611304545));
+                    SceneManager.LoadScene(StringDecryptor.Decrypt(611304545));
                     break;
                 default:
                     break;

@@ -61,7 +61,7 @@ namespace ObroTor
             // The loading scene is shown half a second after the login screen is requested.
             yield return new WaitForSeconds(0.5f);
 
-		    BDontDestroySingleton<PopupManager>.Instance.ShowLoadingScene(am.uo(611273958));
+		    BDontDestroySingleton<PopupManager>.Instance.ShowLoadingScene(StringDecryptor.Decrypt(611273958));
 		    
         }
 

@@ -27,26 +27,26 @@ namespace ObroTor
 		/// </summary>
 		private void FindReferences()
 		{
-			this.soundOnButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611305009));
+			this.soundOnButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611305009));
 			this.soundOnButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnToggleSound));
-			this.soundOffButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611304980));
+			this.soundOffButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611304980));
 			this.soundOffButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnToggleSound));
-			this.musicOnButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611305082));
+			this.musicOnButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611305082));
 			this.musicOnButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnToggleMusic));
-			this.musicOffButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611305049));
+			this.musicOffButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611305049));
 			this.musicOffButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnToggleMusic));
-			this.closeButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611286426));
+			this.closeButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611286426));
 			this.closeButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.Hide));
-			this.soundIcon = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611305151));
-			this.musicIcon = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611305128));
-			this.soundOnImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611305109));
-			this.soundOffImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611305208));
-			this.musicOnImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611305182));
-			this.musicOffImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611305277));
-			this.soundOnSprite = PrefabManager.LoadPopupSprite(am.uo(611305251));
-			this.soundOffSprite = PrefabManager.LoadPopupSprite(am.uo(611305341));
-			this.musicOnSprite = PrefabManager.LoadPopupSprite(am.uo(611305310));
-			this.musicOffSprite = PrefabManager.LoadPopupSprite(am.uo(611305400));
+			this.soundIcon = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611305151));
+			this.musicIcon = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611305128));
+			this.soundOnImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611305109));
+			this.soundOffImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611305208));
+			this.musicOnImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611305182));
+			this.musicOffImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611305277));
+			this.soundOnSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611305251));
+			this.soundOffSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611305341));
+			this.musicOnSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611305310));
+			this.musicOffSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611305400));
 		}
 		public void Start()
 		{

@@ -35,28 +35,28 @@ namespace ObroTor
 		private long amount;
 		public void CreateReference()
 		{
-			this.closeButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611286426));
+			this.closeButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611286426));
 			this.closeButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClose));
-			this.confirmButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611305365));
+			this.confirmButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611305365));
 			this.confirmButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnConfirm));
-			this.changeRikTabButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611305348));
+			this.changeRikTabButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611305348));
 			this.changeRikTabButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowChangeRik));
 			this.changeRikTabImage = this.changeRikTabButton.GetComponent<UnityEngine.UI.Image>();
-			this.changeGemTabButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611305439));
+			this.changeGemTabButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611305439));
 			this.changeGemTabButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ShowChangeGem));
 			this.changeGemTabImage = this.changeGemTabButton.GetComponent<UnityEngine.UI.Image>();
-			this.ingameImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611303479));
-			this.clearButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611303451));
+			this.ingameImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611303479));
+			this.clearButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611303451));
 			this.clearButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ClearAmount));
-			this.refreshCaptchaButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, am.uo(611303431));
+			this.refreshCaptchaButton = MiniDragonUtils.FindChildByName<UnityEngine.UI.Button>(base.gameObject, StringDecryptor.Decrypt(611303431));
 			this.refreshCaptchaButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.RefreshCaptcha));
-			this.captchaImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.RawImage>(base.gameObject, am.uo(611271689));
-			this.noticeText = MiniDragonUtils.FindChildByName<UnityEngine.UI.Text>(base.gameObject, am.uo(611303532));
-			this.amountInput = MiniDragonUtils.FindChildByName<UnityEngine.UI.InputField>(base.gameObject, am.uo(611303509));
+			this.captchaImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.RawImage>(base.gameObject, StringDecryptor.Decrypt(611271689));
+			this.noticeText = MiniDragonUtils.FindChildByName<UnityEngine.UI.Text>(base.gameObject, StringDecryptor.Decrypt(611303532));
+			this.amountInput = MiniDragonUtils.FindChildByName<UnityEngine.UI.InputField>(base.gameObject, StringDecryptor.Decrypt(611303509));
 			this.amountInput.onValueChanged.AddListener(new UnityEngine.Events.UnityAction<string>(this.OnAmountChanged));
 			this.amountInput.onEndEdit.AddListener(new UnityEngine.Events.UnityAction<string>(this.OnAmountChanged));
-			this.captchaInput = MiniDragonUtils.FindChildByName<UnityEngine.UI.InputField>(base.gameObject, am.uo(611277757));
-			UnityEngine.Transform transform = base.transform.Find(am.uo(611303489));
+			this.captchaInput = MiniDragonUtils.FindChildByName<UnityEngine.UI.InputField>(base.gameObject, StringDecryptor.Decrypt(611277757));
+			UnityEngine.Transform transform = base.transform.Find(StringDecryptor.Decrypt(611303489));
 			// Buttons and texts are matched by index, so the value container must hold one Text
 			// per Button in the same order, and the config lists must be at least as long as the
 			// button array.
@@ -69,20 +69,20 @@ namespace ObroTor
 				int index = i;
 				this.valueButtons[index].onClick.AddListener(() => this.AddValue(index));
 			}
-			this.gemTabActiveSprite = PrefabManager.LoadPopupSprite(am.uo(611319613));
-			this.gemTabInactiveSprite = PrefabManager.LoadPopupSprite(am.uo(611319591));
-			this.rikTabActiveSprite = PrefabManager.LoadPopupSprite(am.uo(611319625));
-			this.rikTabInactiveSprite = PrefabManager.LoadPopupSprite(am.uo(611319731));
+			this.gemTabActiveSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611319613));
+			this.gemTabInactiveSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611319591));
+			this.rikTabActiveSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611319625));
+			this.rikTabInactiveSprite = PrefabManager.LoadPopupSprite(StringDecryptor.Decrypt(611319731));
 			// Preset amounts come from server config; index i of each list belongs to value button
 			// i.
 			this.rikToGemValues = Fishing2ApiConfig.Instance.gameData.ClientGameConfig.ListShopValueRiktoGem;
 			this.gemToRikValues = Fishing2ApiConfig.Instance.gameData.ClientGameConfig.ListShopValueGemtorik;
-			MyLocalization.GetLocalize(base.gameObject, am.uo(611303598), am.uo(611303675));
-			MyLocalization.GetLocalize(base.gameObject, am.uo(611303647), am.uo(611303675));
-			MyLocalization.GetLocalize(base.gameObject, am.uo(611303732), am.uo(611303714));
-			MyLocalization.GetLocalize(base.gameObject, am.uo(611303680), am.uo(611303776));
-			MiniDragonUtils.FindChildByName<UnityEngine.UI.Text>(base.gameObject, am.uo(611303751)).text = Singleton<GateGameTranslate>.Instance.GetTextTabCashOutInShop();
-			MiniDragonUtils.FindChildByName<UnityEngine.UI.Text>(base.gameObject, am.uo(611303827)).text = Singleton<GateGameTranslate>.Instance.GetTextChangeBalanceInShop();
+			MyLocalization.GetLocalize(base.gameObject, StringDecryptor.Decrypt(611303598), StringDecryptor.Decrypt(611303675));
+			MyLocalization.GetLocalize(base.gameObject, StringDecryptor.Decrypt(611303647), StringDecryptor.Decrypt(611303675));
+			MyLocalization.GetLocalize(base.gameObject, StringDecryptor.Decrypt(611303732), StringDecryptor.Decrypt(611303714));
+			MyLocalization.GetLocalize(base.gameObject, StringDecryptor.Decrypt(611303680), StringDecryptor.Decrypt(611303776));
+			MiniDragonUtils.FindChildByName<UnityEngine.UI.Text>(base.gameObject, StringDecryptor.Decrypt(611303751)).text = Singleton<GateGameTranslate>.Instance.GetTextTabCashOutInShop();
+			MiniDragonUtils.FindChildByName<UnityEngine.UI.Text>(base.gameObject, StringDecryptor.Decrypt(611303827)).text = Singleton<GateGameTranslate>.Instance.GetTextChangeBalanceInShop();
 		}
 		private void Awake()
 		{
@@ -155,7 +155,7 @@ namespace ObroTor
 			this.changeRikTabImage.sprite = this.rikTabInactiveSprite;
 			this.changeGemTabImage.sprite = this.gemTabActiveSprite;
 			// The notice names the minimum rik amount needed before an exchange to gem is allowed.
-			this.noticeText.text = string.Format(MyLocalization.GetText(am.uo(611262285)), AppUtils.formatMoney4(Fishing2ApiConfig.Instance.gameData.ClientGameConfig.RikMinToExchangeToGem));
+			this.noticeText.text = string.Format(MyLocalization.GetText(StringDecryptor.Decrypt(611262285)), AppUtils.formatMoney4(Fishing2ApiConfig.Instance.gameData.ClientGameConfig.RikMinToExchangeToGem));
 		}
 		private void ClearAmount()
 		{
@@ -179,7 +179,7 @@ namespace ObroTor
 		{
 			try
 			{
-				string input = this.amountInput.text.Replace(am.uo(611284317), string.Empty);
+				string input = this.amountInput.text.Replace(StringDecryptor.Decrypt(611284317), string.Empty);
 				this.amount = long.Parse(input);
 			}
 			catch
@@ -207,11 +207,11 @@ namespace ObroTor
 			try
 			{
 				string captchaCode = this.captchaInput.text;
-				string input = this.amountInput.text.Replace(am.uo(611284317), string.Empty);
+				string input = this.amountInput.text.Replace(StringDecryptor.Decrypt(611284317), string.Empty);
 				long num = long.Parse(input);
 				if (num <= 0L)
 				{
-					Singleton<UIManager>.Instance.PopupPanel.ShowCommandPopup(MyLocalization.GetText(am.uo(611262097)), COMMAND_SERVER.NONE, POPUP_LEVEL_PRIORITY.NONE);
+					Singleton<UIManager>.Instance.PopupPanel.ShowCommandPopup(MyLocalization.GetText(StringDecryptor.Decrypt(611262097)), COMMAND_SERVER.NONE, POPUP_LEVEL_PRIORITY.NONE);
 				}
 				else
 				{
@@ -222,7 +222,7 @@ namespace ObroTor
 			catch
 			{
 				Singleton<UIManager>.Instance.PopupPanel.HideLoading();
-				Singleton<UIManager>.Instance.PopupPanel.ShowCommandPopup(MyLocalization.GetText(am.uo(611262097)), COMMAND_SERVER.NONE, POPUP_LEVEL_PRIORITY.NONE);
+				Singleton<UIManager>.Instance.PopupPanel.ShowCommandPopup(MyLocalization.GetText(StringDecryptor.Decrypt(611262097)), COMMAND_SERVER.NONE, POPUP_LEVEL_PRIORITY.NONE);
 			}
 		}
 		/// <summary>
@@ -240,7 +240,7 @@ namespace ObroTor
 			}
 			// The amount is read again from the field at reply time, so edits made while waiting
 			// change what is sent.
-			string input = this.amountInput.text.Replace(am.uo(611284317), string.Empty);
+			string input = this.amountInput.text.Replace(StringDecryptor.Decrypt(611284317), string.Empty);
 			long num = long.Parse(input);
 			if (this.state == SHOP_STATE.CHANGE_GEM)
 			{
@@ -264,7 +264,7 @@ namespace ObroTor
 			{
 				return;
 			}
-			string input = this.amountInput.text.Replace(am.uo(611284317), string.Empty);
+			string input = this.amountInput.text.Replace(StringDecryptor.Decrypt(611284317), string.Empty);
 			long num = long.Parse(input);
 			// The CHANGE_GEM tab spends rik for gem; every other state sends gem to rik.
 			if (this.state == SHOP_STATE.CHANGE_GEM)
@@ -293,7 +293,7 @@ namespace ObroTor
 		{
 			try
 			{
-				string input = this.amountInput.text.Replace(am.uo(611284317), string.Empty);
+				string input = this.amountInput.text.Replace(StringDecryptor.Decrypt(611284317), string.Empty);
 				this.amount = long.Parse(input);
 				this.SetAmount(this.amount);
 			}
@@ -329,7 +329,7 @@ namespace ObroTor
 		}
 		private void OnCaptchaTimeout()
 		{
-			Singleton<UIManager>.Instance.PopupPanel.ShowCommandPopup(MyLocalization.GetText(am.uo(611261981)), COMMAND_SERVER.CLOSE_POPUP, POPUP_LEVEL_PRIORITY.NONE);
+			Singleton<UIManager>.Instance.PopupPanel.ShowCommandPopup(MyLocalization.GetText(StringDecryptor.Decrypt(611261981)), COMMAND_SERVER.CLOSE_POPUP, POPUP_LEVEL_PRIORITY.NONE);
 		}
 		private void OnCaptchaLoaded(UnityEngine.Texture2D icon)
 		{

@@ -17,7 +17,7 @@ namespace ObroTor
 					Singleton<T>.instance = (T)(object)UnityEngine.Object.FindObjectOfType(typeof(T));
 					if (Singleton<T>.instance == null)
 					{
-						Singleton<T>.instance = new UnityEngine.GameObject(am.uo(611303928) + typeof(T).ToString() + am.uo(611303907)).AddComponent<T>();
+						Singleton<T>.instance = new UnityEngine.GameObject(StringDecryptor.Decrypt(611303928) + typeof(T).ToString() + StringDecryptor.Decrypt(611303907)).AddComponent<T>();
 					}
 				}
 				return Singleton<T>.instance;

@@ -25,47 +25,47 @@ namespace ObroTor
 			}
 			if (a == CONFIG.GUN_ID_1)
 			{
-				this.animator.Play(am.uo(611303899));
+				this.animator.Play(StringDecryptor.Decrypt(611303899));
 				return;
 			}
 			if (a == 2)
 			{
-				this.animator.Play(am.uo(611303876));
+				this.animator.Play(StringDecryptor.Decrypt(611303876));
 				return;
 			}
 			if (a == 3)
 			{
-				this.animator.Play(am.uo(611303984));
+				this.animator.Play(StringDecryptor.Decrypt(611303984));
 				return;
 			}
 			if (a == 4)
 			{
-				this.animator.Play(am.uo(611303964));
+				this.animator.Play(StringDecryptor.Decrypt(611303964));
 				return;
 			}
 			if (a == 5)
 			{
-				this.animator.Play(am.uo(611303944));
+				this.animator.Play(StringDecryptor.Decrypt(611303944));
 				return;
 			}
 			if (a == 6)
 			{
-				this.animator.Play(am.uo(611304052));
+				this.animator.Play(StringDecryptor.Decrypt(611304052));
 				return;
 			}
 			if (a == 7)
 			{
-				this.animator.Play(am.uo(611304032));
+				this.animator.Play(StringDecryptor.Decrypt(611304032));
 				return;
 			}
 			if (a == 8)
 			{
-				this.animator.Play(am.uo(611304012));
+				this.animator.Play(StringDecryptor.Decrypt(611304012));
 				return;
 			}
 			if (a == 9)
 			{
-				this.animator.Play(am.uo(611304120));
+				this.animator.Play(StringDecryptor.Decrypt(611304120));
 			}
 		}
 		public void DestroySnare()

@@ -19,7 +19,7 @@ namespace ObroTor
 		private UnityEngine.Color opaqueColor = new UnityEngine.Color(1f, 1f, 1f, 1f);
 		public void CreateReference()
 		{
-			this.lightImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, am.uo(611304100));
+			this.lightImage = MiniDragonUtils.FindChildByName<UnityEngine.UI.Image>(base.gameObject, StringDecryptor.Decrypt(611304100));
 		}
 		private void Awake()
 		{

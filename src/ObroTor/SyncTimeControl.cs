@@ -20,7 +20,7 @@ namespace ObroTor
 		/// </summary>
 		public void SetReceivePingTime(string pingSend, string pingReceive, string timeServerStr)
 		{
-			DateTime dateTime = DateTime.ParseExact(timeServerStr, am.uo(611255288), CultureInfo.InvariantCulture);
+			DateTime dateTime = DateTime.ParseExact(timeServerStr, StringDecryptor.Decrypt(611255288), CultureInfo.InvariantCulture);
 			float num = float.Parse(pingReceive) - float.Parse(pingSend);
 			this.serverTimeAtSync = (dateTime - DateTime.MinValue).TotalMilliseconds * 0.001f + num / 2f * 0.001f;
 			this.localTimeAtSync = (double)Time.realtimeSinceStartup;

@@ -16,7 +16,7 @@ namespace Tortanix.Scripts.Configs
         /// body runs. It therefore holds the StringResources value whichever config type is chosen,
         /// and a later SetToAlpha or SetToPublic call can still overwrite it.
         /// </summary>
-        public string AssetBundleUrl = StringResources.Get(611303170);
+        public string AssetBundleUrl = StringDecryptor.Decrypt(611303170);
 
         /// <summary>
         /// The three captcha properties carry no DebuggerBrowsable attribute, so they stay visible

@@ -25,70 +25,70 @@ namespace Tortanix.Scripts.Configs
 
             config.DropListBankValue = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611303244), am.uo(611303345)),
-                new DropListElementModel(am.uo(611303333), am.uo(611282986)),
-                new DropListElementModel(am.uo(611303304), am.uo(611303407)),
-                new DropListElementModel(am.uo(611303394), am.uo(611303361)),
-                new DropListElementModel(am.uo(611301428), am.uo(611301399)),
-                new DropListElementModel(am.uo(611301381), am.uo(611301476)),
-                new DropListElementModel(am.uo(611301466), am.uo(611301557)),
-                new DropListElementModel(am.uo(611301547), am.uo(611301508)),
-                new DropListElementModel(am.uo(611301621), am.uo(611301590))
+                new DropListElementModel(StringDecryptor.Decrypt(611303244), StringDecryptor.Decrypt(611303345)),
+                new DropListElementModel(StringDecryptor.Decrypt(611303333), StringDecryptor.Decrypt(611282986)),
+                new DropListElementModel(StringDecryptor.Decrypt(611303304), StringDecryptor.Decrypt(611303407)),
+                new DropListElementModel(StringDecryptor.Decrypt(611303394), StringDecryptor.Decrypt(611303361)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301428), StringDecryptor.Decrypt(611301399)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301381), StringDecryptor.Decrypt(611301476)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301466), StringDecryptor.Decrypt(611301557)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301547), StringDecryptor.Decrypt(611301508)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301621), StringDecryptor.Decrypt(611301590))
             };
 
             config.DropListBankName = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611301575), am.uo(611283099)),
-                new DropListElementModel(am.uo(611301681), am.uo(611283079)),
-                new DropListElementModel(am.uo(611301667), am.uo(611283186))
+                new DropListElementModel(StringDecryptor.Decrypt(611301575), StringDecryptor.Decrypt(611283099)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301681), StringDecryptor.Decrypt(611283079)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301667), StringDecryptor.Decrypt(611283186))
             };
 
             // The values are the strings "1" and "2", not numbers, so anything comparing them must
             // compare text.
             config.DropListOtp = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611301648), 1.ToString()),
-                new DropListElementModel(am.uo(611301638), 2.ToString())
+                new DropListElementModel(StringDecryptor.Decrypt(611301648), 1.ToString()),
+                new DropListElementModel(StringDecryptor.Decrypt(611301638), 2.ToString())
             };
 
             // The values come from the enum member names, so renaming EMoneyType.Zon or
             // EMoneyType.Zeni changes the stored value.
             config.DropZonLock = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611301748), EMoneyType.Zon.ToString()),
-                new DropListElementModel(am.uo(611301738), EMoneyType.Zeni.ToString())
+                new DropListElementModel(StringDecryptor.Decrypt(611301748), EMoneyType.Zon.ToString()),
+                new DropListElementModel(StringDecryptor.Decrypt(611301738), EMoneyType.Zeni.ToString())
             };
 
             // These four entries use the same string ids as the first four bank-value entries, so
             // both lists show identical pairs.
             config.DropListPricePhone = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611303244), am.uo(611303345)),
-                new DropListElementModel(am.uo(611303333), am.uo(611282986)),
-                new DropListElementModel(am.uo(611303304), am.uo(611303407)),
-                new DropListElementModel(am.uo(611303394), am.uo(611303361))
+                new DropListElementModel(StringDecryptor.Decrypt(611303244), StringDecryptor.Decrypt(611303345)),
+                new DropListElementModel(StringDecryptor.Decrypt(611303333), StringDecryptor.Decrypt(611282986)),
+                new DropListElementModel(StringDecryptor.Decrypt(611303304), StringDecryptor.Decrypt(611303407)),
+                new DropListElementModel(StringDecryptor.Decrypt(611303394), StringDecryptor.Decrypt(611303361))
             };
 
             // Name and value are the same string here. The three ids are the same ones used as
             // values in DropListBankName.
             config.DropListNumberCard = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611283099), am.uo(611283099)),
-                new DropListElementModel(am.uo(611283079), am.uo(611283079)),
-                new DropListElementModel(am.uo(611283186), am.uo(611283186))
+                new DropListElementModel(StringDecryptor.Decrypt(611283099), StringDecryptor.Decrypt(611283099)),
+                new DropListElementModel(StringDecryptor.Decrypt(611283079), StringDecryptor.Decrypt(611283079)),
+                new DropListElementModel(StringDecryptor.Decrypt(611283186), StringDecryptor.Decrypt(611283186))
             };
 
             config.DropListTelcoExchangeCode = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611301720), am.uo(611301710)),
-                new DropListElementModel(am.uo(611301699), am.uo(611301811)),
-                new DropListElementModel(am.uo(611301796), am.uo(611301780))
+                new DropListElementModel(StringDecryptor.Decrypt(611301720), StringDecryptor.Decrypt(611301710)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301699), StringDecryptor.Decrypt(611301811)),
+                new DropListElementModel(StringDecryptor.Decrypt(611301796), StringDecryptor.Decrypt(611301780))
             };
 
             // Holds a single entry, so the selector has only one choice by default.
             config.DropListCountryPhoneCode = new List<DropListElementModel>
             {
-                new DropListElementModel(am.uo(611301769), am.uo(611301769))
+                new DropListElementModel(StringDecryptor.Decrypt(611301769), StringDecryptor.Decrypt(611301769))
             };
 
             // Built with object initializers, so all three fields are set explicitly to avoid the
@@ -98,20 +98,20 @@ namespace Tortanix.Scripts.Configs
             {
                 new DropListElementModel
                 {
-                    name = am.uo(611286521),
-                    value = am.uo(611275280),
+                    name = StringDecryptor.Decrypt(611286521),
+                    value = StringDecryptor.Decrypt(611275280),
                     extraValue = Assets.Scripts.Managers.Profile.Profile.Controler.EFriendCodeDetailType.All.ToString()
                 },
                 new DropListElementModel
                 {
-                    name = am.uo(611301763),
-                    value = am.uo(611283099),
+                    name = StringDecryptor.Decrypt(611301763),
+                    value = StringDecryptor.Decrypt(611283099),
                     extraValue = Assets.Scripts.Managers.Profile.Profile.Controler.EFriendCodeDetailType.NotUse.ToString()
                 },
                 new DropListElementModel
                 {
-                    name = am.uo(611301856),
-                    value = am.uo(611283079),
+                    name = StringDecryptor.Decrypt(611301856),
+                    value = StringDecryptor.Decrypt(611283079),
                     extraValue = Assets.Scripts.Managers.Profile.Profile.Controler.EFriendCodeDetailType.Used.ToString()
                 }
             };

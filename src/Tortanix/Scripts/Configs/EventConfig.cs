@@ -35,19 +35,19 @@ namespace Tortanix.Scripts.Configs
         {
             EventConfig config = new EventConfig();
 
-            config.VqzEventRule = am.uo(611301829);
+            config.VqzEventRule = StringDecryptor.Decrypt(611301829);
             // Stored as plain integers. This class does not interpret them.
             config.VqzEventDate = new List<int> { 2, 4, 6 };
-            config.VqzEventTime = am.uo(611296610);
-            config.TxEventDate = am.uo(611296598);
+            config.VqzEventTime = StringDecryptor.Decrypt(611296610);
+            config.TxEventDate = StringDecryptor.Decrypt(611296598);
             // The daily lose and win prize lists use the same five string ids, so they start out
             // identical. Editing one list does not affect the other.
-            config.TxTopLoseDay = new List<string> { am.uo(611296819), am.uo(611296803), am.uo(611296787), am.uo(611296769), am.uo(611296887) };
-            config.TxTopWinDay = new List<string> { am.uo(611296819), am.uo(611296803), am.uo(611296787), am.uo(611296769), am.uo(611296887) };
-            config.TxTopLoseMonth = new List<string> { am.uo(611296869) };
-            config.TxTopWinMonth = new List<string> { am.uo(611296847) };
+            config.TxTopLoseDay = new List<string> { StringDecryptor.Decrypt(611296819), StringDecryptor.Decrypt(611296803), StringDecryptor.Decrypt(611296787), StringDecryptor.Decrypt(611296769), StringDecryptor.Decrypt(611296887) };
+            config.TxTopWinDay = new List<string> { StringDecryptor.Decrypt(611296819), StringDecryptor.Decrypt(611296803), StringDecryptor.Decrypt(611296787), StringDecryptor.Decrypt(611296769), StringDecryptor.Decrypt(611296887) };
+            config.TxTopLoseMonth = new List<string> { StringDecryptor.Decrypt(611296869) };
+            config.TxTopWinMonth = new List<string> { StringDecryptor.Decrypt(611296847) };
             
-            config.DefaultGuide = am.uo(611296954);
+            config.DefaultGuide = StringDecryptor.Decrypt(611296954);
 
             return config;
         }

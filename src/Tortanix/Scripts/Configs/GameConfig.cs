@@ -31,24 +31,24 @@ namespace Tortanix.Scripts.Configs
         public byte LogClientLevel = 5;
         public int SpinTimeout = 10;
         public int InReview = 11;
-        public string AuthenCookieName = am.uo(611272466);
-        public string AuthenCookieDomain = am.uo(611272572);
+        public string AuthenCookieName = StringDecryptor.Decrypt(611272466);
+        public string AuthenCookieDomain = StringDecryptor.Decrypt(611272572);
         public float ExchangePostpaidRatio = 1.17f;
 
         //google
-        public string GG_ClientId = am.uo(611295618);
-        public string GG_ClientSecret = am.uo(611295795);
-        public string GG_RedirectUri = am.uo(611295760);
+        public string GG_ClientId = StringDecryptor.Decrypt(611295618);
+        public string GG_ClientSecret = StringDecryptor.Decrypt(611295795);
+        public string GG_RedirectUri = StringDecryptor.Decrypt(611295760);
         /// <summary>
         /// Static, unlike the client id, secret and redirect above, so these are not per-config and
         /// are not part of the instance fields.
         /// </summary>
-        public static string GG_AuthorizationEndpoint = am.uo(611295859);
-        public static string GG_TokenEndpoint = am.uo(611285649);
-        public static string GG_UserInfoEndpoint = am.uo(611295932);
-        public static string GG_LogOut = am.uo(611295880);
-        public static string GG_ExtendedPermission = am.uo(611277011);
-        public static string GG_GrantType = am.uo(611295967);
+        public static string GG_AuthorizationEndpoint = StringDecryptor.Decrypt(611295859);
+        public static string GG_TokenEndpoint = StringDecryptor.Decrypt(611285649);
+        public static string GG_UserInfoEndpoint = StringDecryptor.Decrypt(611295932);
+        public static string GG_LogOut = StringDecryptor.Decrypt(611295880);
+        public static string GG_ExtendedPermission = StringDecryptor.Decrypt(611277011);
+        public static string GG_GrantType = StringDecryptor.Decrypt(611295967);
         
         
         /// <summary>
@@ -64,7 +64,7 @@ namespace Tortanix.Scripts.Configs
             // Substring(0, 6) throws ArgumentOutOfRangeException if Application.version is shorter
             // than six characters. The suffix is appended once to the DomainConfig created just
             // above.
-            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, 6) + am.uo(611281412);
+            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, 6) + StringDecryptor.Decrypt(611281412);
 
             config.ButtonConfig = ButtonConfig.GetDefault();
             
@@ -81,7 +81,7 @@ namespace Tortanix.Scripts.Configs
             config.LuckyWheelCircleConfig = LuckyWheelConfig.GetConfigOutCircle();
             config.LuckyWheelSpecialConfig = LuckyWheelConfig.GetConfigInCircle();
 
-            var seriallized = am.uo(611295942);
+            var seriallized = StringDecryptor.Decrypt(611295942);
             // Json.NET matches the lowercase IapProductConfig field names against the JSON keys.
             // Keys with no matching field are ignored.
             config.IapConfig = JsonConvert.DeserializeObject<List<IapProductConfig>>(seriallized);
@@ -100,7 +100,7 @@ namespace Tortanix.Scripts.Configs
         {
             GameConfig config = new GameConfig();
             config.DomainConfig = new DomainConfig(EConfigType.Real);
-            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, 6) + am.uo(611281412);
+            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, 6) + StringDecryptor.Decrypt(611281412);
 
             config.ButtonConfig = ButtonConfig.GetDefault();
             
@@ -115,7 +115,7 @@ namespace Tortanix.Scripts.Configs
             config.LuckyWheelCircleConfig = LuckyWheelConfig.GetConfigOutCircle();
             config.LuckyWheelSpecialConfig = LuckyWheelConfig.GetConfigInCircle();
 
-            var seriallized = am.uo(611295942);
+            var seriallized = StringDecryptor.Decrypt(611295942);
             
             config.IapConfig = JsonConvert.DeserializeObject<List<IapProductConfig>>(seriallized);
 

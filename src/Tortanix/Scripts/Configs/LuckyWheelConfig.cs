@@ -14,7 +14,7 @@ namespace Tortanix.Scripts.Configs
 
         public static Dictionary<int, LuckyWheelConfig> GetConfigOutCircle()
         {
-            string data = am.uo(611298432);
+            string data = StringDecryptor.Decrypt(611298432);
             // Json.NET needs every JSON object key to parse as an int. It throws on malformed
             // text, and a literal null returns null.
             return JsonConvert.DeserializeObject<Dictionary<int, LuckyWheelConfig>>(data);
@@ -22,7 +22,7 @@ namespace Tortanix.Scripts.Configs
 
         public static Dictionary<int, LuckyWheelConfig> GetConfigInCircle()
         {
-            string data = am.uo(611298945);
+            string data = StringDecryptor.Decrypt(611298945);
             return JsonConvert.DeserializeObject<Dictionary<int, LuckyWheelConfig>>(data);
         }
     }

@@ -2,6 +2,9 @@ using System.Collections;
 using UnityEngine;
 using Tortanix.Scripts.Models.Games.Farm;
 using Tortanix.Scripts.Models.Games.VQZ;
+using GamePlayer = Tortanix.Scripts.Models.Games.Farm.GamePlayer;
+using MessageInfo = Tortanix.Scripts.Models.Games.Farm.MessageInfo;
+using FreeTicketModel = Tortanix.Scripts.Models.Games.VQZ.FreeTicketModel;
 
 namespace Tortanix.Scripts.Manager.Games.Farm
 {

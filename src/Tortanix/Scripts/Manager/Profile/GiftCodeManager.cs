@@ -65,15 +65,15 @@ namespace Tortanix.Scripts.Manager.Profile
         void InitGetComs()
         {
             // Find returns null for a missing child, which makes GetComponent throw here.
-            this.button = transform.Find(am.uo(611213042)).GetComponent<Button>();
+            this.button = transform.Find(StringDecryptor.Decrypt(611213042)).GetComponent<Button>();
 
-            this.tgAddGifCode = transform.Find(am.uo(611213005)).GetComponent<Toggle>();
-            this.tgManagerGiftCode = transform.Find(am.uo(611213079)).GetComponent<Toggle>();
-            this.tgCreateGiftCode = transform.Find(am.uo(611213144)).GetComponent<Toggle>();
+            this.tgAddGifCode = transform.Find(StringDecryptor.Decrypt(611213005)).GetComponent<Toggle>();
+            this.tgManagerGiftCode = transform.Find(StringDecryptor.Decrypt(611213079)).GetComponent<Toggle>();
+            this.tgCreateGiftCode = transform.Find(StringDecryptor.Decrypt(611213144)).GetComponent<Toggle>();
 
-            this.addGiftCodeControler = transform.Find(am.uo(611213213)).gameObject.AddComponent<AddGiftCodeControler>();
-            this.createGiftCodeControler = transform.Find(am.uo(611213292)).gameObject.AddComponent<CreateGiftCodeControler>();
-            this.managerGiftCodeControler = transform.Find(am.uo(611211326)).gameObject.AddComponent<ManagerGiftCodeControler>();
+            this.addGiftCodeControler = transform.Find(StringDecryptor.Decrypt(611213213)).gameObject.AddComponent<AddGiftCodeControler>();
+            this.createGiftCodeControler = transform.Find(StringDecryptor.Decrypt(611213292)).gameObject.AddComponent<CreateGiftCodeControler>();
+            this.managerGiftCodeControler = transform.Find(StringDecryptor.Decrypt(611211326)).gameObject.AddComponent<ManagerGiftCodeControler>();
         }
 
         void InitEventListenr()

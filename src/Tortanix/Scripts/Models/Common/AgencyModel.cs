@@ -15,6 +15,9 @@ namespace Tortanix.Scripts.Models.Common
         {
         }
 
+        [DataMember(Name = "Special")]
+        public bool Special { get; set; }
+
         [DataMember(Name = "Agency_ID")]
         public string AgencyID { get; set; }
 

@@ -225,12 +225,12 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 			{
 				// A formatting string is removed before parsing, so grouped input like "1,000" can
 				// parse.
-				string text = m_InputHigh.text.Replace(Utils.fo(03792), string.Empty);
+				string text = m_InputHigh.text.Replace(StringDecryptor.Decrypt(03792), string.Empty);
 				// The high field must be from 0 up to, but not including, the balance snapshot.
 				// With a balance of 1,000, 500 is accepted and 1,000 is rejected.
 				if (!long.TryParse(text, out long result) || long.Parse(text) < 0 || long.Parse(text) >= m_DefaultMoney)
 				{
-					View.MessageView.ShowMessage(Utils.fo(03870), MessageView.ButtonType.Ok, Utils.fo(03925));
+					View.MessageView.ShowMessage(StringDecryptor.Decrypt(03870), MessageView.ButtonType.Ok, StringDecryptor.Decrypt(03925));
 					// On a rejected value a message is shown and no server run is started.
 					return;
 				}
@@ -243,12 +243,12 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 			}
 			if (!string.IsNullOrEmpty(m_InputLow.text))
 			{
-				string text2 = m_InputLow.text.Replace(Utils.fo(03792), string.Empty);
+				string text2 = m_InputLow.text.Replace(StringDecryptor.Decrypt(03792), string.Empty);
 				// The low field must be above the balance snapshot. With a balance of 1,000, 1,500
 				// is accepted and 1,000 is rejected.
 				if (!long.TryParse(text2, out long result2) || long.Parse(text2) < 0 || long.Parse(text2) <= m_DefaultMoney)
 				{
-					View.MessageView.ShowMessage(Utils.fo(03808), MessageView.ButtonType.Ok, Utils.fo(03925));
+					View.MessageView.ShowMessage(StringDecryptor.Decrypt(03808), MessageView.ButtonType.Ok, StringDecryptor.Decrypt(03925));
 					return;
 				}
 				ConditionModel item4 = new ConditionModel

@@ -30,27 +30,27 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		{
 			IsOpen = false;
 			m_AnimationControl = GetComponent<AnimationControl>();
-			m_Light = transform.Find(Utils.fo(03776)).gameObject;
-			m_TxtBonusPrize = m_Light.transform.Find(Utils.fo(03737)).GetComponent<Text>();
+			m_Light = transform.Find(StringDecryptor.Decrypt(03776)).gameObject;
+			m_TxtBonusPrize = m_Light.transform.Find(StringDecryptor.Decrypt(03737)).GetComponent<Text>();
 			Reset();
 		}
 
 		public void OpenWin()
 		{
 			IsOpen = true;
-			m_AnimationControl.Play(Utils.fo(03730));
+			m_AnimationControl.Play(StringDecryptor.Decrypt(03730));
 		}
 
 		public void OpenKey()
 		{
 			IsOpen = true;
-			m_AnimationControl.Play(Utils.fo(03719));
+			m_AnimationControl.Play(StringDecryptor.Decrypt(03719));
 		}
 
 		public void OpenBonus()
 		{
 			IsOpen = true;
-			m_AnimationControl.Play(Utils.fo(03705));
+			m_AnimationControl.Play(StringDecryptor.Decrypt(03705));
 		}
 
 		/// <summary>

@@ -18,18 +18,18 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		/// </summary>
 		public void Init()
 		{
-			m_TxtBonusPrize = base.transform.Find(Utils.fo(03683)).GetComponent<Text>();
+			m_TxtBonusPrize = base.transform.Find(StringDecryptor.Decrypt(03683)).GetComponent<Text>();
 			m_AnimationControl = base.gameObject.GetComponent<AnimationControl>();
 		}
 
 		public void OpenChose()
 		{
-			m_AnimationControl.Play(Utils.fo(03659));
+			m_AnimationControl.Play(StringDecryptor.Decrypt(03659));
 		}
 
 		public void Open()
 		{
-			m_AnimationControl.Play(Utils.fo(03770));
+			m_AnimationControl.Play(StringDecryptor.Decrypt(03770));
 		}
 
 		public void Reset()
