@@ -248,3 +248,76 @@ namespace UnityEngine
     }
     public class AssetBundleManifest : Object { }
 }
+
+namespace UnityEngine
+{
+    /// <summary>The cache of downloaded asset bundles, by URL and version hash.</summary>
+    public static class Caching
+    {
+        private static readonly HashSet<string> cached = new HashSet<string>();
+        public static bool IsVersionCached(string url, Hash128 hash) { lock (cached) return cached.Contains(url + "#" + hash); }
+        public static bool ClearCache() { lock (cached) cached.Clear(); return true; }
+        internal static void Add(string url, Hash128 hash) { lock (cached) cached.Add(url + "#" + hash); }
+    }
+
+    /// <summary>
+    /// A download. LoadFromCacheOrDownload fetches the URL over HTTP; when it arrives, the bundle
+    /// is cached by URL and hash, and assetBundle gives placeholders for its assets.
+    /// </summary>
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        private static readonly System.Net.Http.HttpClient Client = new System.Net.Http.HttpClient();
+        public string url { get; private set; }
+        public bool isDone { get; private set; }
+        public float progress { get; private set; }
+        public string error { get; private set; }
+        public byte[] bytes { get; private set; }
+        public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
+        public AssetBundle assetBundle { get; private set; }
+        public override bool keepWaiting { get { return !isDone; } }
+
+        public WWW(string url)
+        {
+            this.url = url;
+            Start(() => { });
+        }
+
+        private WWW(string url, Hash128 hash)
+        {
+            this.url = url;
+            if (Caching.IsVersionCached(url, hash)) { Finish(null, null, hash); return; }
+            Start(() => Caching.Add(url, hash), hash);
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return new WWW(url, hash); }
+
+        private void Start(Action onSuccess, Hash128 hash = default(Hash128))
+        {
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                byte[] data = null; string err = null;
+                try
+                {
+                    using (var reply = await Client.GetAsync(url))
+                    {
+                        data = await reply.Content.ReadAsByteArrayAsync();
+                        if (!reply.IsSuccessStatusCode) err = ((int)reply.StatusCode) + " " + reply.ReasonPhrase;
+                    }
+                }
+                catch (Exception ex) { err = ex.Message; }
+                Engine.Post(() => { if (err == null) onSuccess(); Finish(data, err, hash); });
+            });
+        }
+
+        private void Finish(byte[] data, string err, Hash128 hash)
+        {
+            bytes = data;
+            error = err;
+            if (err == null) assetBundle = new AssetBundle { name = url };
+            progress = 1f;
+            isDone = true;
+        }
+
+        public void Dispose() { }
+    }
+}

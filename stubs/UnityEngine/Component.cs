@@ -114,7 +114,10 @@ namespace UnityEngine
         public Transform Find(string n)
         {
             Transform t = this;
-            foreach (string part in n.Split('/'))
+            // A string with an empty segment is not a path but one name, such as "/*12*/".
+            string[] parts = n.Split('/');
+            if (parts.Any(p => p.Length == 0)) parts = new[] { n };
+            foreach (string part in parts)
             {
                 Transform next = t.children.FirstOrDefault(c => c.name == part);
                 if (next == null)

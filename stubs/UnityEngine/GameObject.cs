@@ -153,6 +153,7 @@ namespace UnityEngine
                 if (!includeInactive && !g.activeInHierarchy) continue;
                 foreach (Component c in g.components) if (c is T t) return t;
             }
+            if (isPlaceholder && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract) return (T)(object)AddComponent(typeof(T));
             return default(T);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

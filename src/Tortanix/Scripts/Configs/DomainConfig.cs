@@ -1299,11 +1299,20 @@ namespace Tortanix.Scripts.Configs
         }
 
         /// <summary>
+        /// The one setting behind every address: the port of the game backend on this machine,
+        /// from GAME_SERVER_PORT, 5080 when unset.
+        /// </summary>
+        public static string ServerRoot
+        {
+            get { return "http://localhost:" + (System.Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "5080") + "/"; }
+        }
+
+        /// <summary>
         /// Called by the constructor for EConfigType.Alpha.
         /// </summary>
         public void SetToAlpha()
         {
-
+            PointAt(ServerRoot);
         }
 
         /// <summary>
@@ -1311,7 +1320,22 @@ namespace Tortanix.Scripts.Configs
         /// </summary>
         public void SetToPublic()
         {
+            PointAt(ServerRoot);
+        }
 
+        /// <summary>
+        /// Each address is the root followed by the property's name, and bundles are under assets/.
+        /// </summary>
+        private void PointAt(string root)
+        {
+            AssetBundleUrl = root + "assets/";
+            foreach (System.Reflection.PropertyInfo property in GetType().GetProperties())
+            {
+                if (property.PropertyType == typeof(string) && property.CanWrite)
+                {
+                    property.SetValue(this, root + property.Name);
+                }
+            }
         }
     }
 }

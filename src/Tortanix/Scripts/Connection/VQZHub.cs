@@ -30,7 +30,7 @@ namespace Tortanix.Scripts.Connection
             if (IsInit) return;
             PopupManager.Instance.ShowLoading(15);
             var url = GameManager.GameConfig.DomainConfig.VQZHubUrl;
-            Init(Name, url, GameManager.Connector.AuthenCookie, this);
+            Init(Name, url, GameManager.Instance.Connector.AuthenCookie, this);
             // Handlers are registered right after Init, so server events that follow the
             // connection find a listener.
             RegisterEvent();
@@ -41,7 +41,7 @@ namespace Tortanix.Scripts.Connection
             base.InitDone();
             // After connecting, the free-ticket balance is fetched first, because it decides which
             // room PlayNow joins.
-            GameManager.Connector.GetFreeTicketVQZ(Init);
+            GameManager.Instance.Connector.GetFreeTicketVQZ(Init);
             PopupManager.Instance.HideLoading();
         }
 
@@ -60,13 +60,13 @@ namespace Tortanix.Scripts.Connection
                 }
                 else
                 {
-                    PlayNow(GameManager.SlotRoom, VQZManager.Instance.Model.MoneyType);
+                    PlayNow(GameManager.Instance.SlotRoom, VQZManager.Instance.Model.MoneyType);
                 }
                 
             }
             else
             {
-                PlayNow(GameManager.SlotRoom, VQZManager.Instance.Model.MoneyType);
+                PlayNow(GameManager.Instance.SlotRoom, VQZManager.Instance.Model.MoneyType);
             }
         }
         

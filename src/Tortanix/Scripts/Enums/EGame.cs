@@ -8,6 +8,7 @@ namespace Tortanix.Scripts.Enums
     /// </summary>
     public enum EGame
     {
+        NotChoose = -1,
         None = 0,
         TaiXiu = 103,
         HiLo = 105,

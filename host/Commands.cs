@@ -1,0 +1,147 @@
+// The player's touches, as typed commands: click PATH, type PATH TEXT, wait SECONDS,
+// show [PATH] and quit. A path is the names of the objects from a root, split by '/'.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public class Commands
+    {
+        public const float FrameTime = 0.02f;
+        private readonly Action<string> output;
+
+        public Commands(Action<string> output)
+        {
+            this.output = output;
+        }
+
+        public bool Quit { get; private set; }
+
+        /// <summary>
+        /// The object at the path, without making any; null when there is none. A name may itself
+        /// hold '/', so each step takes the longest child name that the path goes on with.
+        /// </summary>
+        public static GameObject Find(string path)
+        {
+            GameObject current = null;
+            string rest = path.TrimStart('/');
+            var level = Engine.RootObjects.Select(g => g.transform).ToList();
+            while (rest.Length > 0)
+            {
+                Transform next = level
+                    .Where(t => rest == t.name || rest.StartsWith(t.name + "/"))
+                    .OrderBy(t => t.name.Length).LastOrDefault();
+                if (next == null) return null;
+                current = next.gameObject;
+                rest = rest.Length == next.name.Length ? "" : rest.Substring(next.name.Length + 1);
+                level = next.Cast<Transform>().ToList();
+            }
+            return current;
+        }
+
+        /// <summary>Steps frames for the given seconds, in real time, so that replies can arrive.</summary>
+        public static void Wait(float seconds)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            float end = Engine.time + seconds;
+            while (Engine.time < end)
+            {
+                Engine.Step(FrameTime);
+                int ahead = (int)((Engine.time - (end - seconds)) * 1000 - watch.ElapsedMilliseconds);
+                if (ahead > 0) System.Threading.Thread.Sleep(ahead);
+            }
+        }
+
+        public void Run(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return;
+            string[] words = line.Split(new[] { ' ' }, 3);
+            switch (words[0])
+            {
+                case "click":
+                    Click(words.Length > 1 ? words[1] : "");
+                    Wait(0.2f);
+                    break;
+                case "type":
+                    Type(words.Length > 1 ? words[1] : "", words.Length > 2 ? words[2] : "");
+                    Wait(0.2f);
+                    break;
+                case "wait":
+                    Wait(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
+                    break;
+                case "show":
+                    Show(words.Length > 1 ? words[1] : null);
+                    break;
+                case "quit":
+                    Quit = true;
+                    break;
+                default:
+                    output("unknown command: " + words[0]);
+                    break;
+            }
+        }
+
+        public void Click(string path)
+        {
+            GameObject target = Find(path);
+            if (target == null) { output("no object " + path); return; }
+            if (!target.activeInHierarchy) { output(path + " is not active"); return; }
+            var data = new PointerEventData(EventSystem.current) { pointerPress = target };
+            var handlers = target.GetComponents<IEventSystemHandler>();
+            if (handlers.Length == 0) { output(path + " takes no click"); return; }
+            foreach (var h in handlers.OfType<IPointerDownHandler>()) h.OnPointerDown(data);
+            foreach (var h in handlers.OfType<IPointerUpHandler>()) h.OnPointerUp(data);
+            foreach (var h in handlers.OfType<IPointerClickHandler>()) h.OnPointerClick(data);
+            output("clicked " + path);
+        }
+
+        public void Type(string path, string text)
+        {
+            GameObject target = Find(path);
+            InputField input = target == null ? null : target.GetComponent<InputField>();
+            if (input == null || !target.activeInHierarchy) { output("no active input " + path); return; }
+            input.ActivateInputField();
+            input.text = text;
+            input.DeactivateInputField();
+            output("typed into " + path);
+        }
+
+        public void Show(string path)
+        {
+            var sb = new StringBuilder();
+            if (path == null)
+            {
+                foreach (GameObject root in Engine.RootObjects) Describe(root, 0, sb);
+            }
+            else
+            {
+                GameObject target = Find(path);
+                if (target == null) { output("no object " + path); return; }
+                Describe(target, 0, sb);
+            }
+            output(sb.ToString().TrimEnd());
+        }
+
+        private static void Describe(GameObject g, int depth, StringBuilder sb)
+        {
+            if (!g.activeSelf) return;
+            sb.Append(' ', depth * 2).Append(g.name);
+            foreach (Component c in g.GetComponents<Component>())
+            {
+                if (c is Text t && t.text.Length > 0) sb.Append(" \"").Append(t.text).Append('"');
+                else if (c is InputField i) sb.Append(" [input \"").Append(i.text).Append("\"]");
+                else if (c is Toggle tg) sb.Append(tg.isOn ? " [on]" : " [off]");
+                else if (c is Button b) sb.Append(b.interactable ? " [button]" : " [button, disabled]");
+                else if (c is Image im && im.fillAmount < 1f) sb.Append(" [fill ").Append(im.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)).Append(']');
+            }
+            sb.Append('\n');
+            foreach (Transform child in g.transform) Describe(child.gameObject, depth + 1, sb);
+        }
+    }
+}

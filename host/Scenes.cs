@@ -1,0 +1,79 @@
+// The engine's part of the start: the scenes' root objects, with the project's own managers on
+// them and their inspector fields wired, as the absent scene files would hold them.
+using System.Collections.Generic;
+using Assets.Scripts.Managers.Games.MultiGames;
+using Tortanix.Scripts.AssetBundle;
+using Tortanix.Scripts.Managers.Games.MultiGames;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Scenes
+    {
+        public const string Lobby = "Lobby";
+        public const string Game = "GameSence";
+
+        public static void Register()
+        {
+            Engine.RegisterScene(Lobby, BuildLobby);
+            Engine.RegisterScene(Game, BuildGame);
+        }
+
+        /// <summary>An object under parent, inactive until the caller has set its fields.</summary>
+        private static GameObject Make(string name, Transform parent = null, bool active = true)
+        {
+            var g = new GameObject(name);
+            if (parent != null) g.transform.SetParent(parent, false);
+            g.SetActive(active);
+            return g;
+        }
+
+        public static void BuildLobby()
+        {
+            Make("GameManager").AddComponent<GameManager>();
+            Make("ResourcesManager").AddComponent<ResourcesManager>();
+            Make("PopupManager").AddComponent<PopupManager>();
+            Make("SoundLobbyManager").AddComponent<SoundLobbyManager>();
+
+            GameObject lobby = Make("LobbyManager", null, false);
+            var lobbyManager = lobby.AddComponent<LobbyManager>();
+            lobbyManager.UIContainer = Make("UIContainer", lobby.transform);
+            lobbyManager.PopupContainer = Make("PopupContainer", lobby.transform);
+            lobbyManager.lsSpriteStatus = new List<Sprite>();
+            lobby.SetActive(true);
+
+            GameObject preload = Make("Preload");
+            Make("MessageBox", preload.transform, false);
+            Make("TxtDescription", preload.transform.Find("MessageBox")).AddComponent<Text>();
+            Make("ObjBtn", preload.transform).AddComponent<Button>();
+            GameObject progress = Make("PreloadAsset", preload.transform, false);
+            var preloadManager = progress.AddComponent<PreloadAssetManager>();
+            preloadManager.TxtProgress = Make("TxtProgress", progress.transform).AddComponent<Text>();
+            progress.SetActive(true);
+        }
+
+        public static void BuildGame()
+        {
+            GameObject root = Make("MultiGameManager", null, false);
+            var manager = root.AddComponent<MultiGameManager>();
+            manager.MainContainer = Make("MainContainer", root.transform);
+            manager.MultiContainer = Make("MultiContainer", root.transform);
+            manager.PopupContainer = Make("PopupContainer", root.transform);
+            Make("PopupGameContainer", manager.PopupContainer.transform);
+            manager.AddMultiGame = Make("AddMultiGame", root.transform, false);
+            manager.BtnAddGame1 = Make("BtnAddGame1", manager.AddMultiGame.transform).AddComponent<Button>();
+            manager.BtnAddGame2 = Make("BtnAddGame2", manager.AddMultiGame.transform).AddComponent<Button>();
+            manager.GameContainers = new List<GameObject>();
+            for (int i = 1; i <= 3; i++)
+            {
+                GameObject slot = Make("GameContainer" + i, manager.MultiContainer.transform, false);
+                slot.AddComponent<MultiGameElement>();
+                manager.GameContainers.Add(slot);
+            }
+            manager.BtnMultiGame = Make("BtnMultiGame", root.transform).AddComponent<Button>();
+            manager.TxtNumGame = Make("TxtNumGame", root.transform).AddComponent<Text>();
+            root.SetActive(true);
+        }
+    }
+}

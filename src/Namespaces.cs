@@ -1,0 +1,16 @@
+// Namespaces that the files import for Utils, which stands in the global namespace.
+namespace Utility { }
+namespace Assets.Scripts.Common.Utilities { }
+namespace Tortanix.Scripts.Services { }
+// Namespaces that only MultiGameManager's using lines name.
+namespace Assets.Scripts.UIControls { }
+namespace Tortanix.Scripts.Extentions { }
+namespace Tortanix.Scripts.Managers.Effects { }
+namespace Tortanix.Scripts.Managers.Games.ThreeCard { }
+namespace Tortanix.Scripts.Managers.Games.ZodiacCard { }
+namespace Tortanix.Scripts.Managers.Popups { }
+namespace Tortanix.Scripts.Managers.Sound.Effect { }
+namespace Tortanix.Scripts.Managers.Sound.Music { }
+// Namespaces that only the captcha and price views' using lines name.
+namespace Tortanix.Scripts.Logic { }
+namespace Tortanix.Common { }

@@ -1,0 +1,72 @@
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// Helpers shared by the lobby, the slots and the mini games. It stands in the global namespace,
+/// so that the files reach it whether they import Utility, Assets.Scripts.Common.Utilities or
+/// Tortanix.Scripts.Services.
+/// </summary>
+public static class Utils
+{
+    /// <summary>
+    /// Groups the digits by thousands with dots, as 1.234.567; a negative number keeps its sign.
+    /// </summary>
+    public static string NumberGroup(long number)
+    {
+        var format = (NumberFormatInfo)CultureInfo.InvariantCulture.NumberFormat.Clone();
+        format.NumberGroupSeparator = ".";
+        return number.ToString("#,0", format);
+    }
+
+    /// <summary>
+    /// Groups a number given as text; text that is not a whole number comes back as it is.
+    /// </summary>
+    public static string NumberGroup(string number)
+    {
+        long value;
+        return long.TryParse(number, out value) ? NumberGroup(value) : number;
+    }
+
+    /// <summary>
+    /// The first T on a descendant with the given name, searched depth first. When none has it,
+    /// the name is looked up as a child path, which under a placeholder makes a blank child.
+    /// </summary>
+    public static T FindChildByName<T>(this Transform root, string name) where T : Component
+    {
+        T found = FindDeep<T>(root, name);
+        if (found != null)
+        {
+            return found;
+        }
+        Transform direct = root.Find(name);
+        return direct == null ? null : direct.GetComponent<T>();
+    }
+
+    private static T FindDeep<T>(Transform root, string name) where T : Component
+    {
+        foreach (Transform child in root)
+        {
+            if (child.name == name && child.GetComponent<T>() != null)
+            {
+                return child.GetComponent<T>();
+            }
+            T found = FindDeep<T>(child, name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Makes the action the button's only click listener.
+    /// </summary>
+    public static void ClickListener(Button button, UnityAction action)
+    {
+        button.onClick.RemoveAllListeners();
+        button.onClick.AddListener(action);
+    }
+}
