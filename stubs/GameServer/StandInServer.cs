@@ -44,14 +44,15 @@ namespace GameServer
             builder.WebHost.UseUrls("http://127.0.0.1:" + port);
             server.app = builder.Build();
             server.MapHttp(server.app);
-            server.MapMore(server.app);
+            server.MapSignalR(server.app);
             server.app.StartAsync().GetAwaiter().GetResult();
             string address = server.app.Urls.First();
             server.Port = new Uri(address).Port;
             return server;
         }
 
-        partial void MapMore(WebApplication web);
+        /// <summary>The SignalR side: the classic-protocol endpoints and the hubs.</summary>
+        partial void MapSignalR(WebApplication web);
 
         public void Stop()
         {

@@ -1325,6 +1325,7 @@ namespace Tortanix.Scripts.Configs
 
         /// <summary>
         /// Each address is the root followed by the property's name, and bundles are under assets/.
+        /// The hub addresses leave out the scheme, which BHub puts in front.
         /// </summary>
         private void PointAt(string root)
         {
@@ -1333,7 +1334,8 @@ namespace Tortanix.Scripts.Configs
             {
                 if (property.PropertyType == typeof(string) && property.CanWrite)
                 {
-                    property.SetValue(this, root + property.Name);
+                    string prefix = property.Name.EndsWith("HubUrl") ? root.Substring(root.IndexOf("//") + 2) : root;
+                    property.SetValue(this, prefix + property.Name);
                 }
             }
         }
