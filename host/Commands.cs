@@ -24,7 +24,8 @@ namespace Host
 
         /// <summary>
         /// The object at the path, without making any; null when there is none. A name may itself
-        /// hold '/', so each step takes the longest child name that the path goes on with.
+        /// hold '/', so each step takes the longest child name that the path goes on with. Of
+        /// children with the same name, the first active one is taken; NAME#N takes the Nth, from 0.
         /// </summary>
         public static GameObject Find(string path)
         {
@@ -33,12 +34,28 @@ namespace Host
             var level = Engine.RootObjects.Select(g => g.transform).ToList();
             while (rest.Length > 0)
             {
-                Transform next = level
-                    .Where(t => rest == t.name || rest.StartsWith(t.name + "/"))
-                    .OrderBy(t => t.name.Length).LastOrDefault();
+                Transform next = null;
+                int taken = 0;
+                foreach (var group in level.GroupBy(t => t.name).OrderByDescending(g => g.Key.Length))
+                {
+                    string name = group.Key;
+                    var same = group.ToList();
+                    var hash = System.Text.RegularExpressions.Regex.Match(rest, "^" + System.Text.RegularExpressions.Regex.Escape(name) + "#(\\d+)(/|$)");
+                    if (hash.Success)
+                    {
+                        int n = int.Parse(hash.Groups[1].Value);
+                        if (n < same.Count) { next = same[n]; taken = name.Length + 1 + hash.Groups[1].Length; break; }
+                    }
+                    if (rest == name || rest.StartsWith(name + "/"))
+                    {
+                        next = same.FirstOrDefault(t => t.gameObject.activeInHierarchy) ?? same.Last();
+                        taken = name.Length;
+                        break;
+                    }
+                }
                 if (next == null) return null;
                 current = next.gameObject;
-                rest = rest.Length == next.name.Length ? "" : rest.Substring(next.name.Length + 1);
+                rest = rest.Length == taken ? "" : rest.Substring(taken + 1);
                 level = next.Cast<Transform>().ToList();
             }
             return current;

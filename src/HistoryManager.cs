@@ -54,18 +54,18 @@ public class HistoryManager : MonoBehaviour {
   }
 
   void InitGameObject() {
-    Transform panelHistory = transform.Find(StringBuilder.GetStringByHashCode(-1755861681));//UIHistory
-    mTgPlay = panelHistory.Find(StringBuilder.GetStringByHashCode(-1755861726)).GetComponent<Toggle>();//tgHistoryPlay
-    mTgCredit = panelHistory.Find(StringBuilder.GetStringByHashCode(-1755861625)).GetComponent<Toggle>();//tgHistoryCredit
-    mTgUtran = panelHistory.Find(StringBuilder.GetStringByHashCode(-1755861650)).GetComponent<Toggle>();//tgHistoryUtran
+    Transform panelHistory = transform.Find(StringDecryptor.Decrypt(-1755861681));//UIHistory
+    mTgPlay = panelHistory.Find(StringDecryptor.Decrypt(-1755861726)).GetComponent<Toggle>();//tgHistoryPlay
+    mTgCredit = panelHistory.Find(StringDecryptor.Decrypt(-1755861625)).GetComponent<Toggle>();//tgHistoryCredit
+    mTgUtran = panelHistory.Find(StringDecryptor.Decrypt(-1755861650)).GetComponent<Toggle>();//tgHistoryUtran
 
-    mListPlay = panelHistory.Find(StringBuilder.GetStringByHashCode(-1755861547)).gameObject.AddComponent<ListContentHistory>();//ListHistoryPlay
-    mListCredit = panelHistory.Find(StringBuilder.GetStringByHashCode(-1755861567)).gameObject.AddComponent<ListContentHistory>();//ListHistoryCredit
-    mListUtran = panelHistory.Find(StringBuilder.GetStringByHashCode(-1755861587)).gameObject.AddComponent<ListContentHistory>();//ListHistoryUtran
-    mHistory = panelHistory.Find(StringBuilder.GetStringByHashCode(-1755863527)).gameObject.AddComponent<HistoryDetail>();//boxHistory
-    mBtnClose = transform.Find(StringBuilder.GetStringByHashCode(-1755863541)).GetComponent<Button>();//btnCloseHistory
+    mListPlay = panelHistory.Find(StringDecryptor.Decrypt(-1755861547)).gameObject.AddComponent<ListContentHistory>();//ListHistoryPlay
+    mListCredit = panelHistory.Find(StringDecryptor.Decrypt(-1755861567)).gameObject.AddComponent<ListContentHistory>();//ListHistoryCredit
+    mListUtran = panelHistory.Find(StringDecryptor.Decrypt(-1755861587)).gameObject.AddComponent<ListContentHistory>();//ListHistoryUtran
+    mHistory = panelHistory.Find(StringDecryptor.Decrypt(-1755863527)).gameObject.AddComponent<HistoryDetail>();//boxHistory
+    mBtnClose = transform.Find(StringDecryptor.Decrypt(-1755863541)).GetComponent<Button>();//btnCloseHistory
 
-    mBtnBackHistory = mHistory.transform.Find(StringBuilder.GetStringByHashCode(-1755852020)).GetComponent<Button>();//BtnBackHistory
+    mBtnBackHistory = mHistory.transform.Find(StringDecryptor.Decrypt(-1755852020)).GetComponent<Button>();//BtnBackHistory
 
     // Later checks of mTgUtran rely on Unity treating the destroyed toggle as false, so the
     // transfer tab is skipped while in review.

@@ -34,7 +34,8 @@ public class LobbyManager : BSingleton<LobbyManager> {
         BDontDestroySingleton<PopupManager>.Instance.SetContainer (PopupContainer.transform);
         this.lobbyController = BDontDestroySingleton<ResourcesManager>.Instance.LoadGameObject<LobbyController> (UIContainer.transform, PathPackage.LobbyController);
         this.headerController = BDontDestroySingleton<ResourcesManager>.Instance.LoadGameObject<HeaderManager> (UIContainer.transform, PathPackage.HeaderController);
-        this.agencyNotification = BDontDestroySingleton<ResourcesManager>.Instance.LoadGameObject (PopupContainer.transform, PathPackage.AgencyNotification);
+        // The agency notification carries ShowAgencyControler, whose icon opens the agency list.
+        this.agencyNotification = BDontDestroySingleton<ResourcesManager>.Instance.LoadGameObject<ShowAgencyControler> (PopupContainer.transform, PathPackage.AgencyNotification).gameObject;
         BDontDestroySingleton<GameManager>.Instance.CheckConfigStatus ();
     }
 

@@ -14,3 +14,8 @@ namespace Tortanix.Scripts.Managers.Sound.Music { }
 // Namespaces that only the captcha and price views' using lines name.
 namespace Tortanix.Scripts.Logic { }
 namespace Tortanix.Common { }
+// Namespaces that only the profile and mail files' using lines name.
+namespace Tortanix.Scripts.Communications { }
+namespace Tortanix.Scripts.Environments { }
+namespace Ext { }
+namespace Assets.Scripts.Profile.Mail { }

@@ -21,6 +21,11 @@ public static class PathPackage
     public const string PopupSecurity = "Popups/PopupSecurity";
     public const string PopupRank = "Popups/PopupRank";
     public const string PopupLuckyWheel = "Popups/PopupLuckyWheel";
+    public const string PopupProfile = "Popups/PopupProfile";
+    public const string PopupCaptcha = "Popups/PopupCaptcha";
     public const string PopupChooseRoom = "Popups/PopupChooseRoom";
     public const string PopupLoadingScene = "Popups/PopupLoadingScene";
+    public const string PopupTransfer = "Popups/PopupTransfer";
+    public const string AgencyElement = "Lobby/AgencyElement";
+    public const string RankElement = "Lobby/RankElement";
 }

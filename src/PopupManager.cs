@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Assets.Scripts.Managers.Profile.Security;
 using Tortanix.Scripts.Enums;
+using Tortanix.Scripts.Manager.Profile;
+using Tortanix.Scripts.Managers.Profile.Profile.Controler;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -69,9 +72,18 @@ public class PopupManager : BDontDestroySingleton<PopupManager>
         Popup<MessageConfirm>(PathPackage.PopupConfirm).Show(message, yesTitle, noTitle, yesCallback, noCallback);
     }
 
-    public void ShowLoading()
+    /// <summary>
+    /// Covers the screen while waiting; with a timeout, it goes away by itself after that time.
+    /// </summary>
+    public void ShowLoading(float timeout = 0f)
     {
-        Open(PathPackage.PopupLoading);
+        GameObject loading = Popup(PathPackage.PopupLoading);
+        loading.SetActive(true);
+        CancelInvoke("HideLoading");
+        if (timeout > 0f)
+        {
+            Invoke("HideLoading", timeout);
+        }
     }
 
     public void HideLoading()
@@ -108,42 +120,57 @@ public class PopupManager : BDontDestroySingleton<PopupManager>
 
     public void ShowPopupGiftCode()
     {
-        Open(PathPackage.PopupGiftCode);
+        Popup<GiftCodeManager>(PathPackage.PopupGiftCode).Show();
     }
 
     public void ShowPopupHistory()
     {
-        Open(PathPackage.PopupHistory);
+        Popup<HistoryManager>(PathPackage.PopupHistory).Show();
+    }
+
+    public void ShowPopupProfile()
+    {
+        Popup<InfoProfileControler>(PathPackage.PopupProfile).Show(InfoProfileComponent.InfoData, null);
+    }
+
+    public void ShowCaptcha(Texture texture)
+    {
+        Popup<PopupCaptcha>(PathPackage.PopupCaptcha).Show(texture);
     }
 
     public void ShowPopupAgency()
     {
-        Open(PathPackage.PopupAgency);
+        Popup<PopupAgency>(PathPackage.PopupAgency).Show();
     }
 
     public void ShowSecurity()
     {
-        Open(PathPackage.PopupSecurity);
+        Popup<SecurityManager>(PathPackage.PopupSecurity).Show();
     }
 
     public void ShowPopupRank()
     {
-        Open(PathPackage.PopupRank);
+        Popup<PopupRank>(PathPackage.PopupRank).Show();
     }
 
     public void ShowPopupTopup()
     {
-        Open(PathPackage.PopupTopup);
+        Popup<TopupPopup>(PathPackage.PopupTopup).gameObject.SetActive(true);
     }
 
     public void ShowLuckyWheel()
     {
-        Open(PathPackage.PopupLuckyWheel);
+        Popup<PopupLuckyWheel>(PathPackage.PopupLuckyWheel).Show();
     }
 
     public PopupInbox PopupInbox
     {
         get { return Popup<PopupInbox>(PathPackage.PopupInbox); }
+    }
+
+    public PopupTransfer PopupTransfer
+    {
+        get { return Popup<PopupTransfer>(PathPackage.PopupTransfer); }
     }
 
     public PopupShop PopupShop

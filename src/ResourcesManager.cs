@@ -101,7 +101,7 @@ public class ResourcesManager : BDontDestroySingleton<ResourcesManager>
         if (_avatars == null)
         {
             _avatars = new List<Sprite>();
-            for (int i = 1; i <= AvatarCount; i++)
+            for (int i = 0; i < AvatarCount; i++)
             {
                 _avatars.Add(LoadFile<Sprite>("Avatars/Avatar_" + i));
             }
@@ -110,11 +110,11 @@ public class ResourcesManager : BDontDestroySingleton<ResourcesManager>
     }
 
     /// <summary>
-    /// The avatar with the given id, from 1; an unknown id gives the first.
+    /// The avatar with the given id, its index in LoadAllAvatar; an unknown id gives the first.
     /// </summary>
     public Sprite LoadAvatar(int avatarId)
     {
         List<Sprite> avatars = LoadAllAvatar();
-        return avatarId >= 1 && avatarId <= avatars.Count ? avatars[avatarId - 1] : avatars[0];
+        return avatarId >= 0 && avatarId < avatars.Count ? avatars[avatarId] : avatars[0];
     }
 }

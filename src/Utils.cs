@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using UnityEngine;
 using UnityEngine.Events;
@@ -23,7 +24,7 @@ public static class Utils
     /// <summary>
     /// Groups a number given as text; text that is not a whole number comes back as it is.
     /// </summary>
-    public static string NumberGroup(string number)
+    public static string NumberGroup(this string number)
     {
         long value;
         return long.TryParse(number, out value) ? NumberGroup(value) : number;
@@ -68,5 +69,29 @@ public static class Utils
     {
         button.onClick.RemoveAllListeners();
         button.onClick.AddListener(action);
+    }
+
+    /// <summary>
+    /// The date as day/month/year.
+    /// </summary>
+    public static string ConvertDate(DateTime date)
+    {
+        return date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The localization key of a reply code's message.
+    /// </summary>
+    public static string MappingMessage(long code)
+    {
+        return "Message_" + code;
+    }
+
+    /// <summary>
+    /// A server text made fit to show: no text gives an empty one, and escaped line breaks break.
+    /// </summary>
+    public static string ReplaceMessage(int type, string message)
+    {
+        return message == null ? string.Empty : message.Replace("\\n", "\n");
     }
 }

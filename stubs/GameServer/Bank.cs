@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace GameServer
 {
-    public class Account
+    public partial class Account
     {
         public long AccountID;
         public string Username;
@@ -17,7 +17,8 @@ namespace GameServer
         public long ZeniBalance;
         public long TicketBalance;
         public int LuckyWheelTurns;
-        public int UnreadMessages;
+        /// <summary>Zon won in all, which the rank orders by.</summary>
+        public long Winnings;
 
         public object ToModel()
         {
@@ -34,12 +35,6 @@ namespace GameServer
         private readonly Dictionary<string, (Account account, string code)> pendingOtp = new Dictionary<string, (Account, string)>();
         public readonly Random Random = new Random();
 
-        public Bank()
-        {
-            Add("demo", "123456", false);
-            Add("vip", "123456", true);
-        }
-
         public Account Add(string username, string password, bool needOtp)
         {
             lock (gate)
@@ -55,7 +50,6 @@ namespace GameServer
                     ZeniBalance = 50000,
                     TicketBalance = 5,
                     LuckyWheelTurns = 3,
-                    UnreadMessages = 2,
                 };
                 accounts.Add(a);
                 return a;

@@ -94,11 +94,13 @@ namespace GameServer
             });
             MapAccount(web, "/GetAccountInfo", (ctx, a) => a.ToModel());
             MapAccount(web, "/LwGetTurn", (ctx, a) => a.LuckyWheelTurns);
-            MapAccount(web, "/GetCountInbox", (ctx, a) => a.UnreadMessages);
+            MapAccount(web, "/GetCountInbox", (ctx, a) => a.Unread());
             web.MapGet("/GetListJackpot", async ctx =>
             {
                 await Write(ctx, new { C = Ok, d = Jackpots() });
             });
+            MapAccountScreens(web);
+            MapLobbyLists(web);
             web.MapGet("/assets/{**path}", async ctx =>
             {
                 string path = (string)ctx.Request.RouteValues["path"];
@@ -112,6 +114,12 @@ namespace GameServer
                 await ctx.Response.Body.WriteAsync(Encoding.UTF8.GetBytes("bundle " + parts.Last()));
             });
         }
+
+        /// <summary>History, profile, security, inbox, gift codes and shop.</summary>
+        partial void MapAccountScreens(WebApplication web);
+
+        /// <summary>Agency, rank and the lucky wheel.</summary>
+        partial void MapLobbyLists(WebApplication web);
 
         private static string Hash(string name)
         {

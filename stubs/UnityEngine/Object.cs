@@ -134,7 +134,7 @@ namespace UnityEngine
             foreach (Component c in source.components)
             {
                 if (c is Transform) continue;
-                var cc = (Component)c.CloneShallow();
+                Component cc = CopyComponent(c);
                 cc.ResetForCopy(g);
                 g.components.Add(cc);
                 map[c] = cc;
@@ -147,10 +147,44 @@ namespace UnityEngine
             return g;
         }
 
+        /// <summary>
+        /// The engine's own components copy all their state. The project's copy what Unity
+        /// serializes, public and [SerializeField] fields; the rest start as a new object's.
+        /// Listeners added at run time are not copied.
+        /// </summary>
+        private static Component CopyComponent(Component c)
+        {
+            Type type = c.GetType();
+            Component copy;
+            if (type.Assembly == typeof(Object).Assembly)
+            {
+                copy = (Component)c.CloneShallow();
+            }
+            else
+            {
+                copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? (Component)Activator.CreateInstance(type, true)
+                    : (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+                foreach (FieldInfo f in Fields(type))
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
+                        f.SetValue(copy, f.GetValue(c));
+            }
+            foreach (FieldInfo f in Fields(type))
+                if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && f.GetValue(c) != null)
+                    f.SetValue(copy, Activator.CreateInstance(f.GetValue(c).GetType()));
+            return copy;
+        }
+
+        private static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly || f.FieldType.IsValueType || f.FieldType == typeof(string)) yield return f;
+        }
+
         private static void Remap(Component c, Dictionary<Object, Object> map)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            foreach (FieldInfo f in Fields(c.GetType()))
                 {
                     object v = f.GetValue(c);
                     if (v is Object o) { if (map.TryGetValue(o, out Object m)) f.SetValue(c, m); }

@@ -84,7 +84,8 @@ namespace UnityEngine.UI
         }
         public Graphic targetGraphic { get; set; }
         public SpriteState spriteState { get; set; }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
+        /// <summary>The target graphic; unset, it is the Image beside the control, as Unity sets it when the control is added.</summary>
+        public Image image { get { if (targetGraphic == null) targetGraphic = GetComponent<Image>(); return targetGraphic as Image; } set { targetGraphic = value; } }
         public virtual bool IsInteractable() { return _interactable; }
         protected virtual void DoStateTransition(SelectionState state, bool instant) { }
         public virtual void OnPointerDown(PointerEventData eventData) { if (IsInteractable()) DoStateTransition(SelectionState.Pressed, false); }

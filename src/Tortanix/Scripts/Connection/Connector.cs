@@ -4,9 +4,18 @@ using System.Collections.Generic;
 using Assets.Scripts.Models.Common;
 using BestHTTP;
 using Newtonsoft.Json;
+using Assets.Scripts.Managers.Profile.Security;
 using Tortanix.Scripts.Configs;
+using Tortanix.Scripts.Enums;
 using Tortanix.Scripts.Models;
 using Tortanix.Scripts.Models.Authen;
+using Tortanix.Scripts.Models.Common;
+using Tortanix.Scripts.Models.Games.Vqmm;
+using Tortanix.Scripts.Models.Profile;
+using Tortanix.Scripts.Models.Profile.Inbox;
+using Tortanix.Scripts.Models.Profile.Mail;
+using Tortanix.Scripts.Models.Shop;
+using UnityEngine;
 
 namespace Tortanix.Scripts.Connection
 {
@@ -45,6 +54,32 @@ namespace Tortanix.Scripts.Connection
                 GET(url, true, ok, fail);
             else
                 POST(url, data, true, ok, fail);
+        }
+
+        /// <summary>
+        /// Sends the request and gives the reply's data to done when its code is 1. Any other code
+        /// goes to fail, or, without one, is shown as a message.
+        /// </summary>
+        private void Call<T>(string url, Hashtable data, Action<T> done, Action<ResponseModel> fail = null)
+        {
+            Send<ResponseModel<T>>(url, data, (model, response) =>
+            {
+                if (model.Code == AuthenModel.Success)
+                {
+                    done(model.DataResponse);
+                }
+                else if (fail != null)
+                {
+                    fail(new ResponseModel { Code = model.Code, Messenger = model.Messenger });
+                }
+                else
+                {
+                    BDontDestroySingleton<PopupManager>.Instance.ShowMessage(model.Messenger, 3f);
+                }
+            }, () =>
+            {
+                if (fail != null) fail(new ResponseModel { Code = -1, Messenger = "Không kết nối được máy chủ." });
+            });
         }
 
         /// <summary>
@@ -107,6 +142,165 @@ namespace Tortanix.Scripts.Connection
         public void GetListJackpot(Action<List<JackpotModel>> done)
         {
             Send<JackpotModelData>(Domain.GetListJackpot, null, (model, response) => done(model.Data), null);
+        }
+
+        public void GetAccountHistory(int type, int subType, int page, int size, Action<List<TransactionHistory>> done)
+        {
+            Call(Domain.GetAccountHistory + "?type=" + type + "&subType=" + subType + "&page=" + page + "&size=" + size, null, done);
+        }
+
+        public void GetCashOutDetail(long transId, Action<List<CardDetail>> done)
+        {
+            Call(Domain.GetCashOutDetail + "?id=" + transId, null, done);
+        }
+
+        /// <summary>
+        /// Fetches a new captcha image of the given kind.
+        /// </summary>
+        public void GetCaptcha(ECaptchaType type, Action<Texture2D> done, Action fail)
+        {
+            string url = type == ECaptchaType.AccountCaptcha ? Domain.CaptchaIdAccount
+                : type == ECaptchaType.GiftCodeCaptcha ? Domain.CaptchaGiftCode : Domain.CaptchaProfile;
+            GET(url, true, response =>
+            {
+                var texture = new Texture2D(1, 1);
+                texture.LoadImage(response.Data);
+                done(texture);
+            }, fail);
+        }
+
+        public void UpdateAvatar(int avatarId, Action<int> done)
+        {
+            Call(Domain.UpdateAvatar, new Hashtable { { "AvatarID", avatarId } }, done);
+        }
+
+        public void UpdateUserProfile(string displayName, string email, string phone, string address, Action<ChangeAccountInfoResponse> done)
+        {
+            var data = new Hashtable { { "DisplayName", displayName }, { "Email", email }, { "Phone", phone }, { "Address", address } };
+            Call(Domain.UpdateAccount, data, done);
+        }
+
+        public void ChangePassword(string password, string newPassword, string confirmPassword, string captcha, Action done, Action<ResponseModel> fail)
+        {
+            var data = new Hashtable { { "OldPassword", password }, { "NewPassword", newPassword }, { "ConfirmPassword", confirmPassword }, { "Captcha", captcha } };
+            Call<object>(Domain.ChangePassword, data, result => done(), fail);
+        }
+
+        public void GetAccountStock(Action<ZonStockBalance> done)
+        {
+            Call(Domain.GetAccountStock, null, done);
+        }
+
+        /// <summary>
+        /// Locks the amount in the vault; UnReserverBalance takes it back.
+        /// </summary>
+        public void ReserveBalance(TypeBlock type, long amount, string captcha, Action<ZonStockBalance> done, Action<ResponseModel> fail)
+        {
+            Call(Domain.ReserveBalance, new Hashtable { { "Type", (int)type }, { "Amount", amount }, { "Captcha", captcha } }, done, fail);
+        }
+
+        public void UnReserverBalance(TypeBlock type, long amount, string captcha, Action<ZonStockBalance> done, Action<ResponseModel> fail)
+        {
+            Call(Domain.UnReserverBalance, new Hashtable { { "Type", (int)type }, { "Amount", amount }, { "Captcha", captcha } }, done, fail);
+        }
+
+        public void GetInboxInfo(int page, Action<ListEmailInbox> done)
+        {
+            Call(Domain.GetInboxInfo + "?page=" + page, null, done);
+        }
+
+        public void GetOutInfo(int page, Action<ListEmailOutbox> done)
+        {
+            Call(Domain.GetOutInfo + "?page=" + page, null, done);
+        }
+
+        public void UpdateInboxStatus(int inboxId, Action done)
+        {
+            Call<int>(Domain.UpdateInboxStatus, new Hashtable { { "InboxID", inboxId } }, unread => done());
+        }
+
+        public void DeleteInboxMail(int inboxId, Action done)
+        {
+            Call<int>(Domain.DeleteInboxMail, new Hashtable { { "ID", inboxId } }, id => done());
+        }
+
+        public void DeleteOutboxMail(int outboxId, Action done)
+        {
+            Call<int>(Domain.DeleteOutboxMail, new Hashtable { { "ID", outboxId } }, id => done());
+        }
+
+        public void SendEmail(string to, string subject, string body, Action done)
+        {
+            Call<int>(Domain.SendEmail, new Hashtable { { "To", to }, { "Subject", subject }, { "Body", body } }, id => done());
+        }
+
+        /// <summary>
+        /// Uses a gift code; the result says what it gave, or why it gave nothing.
+        /// </summary>
+        public void UseGiftCode(string giftCode, Action<UseGiftCodeResultModel> done)
+        {
+            Send<ResponseModel<UseGiftCodeResultModel>>(Domain.UseGiftCode, new Hashtable { { "GiftCode", giftCode } },
+                (model, response) => done(model.DataResponse ?? new UseGiftCodeResultModel { ResponseStatus = model.Code, TextRessponse = model.Messenger }), null);
+        }
+
+        public void CreateCampaign(long value, int quantity, Action<GiftCodeCampaignModel> done)
+        {
+            Call(Domain.CreateCampaign, new Hashtable { { "Value", value }, { "Quantity", quantity } }, done);
+        }
+
+        public void ConfirmCreateCampaign(int campaignId, Action<GiftCodeCampaignModel> done)
+        {
+            Call(Domain.ConfirmCreateCampaign, new Hashtable { { "CampaignID", campaignId } }, done);
+        }
+
+        public void CancelGiftCode(int campaignId, Action<GiftCodeCampaignModel> done)
+        {
+            Call(Domain.CancelGiftCode, new Hashtable { { "CampaignID", campaignId } }, done);
+        }
+
+        public void GetCampaignsManager(Action<List<GiftCodeCampaignModel>> done)
+        {
+            Call(Domain.GetCampaignsManager, null, done);
+        }
+
+        public void GetListTelco(Action<ListTelcoModel> done)
+        {
+            Call(Domain.GetListTelco, null, done);
+        }
+
+        /// <summary>
+        /// The agencies, for the agency list.
+        /// </summary>
+        public void GetAgency(Action<List<AgencyModel>> done)
+        {
+            Call(Domain.GetAgency, null, done);
+        }
+
+        /// <summary>
+        /// The players with the most winnings, best first.
+        /// </summary>
+        public void GetRank(Action<List<RankModel>> done)
+        {
+            Call(Domain.GetRank, null, done);
+        }
+
+        /// <summary>
+        /// Spends a lucky-wheel turn; the result gives the positions that the wheel lands on and
+        /// the prize paid.
+        /// </summary>
+        public void LuckyWheelSpin(Action<HistoryModelElement> done, Action<ResponseModel> fail)
+        {
+            Call(Domain.LwSpin, new Hashtable(), done, fail);
+        }
+
+        public void LuckyWheelGetHistory(Action<List<HistoryModelElement>> done)
+        {
+            Call(Domain.LwGetHistory, null, done);
+        }
+
+        public void LuckyWheelGetTop(Action<LwTopRankModel> done)
+        {
+            Call(Domain.LwGetTop, null, done);
         }
     }
 }

@@ -41,11 +41,12 @@ namespace Tortanix.Scripts.Managers.Games.Vqmm
             // Shows seconds, unlike the rank row, which stops at minutes.
             txt_Date.text = model.CreatedTime.ToString("dd/MM/yyyy HH:mm:ss");
             // PositionOut indexes the special config and PositionIn the circle config; an index
-            // outside either list throws.
-            ResultConfig = GameManager.GameConfig.LuckyWheelSpecialConfig[model.PositionOut];
-            CircleConfig = GameManager.GameConfig.LuckyWheelCircleConfig[model.PositionIn];
-            txt_ResultCircle.text = CircleConfig.Description;
-            txt_Result.text = ResultConfig.Description;
+            // outside either list throws. A config whose text is absent parses as null, and its
+            // label stays empty.
+            ResultConfig = GameManager.GameConfig.LuckyWheelSpecialConfig != null ? GameManager.GameConfig.LuckyWheelSpecialConfig[model.PositionOut] : null;
+            CircleConfig = GameManager.GameConfig.LuckyWheelCircleConfig != null ? GameManager.GameConfig.LuckyWheelCircleConfig[model.PositionIn] : null;
+            txt_ResultCircle.text = CircleConfig != null ? CircleConfig.Description : string.Empty;
+            txt_Result.text = ResultConfig != null ? ResultConfig.Description : string.Empty;
         }
     }
 }

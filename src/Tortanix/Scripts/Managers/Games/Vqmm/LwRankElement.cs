@@ -37,9 +37,10 @@ namespace Tortanix.Scripts.Managers.Games.Vqmm
             Clear();
             txt_Id.text = "#" + model.SpinId;
             txt_Date.text = model.CreatedTime.ToString("dd/MM/yyyy HH:mm");
-            // Only the circle config is used here; PositionIn outside its range throws.
-            CircleConfig = GameManager.GameConfig.LuckyWheelCircleConfig[model.PositionIn];
-            txt_ResultCircle.text = CircleConfig.Description;
+            // Only the circle config is used here; PositionIn outside its range throws. A config
+            // whose text is absent parses as null, and the label stays empty.
+            CircleConfig = GameManager.GameConfig.LuckyWheelCircleConfig != null ? GameManager.GameConfig.LuckyWheelCircleConfig[model.PositionIn] : null;
+            txt_ResultCircle.text = CircleConfig != null ? CircleConfig.Description : string.Empty;
             txt_Nickname.text = model.Nickname;
         }
     }

@@ -85,6 +85,7 @@ namespace Tortanix.Scripts.Managers.Profile.Profile.Controler
             string message = CheckFormatData(currentPassworld, newPassworld, confPassworld, captcha);
             if (!string.IsNullOrEmpty(message))
             {
+                BDontDestroySingleton<PopupManager>.Instance.ShowMessage(message, 3f);
                 return;
             }
 

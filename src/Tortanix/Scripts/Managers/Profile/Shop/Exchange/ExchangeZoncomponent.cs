@@ -24,4 +24,16 @@ namespace Tortanix.Scripts.Managers.Profile.Shop.Exchange
         ListPrice =4,
         Rule =5
     }
+
+    /// <summary>
+    /// Starts at 1, so a default value selects no exchange tab.
+    /// </summary>
+    public enum ExchangeZonComponent
+    {
+        Agency = 1,
+        Card =2,
+        Prepay=3,
+        PostPaid=4
+        
+    }
 }
