@@ -101,6 +101,9 @@ namespace GameServer
             });
             MapAccountScreens(web);
             MapLobbyLists(web);
+            MapSlotGames(web);
+            MapMiniGames(web);
+            MapFishing(web);
             web.MapGet("/assets/{**path}", async ctx =>
             {
                 string path = (string)ctx.Request.RouteValues["path"];
@@ -120,6 +123,15 @@ namespace GameServer
 
         /// <summary>Agency, rank and the lucky wheel.</summary>
         partial void MapLobbyLists(WebApplication web);
+
+        /// <summary>The slot games' HTTP side: free tickets, histories, statistics, events.</summary>
+        partial void MapSlotGames(WebApplication web);
+
+        /// <summary>The mini games' HTTP side: Tai Xiu and Three Card histories and statistics.</summary>
+        partial void MapMiniGames(WebApplication web);
+
+        /// <summary>The fishing game: its operations, and its HTTP side.</summary>
+        partial void MapFishing(WebApplication web);
 
         private static string Hash(string name)
         {
