@@ -42,6 +42,16 @@ namespace UnityEngine
         internal static void Schedule(float delay, Action action) { lock (Timers) Timers.Add(new Timed { at = time + delay, repeat = -1f, action = action }); }
 
         public static void RegisterScene(string name, Action build) { Scenes[name] = build; }
+
+        private static readonly Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>();
+
+        /// <summary>What a prefab holds beside its blank art: the host adds the project's scripts to the loaded placeholder.</summary>
+        public static void RegisterPrefab(string name, Action<GameObject> build) { Prefabs[name] = build; }
+
+        internal static void BuildPrefab(string name, GameObject asset)
+        {
+            if (Prefabs.TryGetValue(name, out Action<GameObject> build)) build(asset);
+        }
         public static bool HasScene(string name) { return Scenes.ContainsKey(name); }
 
         internal static void LoadScene(string name, AsyncOperation op)

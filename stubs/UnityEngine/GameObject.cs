@@ -14,6 +14,8 @@ namespace UnityEngine
         internal bool dontDestroy;
         internal bool pendingDestroy;
         internal bool isPlaceholder;
+        /// <summary>A loaded prefab: its scripts sleep until it is instantiated.</summary>
+        internal bool isAsset;
 
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -49,7 +51,7 @@ namespace UnityEngine
             {
                 if (destroyed) return false;
                 for (Transform t = transform; t != null; t = t.parent)
-                    if (!t.gameObject.activeSelf_) return false;
+                    if (!t.gameObject.activeSelf_ || t.gameObject.isAsset) return false;
                 return true;
             }
         }

@@ -133,7 +133,13 @@ namespace UnityEngine
         public static Object Make(string path, Type type)
         {
             string name = path.Split('/').Last();
-            if (type == typeof(GameObject) || type == typeof(Object)) return GameObject.Placeholder(name);
+            if (type == typeof(GameObject) || type == typeof(Object))
+            {
+                GameObject asset = GameObject.Placeholder(name);
+                asset.isAsset = true;
+                Engine.BuildPrefab(name, asset);
+                return asset;
+            }
             if (typeof(Component).IsAssignableFrom(type)) return GameObject.Placeholder(name).GetComponent(type);
             var o = (Object)Activator.CreateInstance(type, true);
             o.name = name;
