@@ -85,6 +85,10 @@ public class GameManager : BDontDestroySingleton<GameManager>
     {
         IsLogin = true;
         UserState = EUserState.InLobby;
+        if (GetComponent<ChatHub>() == null)
+        {
+            gameObject.AddComponent<ChatHub>().Init();
+        }
         if (OnLoginSuccess != null)
         {
             OnLoginSuccess();
@@ -94,6 +98,12 @@ public class GameManager : BDontDestroySingleton<GameManager>
     public void LogoutDone()
     {
         Connector.Logout(() => { });
+        ChatHub chatHub = GetComponent<ChatHub>();
+        if (chatHub != null)
+        {
+            chatHub.Reset();
+            Destroy(chatHub);
+        }
         IsLogin = false;
         UserState = EUserState.NotLogin;
         AccountInfo = null;

@@ -27,6 +27,7 @@ public class HeaderManager : MonoBehaviour
         _txtBalance = _objLogin.transform.Find("TxtBalance").GetComponent<Text>();
         _imgAvatar = _objLogin.transform.Find("ImgAvatar").GetComponent<Image>();
         _btnLogin.onClick.AddListener(OnClickLogin);
+        _objLogin.transform.Find("BtnChat").GetComponent<Button>().onClick.AddListener(() => BDontDestroySingleton<PopupManager>.Instance.PopupChat.Show());
         _imgAvatar.GetComponent<Button>().onClick.AddListener(() => BDontDestroySingleton<PopupManager>.Instance.ShowPopupProfile());
         transform.Find("Notify").gameObject.GetComponent<NotifyHeaderManager>().Init();
     }

@@ -23,6 +23,7 @@ public static class PathPackage
     public const string PopupLuckyWheel = "Popups/PopupLuckyWheel";
     public const string PopupProfile = "Popups/PopupProfile";
     public const string PopupCaptcha = "Popups/PopupCaptcha";
+    public const string PopupChat = "Popups/PopupChat";
     public const string PopupChooseRoom = "Popups/PopupChooseRoom";
     public const string PopupLoadingScene = "Popups/PopupLoadingScene";
     public const string PopupTransfer = "Popups/PopupTransfer";

@@ -178,6 +178,11 @@ public class PopupManager : BDontDestroySingleton<PopupManager>
         get { return Popup<PopupShop>(PathPackage.PopupShop); }
     }
 
+    public PopupChat PopupChat
+    {
+        get { return Popup<PopupChat>(PathPackage.PopupChat); }
+    }
+
     public WebviewPopup WebviewPopup
     {
         get { return Popup<WebviewPopup>(PathPackage.PopupWebview); }

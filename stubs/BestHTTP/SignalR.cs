@@ -140,7 +140,12 @@ namespace BestHTTP.SignalR
                     Arguments = (o["A"] as JArray ?? new JArray()).Select(Plain).ToArray(),
                 };
                 string method = (string)o["M"];
-                Engine.Post(() => hub.Dispatch(method, call));
+                Engine.Post(() =>
+                {
+                    // A destroyed hub takes no more messages, and its connection ends.
+                    if (hub == null) { Close(); return; }
+                    hub.Dispatch(method, call);
+                });
                 return;
             }
             if (message is JObject r && (r["I"] != null || r["R"] != null || r["E"] != null)) return;
