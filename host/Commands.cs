@@ -82,7 +82,7 @@ namespace Host
             switch (words[0])
             {
                 case "click":
-                    Click(words.Length > 1 ? words[1] : "");
+                    Click(Rest(line));
                     Wait(0.2f);
                     break;
                 case "type":
@@ -93,7 +93,7 @@ namespace Host
                     Wait(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
                     break;
                 case "show":
-                    Show(words.Length > 1 ? words[1] : null);
+                    Show(words.Length > 1 ? Rest(line) : null);
                     break;
                 case "quit":
                     Quit = true;
@@ -102,6 +102,13 @@ namespace Host
                     output("unknown command: " + words[0]);
                     break;
             }
+        }
+
+        /// <summary>What follows the command word: a path, which may hold spaces.</summary>
+        private static string Rest(string line)
+        {
+            int space = line.IndexOf(' ');
+            return space < 0 ? "" : line.Substring(space + 1).Trim();
         }
 
         public void Click(string path)

@@ -1,8 +1,11 @@
 // The engine's part of the start: the scenes' root objects, with the project's own managers on
 // them and their inspector fields wired, as the absent scene files would hold them.
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Scripts.Managers.Games.MultiGames;
 using Tortanix.Scripts.AssetBundle;
+using Tortanix.Scripts.Manager.Games.TaiXiu;
+using Tortanix.Scripts.Managers.Games.ThreeCard;
 using Tortanix.Scripts.Managers.Games.MultiGames;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,6 +21,8 @@ namespace Host
         {
             Engine.RegisterScene(Lobby, BuildLobby);
             Engine.RegisterScene(Game, BuildGame);
+            Engine.RegisterPrefab("TaiXiu_Panel", BuildTaiXiu);
+            Engine.RegisterPrefab("3 Cay_Panel", BuildThreeCard);
         }
 
         /// <summary>An object under parent, inactive until the caller has set its fields.</summary>
@@ -68,12 +73,35 @@ namespace Host
             for (int i = 1; i <= 3; i++)
             {
                 GameObject slot = Make("GameContainer" + i, manager.MultiContainer.transform, false);
+                slot.AddComponent<Button>();
                 slot.AddComponent<MultiGameElement>();
                 manager.GameContainers.Add(slot);
             }
             manager.BtnMultiGame = Make("BtnMultiGame", root.transform).AddComponent<Button>();
             manager.TxtNumGame = Make("TxtNumGame", root.transform).AddComponent<Text>();
             root.SetActive(true);
+        }
+
+        /// <summary>The Tai Xiu prefab: its manager, with the dice sprites by face, and its table.</summary>
+        public static void BuildTaiXiu(GameObject panel)
+        {
+            var manager = panel.AddComponent<TaiXiuManager>();
+            manager.SpriteDices = Enumerable.Range(1, 6).Select(face => Resources.Load<Sprite>("TaiXiu/Dice" + face)).ToList();
+            manager.Container = panel.transform.Find("Container").gameObject.AddComponent<TaiXiuContainer>();
+            // The statistics open on the dice chart, with its four series on.
+            Transform statistics = panel.transform.Find("Container/Statistical");
+            statistics.Find("PanelPointStatistics").gameObject.SetActive(false);
+            for (int i = 1; i <= 4; i++)
+            {
+                statistics.Find("PanelPointRotate/PanelPointRotate/PointBg4/Title/ToggleGroup/Toggle" + i).GetComponent<Toggle>().isOn = true;
+            }
+        }
+
+        /// <summary>The Three Card prefab: its manager and its table.</summary>
+        public static void BuildThreeCard(GameObject panel)
+        {
+            var manager = panel.AddComponent<ThreeCardGameManager>();
+            manager.Container = panel.transform.Find("Container").gameObject.AddComponent<ThreeCardContainer>();
         }
     }
 }

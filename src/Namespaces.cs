@@ -6,11 +6,12 @@ namespace Tortanix.Scripts.Services { }
 namespace Assets.Scripts.UIControls { }
 namespace Tortanix.Scripts.Extentions { }
 namespace Tortanix.Scripts.Managers.Effects { }
-namespace Tortanix.Scripts.Managers.Games.ThreeCard { }
 namespace Tortanix.Scripts.Managers.Games.ZodiacCard { }
 namespace Tortanix.Scripts.Managers.Popups { }
 namespace Tortanix.Scripts.Managers.Sound.Effect { }
 namespace Tortanix.Scripts.Managers.Sound.Music { }
+// Namespace that only MinigameHub's using lines name.
+namespace Tortanix.Scripts.ExtensionMethods { }
 // Namespaces that only the captcha and price views' using lines name.
 namespace Tortanix.Scripts.Logic { }
 namespace Tortanix.Common { }

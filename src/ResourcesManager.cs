@@ -23,6 +23,16 @@ public class ResourcesManager : BDontDestroySingleton<ResourcesManager>
 
     private List<Sprite> _avatars;
 
+    /// <summary>
+    /// When a scene that holds another copy is loaded again, as the lobby on the way back from a
+    /// game, that copy goes and the preload runs again for the scene's screens.
+    /// </summary>
+    protected override void Awake()
+    {
+        LoadedAction = () => Instance.StartCoroutine(Instance.Preload());
+        base.Awake();
+    }
+
     private void Start()
     {
         StartCoroutine(Preload());

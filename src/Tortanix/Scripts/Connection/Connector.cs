@@ -10,6 +10,8 @@ using Tortanix.Scripts.Enums;
 using Tortanix.Scripts.Models;
 using Tortanix.Scripts.Models.Authen;
 using Tortanix.Scripts.Models.Common;
+using Tortanix.Scripts.Models.Games.TaiXiu;
+using Tortanix.Scripts.Models.Games.ThreeCard;
 using Tortanix.Scripts.Models.Games.Vqmm;
 using Tortanix.Scripts.Models.Profile;
 using Tortanix.Scripts.Models.Profile.Inbox;
@@ -301,6 +303,31 @@ namespace Tortanix.Scripts.Connection
         public void LuckyWheelGetTop(Action<LwTopRankModel> done)
         {
             Call(Domain.LwGetTop, null, done);
+        }
+
+        /// <summary>
+        /// Tai Xiu statistics over the sessions from fromSession to toSession, in two windows of
+        /// count1 and count2 sessions; 0 leaves a value to the server.
+        /// </summary>
+        public void TxGetStatitics(Action<TxStatiticModel> done, int count1, int count2, int fromSession, int toSession)
+        {
+            Call(Domain.TxGetStatitics + "?count1=" + count1 + "&count2=" + count2 + "&from=" + fromSession + "&to=" + toSession, null, done);
+        }
+
+        /// <summary>
+        /// Every bet of a Tai Xiu session in the room of the bet type, with what each paid.
+        /// </summary>
+        public void TxGetBetDetails(long sessionId, int betType, Action<GameResultModel> done)
+        {
+            Call(Domain.TxGetBetDetails + "?id=" + sessionId + "&type=" + betType, null, done);
+        }
+
+        /// <summary>
+        /// The Three Card sessions whose jackpot was won.
+        /// </summary>
+        public void TcGetJackpotWinSessions(Action<List<ThreeCardJackpotWin>> done)
+        {
+            Call(Domain.TcGetJackpotWinSessions, null, done);
         }
     }
 }

@@ -1,6 +1,5 @@
 using Tortanix.Scripts.Extentions;
 using Tortanix.Scripts.Models.Games.ThreeCard;
-using Tortanix.Scripts.Utils.UIControls;
 using UnityEngine.UI;
 
 namespace Tortanix.Scripts.Managers.Games.ThreeCard
