@@ -21,6 +21,7 @@ namespace Host
         {
             Engine.RegisterScene(Lobby, BuildLobby);
             Engine.RegisterScene(Game, BuildGame);
+            FishingScene.Register();
             Engine.RegisterPrefab("TaiXiu_Panel", BuildTaiXiu);
             Engine.RegisterPrefab("3 Cay_Panel", BuildThreeCard);
         }

@@ -540,6 +540,14 @@ namespace ObroTor
 		}
 
 		/// <summary>
+		/// The check below with no command for the message and the popup shown.
+		/// </summary>
+		public static bool CheckErrorFromServerAPI(ResponseData _response)
+		{
+			return CheckErrorFromServerAPI(_response, COMMAND_SERVER.NONE, true);
+		}
+
+		/// <summary>
 		/// Returns true only on success: a status code of 200 or 0 with no transport error, or
 		/// errorCode 1. When _showPopup is true, every false path shows a popup. A timeout, a
 		/// non-zero errorCode other than 1, an unknown status code, or unparsable 303 data all show

@@ -120,7 +120,7 @@ namespace ObroTor
 			cashInHistoryElement = gameObject.FindChildByName<HistoryCashElement> ("Cash_in_element");
 			cashOutHistoryElement = gameObject.FindChildByName<HistoryCashElement> ("Cash_out_element");
 
-			Localize localize;
+			Text localize;
 
 			localize = MyLocalization.GetLocalize (this.gameObject, "Play_view_button/TextLocalize", "btnPlayView");
 			localize = MyLocalization.GetLocalize (this.gameObject, "Cash_in_view_button/TextLocalize2", "tvTitle_in");

@@ -163,12 +163,11 @@ namespace ObroTor
             }
         }
         /// <summary>
-        /// Tears down the current room and goes back to the lobby; this throws if it arrives before
-        /// any room was joined, since bancaGameLogic is still null then.
+        /// Tears down the current room, if one was joined, and goes back to the lobby.
         /// </summary>
         private void HandleLoginFail(OperationResponse _response)
         {
-            bancaGameLogic.HandleClearInGame();
+            bancaGameLogic?.HandleClearInGame();
             ScreenManager.Instance.ShowScreen(SCREEN_CODE.LOBBY);
         }
         /// <summary>

@@ -12,6 +12,8 @@ namespace ObroTor
 		ONLINE = 5,
 		INTERCOM = 6,
 		W88 = 7,
-		ZON = 8
+		ZON = 8,
+		TORDARIX = 9,
+		FENSAREN = 10
 	}
 }

@@ -97,7 +97,7 @@ namespace ObroTor
             else if (responseCode == RESPONSE_CODE.MST_SERVER_JOIN_NORMAL_GAME)
             {
                 AppUtils.DebugLog(StringDecryptor.Decrypt(611309825));
-                InGameLogicManager.Instance.InGameHandleResponse(response);
+                OutGameLogicManager.Instance.OutGameHandleResponse(response);
             }
             else if (responseCode == RESPONSE_CODE.MST_SERVER_RESPONSE_EXCHANGE_GEM_TO_RIK)
             {

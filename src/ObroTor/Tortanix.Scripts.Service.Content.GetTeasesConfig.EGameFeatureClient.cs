@@ -8,6 +8,7 @@ namespace ObroTor
 		NONE,
 		CLOSE,
 		OPEN,
-		COMING_SOON
+		COMING_SOON,
+		DISALBE
 	}
 }

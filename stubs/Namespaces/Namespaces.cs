@@ -3,3 +3,4 @@ namespace FacebookPNG { internal static class NamespaceMarker { } }
 namespace OpenFramework { internal static class NamespaceMarker { } }
 namespace JetBase.UGUIButton { internal static class NamespaceMarker { } }
 namespace BaseCore { internal static class NamespaceMarker { } }
+namespace UnityEngine.Networking { internal static class NamespaceMarker { } }

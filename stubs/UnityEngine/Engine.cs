@@ -52,6 +52,23 @@ namespace UnityEngine
         {
             if (Prefabs.TryGetValue(name, out Action<GameObject> build)) build(asset);
         }
+
+        private static readonly Dictionary<string, (Type type, string[] names)> Folders = new Dictionary<string, (Type, string[])>();
+
+        /// <summary>What a folder that the code loads whole holds, such as a sprite sheet: the host names its assets, blank as all art is.</summary>
+        public static void RegisterFolder<T>(string path, params string[] names) where T : Object { Folders[path] = (typeof(T), names); }
+
+        internal static Object[] LoadFolder(string path, Type type)
+        {
+            if (!Folders.TryGetValue(path, out var folder) || !type.IsAssignableFrom(folder.type)) return (Object[])Array.CreateInstance(type, 0);
+            Object[] assets = (Object[])Array.CreateInstance(type, folder.names.Length);
+            for (int i = 0; i < assets.Length; i++)
+            {
+                assets[i] = AssetPlaceholder.Make(path + "/" + folder.names[i], folder.type);
+                assets[i].name = folder.names[i];
+            }
+            return assets;
+        }
         public static bool HasScene(string name) { return Scenes.ContainsKey(name); }
 
         internal static void LoadScene(string name, AsyncOperation op)

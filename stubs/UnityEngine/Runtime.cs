@@ -112,7 +112,9 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
         public static Object Load(string path, Type type) { return AssetPlaceholder.Make(path, type); }
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
+        /// <summary>The assets of a folder, as the host has named them; none for a folder it has not.</summary>
+        public static T[] LoadAll<T>(string path) where T : Object { return Engine.LoadFolder(path, typeof(T)).Cast<T>().ToArray(); }
+        public static Object[] LoadAll(string path) { return Engine.LoadFolder(path, typeof(Object)); }
         public static ResourceRequest LoadAsync<T>(string path) where T : Object
         {
             var r = new ResourceRequest { asset = Load<T>(path) };
@@ -158,7 +160,7 @@ namespace UnityEngine
         public static float value { get { return (float)rng.NextDouble(); } }
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Mouse0 = 323 }
+    public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, KeypadEnter = 271, RightControl = 305, LeftControl = 306, RightCommand = 309, LeftCommand = 310, Mouse0 = 323 }
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
     public struct Touch

@@ -208,6 +208,8 @@ namespace UnityEngine.UI
         public void ActivateInputField() { isFocused = true; }
         public void DeactivateInputField() { if (isFocused) { isFocused = false; onEndEdit.Invoke(m_Text); } }
         public override void Select() { base.Select(); isFocused = true; }
+        public void OnSelect(EventSystems.BaseEventData eventData) { isFocused = true; }
+        public void MoveTextEnd(bool shift) { }
     }
 
     public class Scrollbar : Selectable

@@ -37,13 +37,15 @@ namespace Game.Tests
             bool raised = false;
             GameManager.OnLoginSuccess += () => raised = true;
 
-            Login("demo");
+            string name = "u" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            Backend.Server.OpenAccount(name, "123456", false);
+            Login(name);
 
             Assert.True(Until(() => Get<Text>(Lobby + "/ObjFooter/BtnInbox/TxtUnread").text == "2"));
             Assert.True(raised);
             Assert.True(GameManager.Instance.IsLogin);
             Assert.Equal(EUserState.InLobby, GameManager.Instance.UserState);
-            Assert.Equal("demo", GameManager.Instance.AccountInfo.Username);
+            Assert.Equal(name, GameManager.Instance.AccountInfo.Username);
             Assert.True(Until(() => Get<Text>(Lobby + "/ObjContinue/BtnLuckyWheel/TxtTurnSpin").text == "3"));
             Assert.Equal("1.000.000", Get<Text>("LobbyManager/UIContainer/HeaderController/ObjLogin/TxtBalance").text);
         }

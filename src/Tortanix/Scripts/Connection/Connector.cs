@@ -306,6 +306,75 @@ namespace Tortanix.Scripts.Connection
         }
 
         /// <summary>
+        /// A call of the fishing game's HTTP side, under DomainConfig.TLNUrlConfig: GET when data
+        /// is null, else POST. done gets the reply's status and body as they are (303 with an
+        /// error), or isTimeOut when no reply came.
+        /// </summary>
+        private void CallFishing2(string path, Hashtable data, Action<ObroTor.ResponseData> done)
+        {
+            Action<HTTPResponse> ok = response => done(new ObroTor.ResponseData { statusCodeFishingJoy = response.StatusCode, data = response.DataAsText });
+            Action fail = () => done(new ObroTor.ResponseData { isTimeOut = true });
+            if (data == null)
+                GET(Domain.TLNUrlConfig + path, true, ok, fail);
+            else
+                POST(Domain.TLNUrlConfig + path, data, true, ok, fail);
+        }
+
+        /// <summary>
+        /// The fishing game's data: limits, features, speeds, guns and fish.
+        /// </summary>
+        public void GetGameDataFishing2(Action<ObroTor.ResponseData> done)
+        {
+            CallFishing2("", null, done);
+        }
+
+        public void GetHistoryGameFishing2(Action<ObroTor.ResponseData> done)
+        {
+            CallFishing2("/HistoryGame", null, done);
+        }
+
+        public void GetHistoryCashInFishing2(Action<ObroTor.ResponseData> done)
+        {
+            CallFishing2("/HistoryCashIn", null, done);
+        }
+
+        public void GetHistoryCashOutFishing2(Action<ObroTor.ResponseData> done)
+        {
+            CallFishing2("/HistoryCashOut", null, done);
+        }
+
+        public void GetTopWinFishing2(Action<ObroTor.ResponseData> done)
+        {
+            CallFishing2("/TopWin", null, done);
+        }
+
+        public void GetTopJackpotFishing2(Action<ObroTor.ResponseData> done)
+        {
+            CallFishing2("/TopJackpot", null, done);
+        }
+
+        /// <summary>
+        /// A new captcha image of the fishing game's exchange.
+        /// </summary>
+        public void GetMiniDragonCaptcha(Action<Texture2D> done)
+        {
+            GET(Domain.TLNUrlConfig + "/Captcha", true, response =>
+            {
+                var texture = new Texture2D(1, 1);
+                texture.LoadImage(response.Data);
+                done(texture);
+            });
+        }
+
+        /// <summary>
+        /// Checks the code of the last captcha; each captcha is good for one check.
+        /// </summary>
+        public void MiniDragonVerifyCaptcha(string captcha, Action<ObroTor.ResponseData> done)
+        {
+            CallFishing2("/VerifyCaptcha", new Hashtable { { "Captcha", captcha } }, done);
+        }
+
+        /// <summary>
         /// Tai Xiu statistics over the sessions from fromSession to toSession, in two windows of
         /// count1 and count2 sessions; 0 leaves a value to the server.
         /// </summary>

@@ -92,6 +92,7 @@ namespace Tortanix.Scripts.Managers.Games.ThreeCard
                 chip.GetComponent<Button>().onClick.AddListener(() => ChooseChip(index));
             }
             ChooseChip(0);
+            _txtMessage.gameObject.SetActive(false);
 
             for (int s = 1; s <= Seats; s++)
             {
@@ -154,7 +155,6 @@ namespace Tortanix.Scripts.Managers.Games.ThreeCard
             {
                 item.gameObject.SetActive(false);
             }
-            _txtMessage.gameObject.SetActive(false);
         }
 
         /// <summary>
