@@ -1,5 +1,5 @@
-// The player's touches, as typed commands: click PATH, type PATH TEXT, wait SECONDS,
-// show [PATH] and quit. A path is the names of the objects from a root, split by '/'.
+// The player's touches, as typed commands: click PATH, type PATH TEXT, touch X Y [SECONDS],
+// wait SECONDS, show [PATH] and quit. A path is the names of the objects from a root, split by '/'.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -86,8 +86,11 @@ namespace Host
                     Wait(0.2f);
                     break;
                 case "type":
-                    Type(words.Length > 1 ? words[1] : "", words.Length > 2 ? words[2] : "");
+                    TypeLine(Rest(line));
                     Wait(0.2f);
+                    break;
+                case "touch":
+                    Touch(words.Length > 1 ? Rest(line) : "");
                     break;
                 case "wait":
                     Wait(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
@@ -111,6 +114,22 @@ namespace Host
             return space < 0 ? "" : line.Substring(space + 1).Trim();
         }
 
+        /// <summary>A path, which may hold spaces, then the text: the path is the fewest words that name an input field.</summary>
+        private void TypeLine(string rest)
+        {
+            string[] words = rest.Split(' ');
+            int n = 1;
+            while (n < words.Length && !IsInput(string.Join(" ", words.Take(n)))) n++;
+            if (n == words.Length) n = 1;
+            Type(string.Join(" ", words.Take(n)), string.Join(" ", words.Skip(n)));
+        }
+
+        private static bool IsInput(string path)
+        {
+            GameObject target = Find(path);
+            return target != null && target.GetComponents<InputField>().Length > 0;
+        }
+
         public void Click(string path)
         {
             GameObject target = Find(path);
@@ -123,6 +142,22 @@ namespace Host
             foreach (var h in handlers.OfType<IPointerUpHandler>()) h.OnPointerUp(data);
             foreach (var h in handlers.OfType<IPointerClickHandler>()) h.OnPointerClick(data);
             output("clicked " + path);
+        }
+
+        /// <summary>
+        /// A touch on the play area at screen point X Y (pixels from the bottom left), held for the
+        /// seconds given (one frame when none), then let go.
+        /// </summary>
+        public void Touch(string args)
+        {
+            string[] a = args.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (a.Length < 2) { output("touch X Y [SECONDS]"); return; }
+            Input.mousePosition = new Vector3(float.Parse(a[0], CultureInfo.InvariantCulture), float.Parse(a[1], CultureInfo.InvariantCulture), 0f);
+            Input.MouseButtons[0] = true;
+            Wait(a.Length > 2 ? float.Parse(a[2], CultureInfo.InvariantCulture) : FrameTime);
+            Input.MouseButtons[0] = false;
+            output("touched " + a[0] + " " + a[1]);
+            Wait(0.2f);
         }
 
         public void Type(string path, string text)

@@ -25,6 +25,7 @@ namespace Host
             Engine.RegisterScene(LeaveScene, Scenes.BuildLobby);
             foreach (string popup in Popups) Engine.RegisterPrefab(popup, AddPopupTweens);
             Engine.RegisterPrefab("ProfilePopup", BuildProfilePopup);
+            Engine.RegisterPrefab("ShopPopup", BuildShopPopup);
             Engine.RegisterFolder<AudioClip>("Sound",
                 "Standard_BGM01", "Standard_BGM02", "Fishing_BGM01", "Fishing_BGM02", "Fishing_BGM03", "G_Jackpot_Start",
                 "Lightning", "Standard_Home_Close", "Standard_Home_Space", "G_ShotRelease", "G_ShotRelease1", "G_ShotRelease2",
@@ -40,6 +41,25 @@ namespace Host
                 "unselected_tab_cash_out", "unselected_tab_center", "icon_menubanca_1", "icon_menubanca_2",
                 "img_longnguw88", "img_huongduongzon_shop");
             Engine.RegisterFolder<Sprite>("Sprites/Card", "hieuung_dang_nhan");
+            Engine.RegisterFolder<Sprite>("Sprites/InGame/B", InGameSheet());
+        }
+
+        /// <summary>
+        /// The in-game sprite sheet: each gun with its three firing frames (gun 8 with its one), and
+        /// the gold and the silver coin's thirteen frames.
+        /// </summary>
+        private static string[] InGameSheet()
+        {
+            var names = new System.Collections.Generic.List<string>();
+            for (int gun = 1; gun <= 9; gun++)
+            {
+                names.Add("sung_" + gun);
+                if (gun == 8) names.Add("sung_8_1");
+                else for (int frame = 1; frame <= 3; frame++) names.Add("sung_" + gun + "_fx_" + frame);
+            }
+            for (int frame = 0; frame < 13; frame++) names.Add("WinMoney0" + frame);
+            for (int frame = 1; frame <= 13; frame++) names.Add("WinMoney" + frame);
+            return names.ToArray();
         }
 
         private static GameObject Make(string name, Transform parent = null)
@@ -68,6 +88,14 @@ namespace Host
             AddPopupTweens(popup);
             popup.transform.Find("Profile");
             popup.transform.Find("Choose_Avatar/ScrollView/Grid/AvatarChoose/Icon");
+        }
+
+        /// <summary>The shop popup: its two tab buttons sit in a tab bar, which the table's shop hides.</summary>
+        private static void BuildShopPopup(GameObject popup)
+        {
+            AddPopupTweens(popup);
+            Transform tabs = Make("Tabs", popup.transform).transform;
+            foreach (string tab in new[] { "/*611305348*/", "/*611305439*/" }) GameObject.Placeholder(tab).transform.SetParent(tabs, false);
         }
 
         public static void Build()

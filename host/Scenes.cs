@@ -21,6 +21,9 @@ namespace Host
         {
             Engine.RegisterScene(Lobby, BuildLobby);
             Engine.RegisterScene(Game, BuildGame);
+            CowboyPrefabs.Register();
+            VQZPrefabs.Register();
+            FarmPrefabs.Register();
             FishingScene.Register();
             Engine.RegisterPrefab("TaiXiu_Panel", BuildTaiXiu);
             Engine.RegisterPrefab("3 Cay_Panel", BuildThreeCard);

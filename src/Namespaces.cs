@@ -20,3 +20,11 @@ namespace Tortanix.Scripts.Communications { }
 namespace Tortanix.Scripts.Environments { }
 namespace Ext { }
 namespace Assets.Scripts.Profile.Mail { }
+// Namespace that only the Cowboy views' using lines name.
+namespace Tortanix.Scripts.Manager.Bank { }
+// Namespace that only the Farm models' using lines name.
+namespace Tortanix.Scripts.Models.Slot { }
+// Namespaces that only the VQZ files' using lines name.
+namespace Tortanix.Scripts.Factory { }
+namespace Tortanix.Scripts.Manager.Audio { }
+namespace Tortanix.Scripts.Manager.Core { }

@@ -94,4 +94,50 @@ public static class Utils
     {
         return message == null ? string.Empty : message.Replace("\\n", "\n");
     }
+
+    public static void Log(string message)
+    {
+        Debug.Log(message);
+    }
+
+    /// <summary>
+    /// A log line tinted by its colour, as the hubs log their calls.
+    /// </summary>
+    public static void Log(string message, string color)
+    {
+        Debug.Log("<color=" + color + ">" + message + "</color>");
+    }
+
+    /// <summary>
+    /// The colour of a hex text, RRGGBB or RRGGBBAA, with or without a leading '#'.
+    /// </summary>
+    public static Color HexToColor(string hex)
+    {
+        hex = hex.TrimStart('#');
+        byte r = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
+        byte g = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
+        byte b = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
+        byte a = hex.Length >= 8 ? byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber) : (byte)255;
+        return new Color32(r, g, b, a);
+    }
+
+    /// <summary>
+    /// A server's date text as day/month/year hour:minute:second; text that is no date comes back
+    /// as it is.
+    /// </summary>
+    public static string FormatDateTime(string date)
+    {
+        DateTime value;
+        return DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out value)
+            ? value.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)
+            : date;
+    }
+
+    /// <summary>
+    /// The Monday of an ISO week of a year.
+    /// </summary>
+    public static DateTime FirstDateOfWeek(int week, int year)
+    {
+        return ISOWeek.ToDateTime(year, week, DayOfWeek.Monday);
+    }
 }

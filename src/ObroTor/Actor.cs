@@ -5,13 +5,15 @@ using UnityEngine;
 namespace ObroTor
 {
 	/// <summary>
-	/// A player at the table: its properties and, when it has a seat, its seat's info and capture
-	/// marker, made from their prefabs. Changes of its info call the actions registered for them.
+	/// A player at the table: its properties and, when it has a seat, its seat's info, capture
+	/// marker and gun, made from their prefabs. Changes of its info call the actions registered
+	/// for them.
 	/// </summary>
 	public class Actor
 	{
 		private readonly List<Action> changeInfoActions = new List<Action>();
 		public ActorUI actorUI;
+		public GunUI gunUI;
 
 		/// <summary>
 		/// hasSeat makes the seat's objects; mainSittingId is the seat of the player who watches,
@@ -35,6 +37,9 @@ namespace ObroTor
 			actorUI.Setup(this, mainSittingId, apprehend);
 			actorUI.ShowActorInfo();
 			actorUI.UpdatePriceShot();
+			gunUI = MiniDragonUtils.createGO(PrefabManager.GunPrefab, inGame.GunContainObject).GetComponent<GunUI>();
+			gunUI.name = "Gun" + ActorProperties.sittingId;
+			gunUI.Setup(this, mainSittingId);
 		}
 
 		public void RegisterActionWhenChangeInfo(Action action)
@@ -63,7 +68,8 @@ namespace ObroTor
 			ActorProperties.prevGunID = ActorProperties.currentGunID;
 			ActorProperties.currentGunID = gunId;
 			if (actorUI != null) actorUI.UpdatePriceShot();
-			BSingleton<AudioManager>.Instance.PlayChangeGunSound();
+			if (gunUI != null) gunUI.ChangeGunUI();
+			else BSingleton<AudioManager>.Instance.PlayChangeGunSound();
 		}
 
 		public void ChangeTurnTarget(bool isTurnTarget)
@@ -81,10 +87,23 @@ namespace ObroTor
 		}
 
 		/// <summary>
-		/// Another player's shot is heard with the sound of its gun.
+		/// Another player's shot: its gun turns to the direction and fires.
 		/// </summary>
 		public void EffectShootingOtherPlayer(Vector2 direction)
 		{
+			EffectShooting(direction);
+		}
+
+		/// <summary>
+		/// The gun turns to the direction and fires, with the sound of its kind.
+		/// </summary>
+		public void EffectShooting(Vector2 direction)
+		{
+			if (gunUI != null)
+			{
+				gunUI.GunLookAt(direction);
+				gunUI.EffectShot();
+			}
 			int gun = ActorProperties.currentGunID;
 			if (gun <= CONFIG.GUN_ID_3) BSingleton<AudioManager>.Instance.PlaySoundGun123();
 			else if (gun <= CONFIG.GUN_ID_6) BSingleton<AudioManager>.Instance.PlaySoundGun456();
@@ -101,6 +120,12 @@ namespace ObroTor
 			changeInfoActions.Clear();
 			if (actorUI != null) actorUI.Dispose();
 			actorUI = null;
+			if (gunUI != null)
+			{
+				gunUI.ClearAll();
+				UnityEngine.Object.DestroyImmediate(gunUI.gameObject);
+			}
+			gunUI = null;
 		}
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace ObroTor
 {
 	/// <summary>
-	/// A bullet's object; it starts at the seat of the player who fired it.
+	/// A bullet's object; it starts at the gun of the player who fired it.
 	/// </summary>
 	public class BulletUI : MonoBehaviour
 	{
@@ -12,7 +12,11 @@ namespace ObroTor
 		public void Setup(Bullet bullet)
 		{
 			this.bullet = bullet;
-			if (bullet.actor != null && bullet.actor.actorUI != null)
+			if (bullet.actor != null && bullet.actor.gunUI != null)
+			{
+				transform.position = bullet.actor.gunUI.transform.position;
+			}
+			else if (bullet.actor != null && bullet.actor.actorUI != null)
 			{
 				transform.position = bullet.actor.actorUI.transform.position;
 			}

@@ -4,19 +4,22 @@ namespace ObroTor
 {
 	/// <summary>
 	/// A fish on the table: its properties and its object, made from the prefab of its kind under
-	/// the fish holder.
+	/// the fish holder, where its FishUI swims it along its path.
 	/// </summary>
 	public class Fish
 	{
 		private const float DieTime = 1f;
+		private const int JackpotFishType = 1000;
 		public FishProperties fishProperties;
 		private GameObject fishObject;
 
 		public Fish(FishProperties fishProperties, BancaGameLogic bancaGameLogic)
 		{
 			this.fishProperties = fishProperties;
-			fishObject = MiniDragonUtils.createGO(AppUtils.GetFishPrefabByFishType(fishProperties.fishType), bancaGameLogic.GetFishContainer());
+			GameObject prefab = fishProperties.fishType == JackpotFishType ? AppUtils.GetFishJackpot() : AppUtils.GetFishPrefabByFishType(fishProperties.fishType);
+			fishObject = MiniDragonUtils.createGO(prefab, bancaGameLogic.GetFishContainer());
 			fishObject.name = "Fish" + fishProperties.fishId;
+			fishObject.GetComponent<FishUI>().Setup(fishProperties, bancaGameLogic.GetMainActorSittingId());
 		}
 
 		/// <summary>
@@ -46,15 +49,15 @@ namespace ObroTor
 		}
 
 		/// <summary>
-		/// The reward flies as a coin from the fish to the player at target.
+		/// The reward flies as coins from the fish to the player at target: more coins for a bigger
+		/// fish, a shower of them for the jackpot fish.
 		/// </summary>
 		public void ShowCoin(Vector3 target)
 		{
 			if (fishObject == null) return;
-			GameObject coin = MiniDragonUtils.createGO(PrefabManager.CoinPrefab, Singleton<InGameManager>.Instance.BulletContainerObject);
-			coin.transform.position = fishObject.transform.position;
-			TweenManager.Instance.PlayTween(coin.transform, TWEEN_TYPE.position, coin.transform.position, target, 0.5f, false);
-			Object.Destroy(coin, 0.5f);
+			Vector3 center = fishObject.transform.position;
+			if (fishProperties.fishType == JackpotFishType) new Coin(center, target);
+			else new Coin(center, target, Mathf.Clamp(1 + fishProperties.fishType / 3, 1, 6), 1);
 			BSingleton<AudioManager>.Instance.PlayMoneySound();
 		}
 
@@ -71,9 +74,7 @@ namespace ObroTor
 		private void ShowEffect(GameObject prefab)
 		{
 			if (fishObject == null) return;
-			GameObject boom = MiniDragonUtils.createGO(prefab, Singleton<InGameManager>.Instance.LightingContainerObject);
-			boom.transform.position = fishObject.transform.position;
-			Object.Destroy(boom, DieTime);
+			ObjectPoolManager.Inst.GetBoomObject(prefab, Singleton<InGameManager>.Instance.LightingContainerObject, fishObject.transform.position);
 		}
 
 		/// <summary>

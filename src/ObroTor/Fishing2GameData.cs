@@ -16,5 +16,9 @@ namespace ObroTor
 		public int[] JackpotTakeRatePerGun { get; set; }
 		/// <summary>The reward of each kind of fish, as a multiple of the shot.</summary>
 		public int[] FishMultiMoney { get; set; }
+		/// <summary>The fish routes (a PathConfig as JSON), which PathStore reads.</summary>
+		public string FishPath { get; set; }
+		/// <summary>The auto-aim item: its first value is the length of one turn, in seconds.</summary>
+		public int[] TargetObjectItemInfo { get; set; }
 	}
 }

@@ -70,6 +70,33 @@ namespace ObroTor
 			Listen("BtnHelp", () => { if (AppUtils.CheckFunction(Fishing2ApiConfig.Instance.gameData.GameFeature.HelpStatus)) Singleton<UIManager>.Instance.PopupPanel.ShowHelpPopup(); });
 			Listen("BtnShop", () => Singleton<UIManager>.Instance.PopupPanel.ShowShopPopup(SHOP_STATE.CHANGE_GEM));
 			Listen("ViewerBuy/BtnBuy", () => Singleton<UIManager>.Instance.PopupPanel.ShowShopPopup(SHOP_STATE.VIEWER));
+			Listen("BtnItemTarget", UseItemTarget);
+			Listen("BoxX2", () => SendRequest.MST_Client_Request_Double_Money_Popup(new Dictionary<byte, object>()));
+		}
+
+		/// <summary>
+		/// The auto-aim item: the server starts a turn when the player has one; offline, the
+		/// demo's own count does.
+		/// </summary>
+		private void UseItemTarget()
+		{
+			if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.OFFLINE)
+			{
+				Singleton<CheckLogicOffline>.Instance.StartEventTarget();
+				return;
+			}
+			SendRequest.MST_Client_Request_Use_Target_Item(new Dictionary<byte, object>());
+		}
+
+		/// <summary>
+		/// Back in the game after a pause, the table is asked again, as it may have changed.
+		/// </summary>
+		private void OnApplicationPause(bool pause)
+		{
+			if (!pause && Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
+			{
+				SendRequest.MST_Client_Update_Info_Reconnect(new Dictionary<byte, object>());
+			}
 		}
 
 		private void Listen(string buttonName, UnityEngine.Events.UnityAction action)
@@ -205,17 +232,28 @@ namespace ObroTor
 			chatUI.ShowMessengerNotify((int)long.Parse(message), name, type);
 		}
 
+		/// <summary>
+		/// The shares are the seats' (seat 1 first); the player stakes its own.
+		/// </summary>
 		public void ShowDoubleBetPopup(long[] sharedMoneyAmounts, bool[] otherActorsResponse)
 		{
+			int seat = InGameLogicManager.Instance.bancaGameLogic.GetMainActorSittingId();
+			long share = seat >= 1 && seat <= sharedMoneyAmounts.Length ? sharedMoneyAmounts[seat - 1] : 0;
 			Singleton<UIManager>.Instance.PopupPanel.ShowDoubleRewardPopup(sharedMoneyAmounts, otherActorsResponse,
-				bet => SendRequest.MST_Client_Request_Double_Money(new Dictionary<byte, object> { { 1, bet } }));
+				bet => SendRequest.MST_Client_Request_Double_Money(new Dictionary<byte, object> { { 1, bet } }), (int)share);
 		}
 
 		/// <summary>
-		/// Back from the table asks, then leaves the room.
+		/// Back from the table asks, then leaves the room (or the offline demo).
 		/// </summary>
 		public void ClickBackBtnHandle()
 		{
+			if (Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.OFFLINE)
+			{
+				Singleton<UIManager>.Instance.PopupPanel.ShowConfirmPopup(MyLocalization.GetText("confirm_leave_room"),
+					() => LogicOffline.Instance.EndGame());
+				return;
+			}
 			Singleton<UIManager>.Instance.PopupPanel.ShowConfirmPopup(MyLocalization.GetText("confirm_leave_room"),
 				() => SendRequest.MST_Client_Leave_Room());
 		}

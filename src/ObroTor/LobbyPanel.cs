@@ -6,7 +6,7 @@ namespace ObroTor
 {
 	/// <summary>
 	/// The room lobby: the player's name, VIP and two balances, the room list that the normal
-	/// game's reply fills, the fast and viewer joins, and the buttons of the popups.
+	/// game's reply fills, the fast and viewer joins, the offline demo, and the buttons of the popups.
 	/// </summary>
 	public class LobbyPanel : MonoBehaviour
 	{
@@ -36,6 +36,7 @@ namespace ObroTor
 			Listen("BtnShop", () => Singleton<UIManager>.Instance.PopupPanel.ShowShopPopup(SHOP_STATE.CHANGE_GEM));
 			Listen("BtnNormalGame", () => { if (CanPlay()) SendRequest.MST_Client_Join_Normal_Game(new Dictionary<byte, object>()); });
 			Listen("BtnFastJoin", () => { if (CanPlay()) SendRequest.MST_Client_Fast_Join_Board(new Dictionary<byte, object>()); });
+			Listen("BtnOffline", () => { if (AppUtils.CheckFunction(Fishing2ApiConfig.Instance.gameData.GameFeature.OfflineStatus)) LogicOffline.Instance.StartGame(); });
 			UpdateTextLocalization();
 		}
 

@@ -1,18 +1,28 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace ObroTor
 {
 	/// <summary>
 	/// Pools the copies of the in-game prefabs: a copy given back is hidden and handed out again
-	/// before a new one is made.
+	/// before a new one is made. Effects that nothing gives back (coins, nets, lightning) are lent
+	/// for their play time and come back by themselves.
 	/// </summary>
 	public class ObjectPoolManager
 	{
 		public static readonly ObjectPoolManager Inst = new ObjectPoolManager();
 
+		private const float CoinTime = 1.5f;
+		private const float SnareTime = 0.5f;
+		private const float BoomTime = 1f;
+		private const float KillJackpotTime = 5f;
+
 		private readonly Dictionary<GameObject, List<GameObject>> pools = new Dictionary<GameObject, List<GameObject>>();
+		/// <summary>How many times each copy has been handed out, so that a late give-back of an earlier loan is ignored.</summary>
+		private readonly Dictionary<GameObject, int> loans = new Dictionary<GameObject, int>(ReferenceEqualityComparer.Instance);
 
 		/// <summary>
 		/// Readies the pools of a new table: the copies left from the last are dropped.
@@ -22,7 +32,7 @@ namespace ObroTor
 			ClearAllPool(0);
 		}
 
-		private GameObject Get(GameObject prefab, GameObject parent)
+		private GameObject Get(GameObject prefab, GameObject parent, float lendTime = 0f)
 		{
 			List<GameObject> pool;
 			if (!pools.TryGetValue(prefab, out pool))
@@ -42,7 +52,18 @@ namespace ObroTor
 				copy.transform.SetParent(parent.transform, false);
 				copy.SetActive(true);
 			}
+			int loan;
+			loans.TryGetValue(copy, out loan);
+			loans[copy] = ++loan;
+			if (lendTime > 0f) Singleton<InGameManager>.Instance.StartCoroutine(GiveBack(copy, loan, lendTime));
 			return copy;
+		}
+
+		private IEnumerator GiveBack(GameObject copy, int loan, float time)
+		{
+			yield return new WaitForSeconds(time);
+			int current;
+			if (copy != null && loans.TryGetValue(copy, out current) && current == loan) copy.SetActive(false);
 		}
 
 		public GameObject GetScoreObject(GameObject parent)
@@ -55,13 +76,54 @@ namespace ObroTor
 			return Get(PrefabManager.BulletObject, parent);
 		}
 
+		public GameObject GetCoinObject(GameObject parent)
+		{
+			return Get(PrefabManager.CoinPrefab, parent, CoinTime);
+		}
+
+		/// <summary>
+		/// The net a bullet opens where it hits; the caller plays it.
+		/// </summary>
+		public GameObject GetSnareObject(GameObject parent)
+		{
+			return Get(PrefabManager.SnarePrefab, parent, SnareTime);
+		}
+
+		/// <summary>
+		/// An explosion at the position, which gives itself back when it has played.
+		/// </summary>
+		public void GetBoomObject(GameObject prefab, GameObject parent, Vector3 position)
+		{
+			GameObject boom = Get(prefab, parent);
+			boom.transform.position = position;
+			BoomUI boomUI = boom.GetComponent<BoomUI>();
+			boomUI.timeAnimation = BoomTime;
+			boomUI.Show();
+		}
+
+		/// <summary>
+		/// A piece of the electric fish's lightning, lent for the time it shows.
+		/// </summary>
+		public GameObject GetLightingObject(GameObject prefab, GameObject parent, float time)
+		{
+			return Get(prefab, parent, time);
+		}
+
+		/// <summary>
+		/// The banner over the screen as a jackpot fish swims in.
+		/// </summary>
+		public void ShowStartJackpot(GameObject parent)
+		{
+			Get(PrefabManager.StartJackpotPrefab, parent).GetComponent<StartJackpotUI>().Show();
+		}
+
 		/// <summary>
 		/// The jackpot win's effect over the screen, with the amount won.
 		/// </summary>
 		public void ShowEffectKillJackpot(GameObject parent, long reward)
 		{
-			GameObject effect = Get(PrefabManager.KillJackpotPrefab, parent);
-			MiniDragonUtils.FindChildByName<UnityEngine.UI.Text>(effect, "TxtMoney").text = AppUtils.formatMoney4(reward);
+			GameObject effect = Get(PrefabManager.KillJackpotPrefab, parent, KillJackpotTime);
+			MiniDragonUtils.FindChildByName<Text>(effect, "TxtMoney").text = AppUtils.formatMoney4(reward);
 		}
 
 		public void RemoveEffect(GameObject copy)
@@ -114,6 +176,7 @@ namespace ObroTor
 				for (int i = pool.Count - 1; i >= keep; i--)
 				{
 					if (pool[i] != null) Object.Destroy(pool[i]);
+					loans.Remove(pool[i]);
 					pool.RemoveAt(i);
 				}
 			}

@@ -2,9 +2,10 @@
 // histories, the ranks and the exchange's captcha) and its operations, which the client's Photon
 // replacement carries over a WebSocket at /TLNUrlConfig/photon: login, the room lobby, rooms and
 // seats, chat, ping, and the exchange between rik (the account's Zon) and gem (the game's own
-// money). Every answer is computed from the accounts and the rooms kept in memory. Operations come
-// in as {"c": code, "p": {key: value}}; each reply goes out as {"c": code, "p": {key: [tag, value]}}
-// with the response code at key 200, the tag naming the value's type for the client.
+// money); the play at the tables is in FishingTable.cs. Every answer is computed from the accounts
+// and the rooms kept in memory. Operations come in as {"c": code, "p": {key: value}}; each reply
+// goes out as {"c": code, "p": {key: [tag, value]}} with the response code at key 200, the tag
+// naming the value's type for the client.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -55,7 +56,7 @@ namespace GameServer
     }
 
     /// <summary>One connection to the fishing game, the player it has logged in, and where that player sits.</summary>
-    public class FishingPlayer
+    public partial class FishingPlayer
     {
         public int PeerId;
         /// <summary>A player of the server's own, with no connection, that keeps a lone player company.</summary>
@@ -70,7 +71,7 @@ namespace GameServer
     }
 
     /// <summary>A fishing table: four seats and its viewers, with its stake and its jackpot.</summary>
-    public class FishingRoom
+    public partial class FishingRoom
     {
         public long Id;
         public int Type;
@@ -139,9 +140,11 @@ namespace GameServer
                     RikToGemRatio, GemToRikRatio, BulletVelocity = 10, AutoShootingVelocity = 5, NormalShootingVelocity = 4,
                     ChangeGunDelayTime = 300, GunRotateDelayTime = 100, RotateSpinAngel = 80,
                 },
-                ListGunMoney = new long[] { 10, 20, 50, 100, 200, 500, 1000, 2000, 5000 },
-                JackpotTakeRatePerGun = new[] { 500, 1000, 1500, 2000, 2500, 3000, 3500, 4000, 5000 },
-                FishMultiMoney = new[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 12, 15, 18, 20, 25, 30, 40, 50 },
+                ListGunMoney = GunMoney,
+                JackpotTakeRatePerGun = JackpotRatePerGun,
+                FishMultiMoney = FishMultiples,
+                FishPath = FishPathJson(),
+                TargetObjectItemInfo = new[] { FishingSchedule.TargetTurnSeconds },
             };
         }
 
@@ -154,6 +157,7 @@ namespace GameServer
                     fishingRooms.Add(new FishingRoom { Id = id, Type = type, Stake = RoomTypeStakes[type], Jackpot = 1000 * RoomTypeStakes[type], SessionId = id * 1000 });
                 }
 
+            StartFishingClock(web);
             web.UseWebSockets();
             web.Map("/TLNUrlConfig/photon", async ctx =>
             {
@@ -317,6 +321,9 @@ namespace GameServer
                 case OpGemToRik:
                     Exchange(player, (long)p["1"], false);
                     break;
+                default:
+                    HandlePlay(player, op, p);
+                    break;
             }
         }
 
@@ -361,6 +368,10 @@ namespace GameServer
             player.Room = room;
             player.Gun = 1;
             player.GemAtJoin = player.Account.Gem;
+            player.TargetUntil = null;
+            player.Energy = 0f;
+            player.Share = 0;
+            player.CanGamble = player.Gambled = false;
             if (asViewer)
             {
                 player.Seat = 0;
@@ -372,15 +383,15 @@ namespace GameServer
                 room.Seats[index] = player;
                 player.Seat = index + 1;
                 foreach (FishingPlayer other in room.Everyone.Where(o => o != player)) Send(other, ROtherJoin, (1, ActorJson(player)));
-                if (!player.IsBot && room.Seats.Count(s => s != null) == 1) CallBot(room);
+                if (!player.IsBot && room.Times.Bots && room.Seats.Count(s => s != null) == 1) CallBot(room);
             }
             Send(player, RJoinRoom,
                 (1, room.Seats.Where(s => s != null).Select(ActorJson).ToArray()),
-                (2, new string[0]),
+                (2, TableFish(room, DateTime.Now)),
                 (3, RoomJson(room)),
                 (4, room.SessionId),
                 (5, ActorJson(player)),
-                (6, 0),
+                (6, player.Account.FishingTargetItems),
                 (7, room.Jackpot));
         }
 
@@ -472,6 +483,7 @@ namespace GameServer
             {
                 nickName = p.Account.DisplayName ?? p.Account.Username, money = p.Account.Gem, peerId = (long)p.PeerId, isBoot = p.IsBot,
                 sittingId = p.Seat, currentGunID = p.Gun, currentLevel = VipLevel(p.Account), avatarID = p.Account.AvatarID, isViewer = p.Seat == 0,
+                isTurnTarget = p.TargetUntil != null,
             });
         }
 

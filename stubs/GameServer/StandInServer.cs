@@ -144,7 +144,8 @@ namespace GameServer
         {
             var list = new List<object>();
             foreach (var game in new[] { (201, "VQZ"), (203, "Cowboy"), (219, "Farm") })
-                for (int room = 1; room <= 3; room++)
+                // VQZ's header reads its rooms highest first (master, gold, bronze).
+                foreach (int room in game.Item1 == 201 ? new[] { 3, 2, 1 } : new[] { 1, 2, 3 })
                     list.Add(new { g = game.Item1, n = game.Item2, r = room, j = JackpotOf(game.Item1, room) });
             return list;
         }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's runtime services: Time, Debug, PlayerPrefs (kept in one file),
-// Application, Resources (blank placeholders), Random, Input, Screen, SystemInfo, Cursor,
+// Application, Resources (blank placeholders; text assets from src/Resources), Random, Input, Screen, SystemInfo, Cursor,
 // and the inspector attributes.
 using System;
 using System.Collections.Generic;
@@ -106,12 +106,25 @@ namespace UnityEngine
         public static void Quit() { QuitRequested = true; Engine.Broadcast("OnApplicationQuit"); }
     }
 
-    /// <summary>Assets are engine content the source does not hold: each load gives a blank placeholder named after its path.</summary>
+    /// <summary>Assets are engine content the source does not hold: each load gives a blank placeholder named after its path.
+    /// A text asset that the source does hold, under src/Resources as in Unity's Resources folder, is read from there.</summary>
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
-        public static Object Load(string path, Type type) { return AssetPlaceholder.Make(path, type); }
+        public static Object Load(string path, Type type) { return (type == typeof(TextAsset) ? SourceText(path) : null) ?? AssetPlaceholder.Make(path, type); }
+
+        /// <summary>The text file of the path under src/Resources, looked for from the program's folder upwards.</summary>
+        private static TextAsset SourceText(string path)
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+                foreach (string extension in new[] { ".txt", ".json", ".bytes" })
+                {
+                    string file = Path.Combine(dir.FullName, "src", "Resources", path + extension);
+                    if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = path.Split('/').Last() };
+                }
+            return null;
+        }
         /// <summary>The assets of a folder, as the host has named them; none for a folder it has not.</summary>
         public static T[] LoadAll<T>(string path) where T : Object { return Engine.LoadFolder(path, typeof(T)).Cast<T>().ToArray(); }
         public static Object[] LoadAll(string path) { return Engine.LoadFolder(path, typeof(Object)); }

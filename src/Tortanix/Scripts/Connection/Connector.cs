@@ -398,5 +398,50 @@ namespace Tortanix.Scripts.Connection
         {
             Call(Domain.TcGetJackpotWinSessions, null, done);
         }
+
+        /// <summary>
+        /// The free tickets of the Cowboy game, room by room; the reply is read whole, and a failed
+        /// request gives null.
+        /// </summary>
+        public void GetFreeTicketCowboy(Action<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel> done)
+        {
+            Send<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel>(Domain.SlotGetFreeTicket + "?gameId=" + (int)EGame.Cowboy, null,
+                (model, response) => done(model), () => done(null));
+        }
+
+        /// <summary>
+        /// A page of the player's Cowboy spins, newest first.
+        /// </summary>
+        public void GetHistoryCowboy(int page, Action<Tortanix.Scripts.Models.Games.Cowboy.HistoryModel> done)
+        {
+            Call(Domain.CowboyGetHistorySpin + "?page=" + page, null, done);
+        }
+
+        /// <summary>
+        /// A page of the Cowboy wins of one type (1 jackpots, 2 big wins, 3 bonus rounds), newest
+        /// first.
+        /// </summary>
+        public void GetStatisticCowboy(int type, int page, Action<Tortanix.Scripts.Models.Games.Cowboy.StatisticModel> done)
+        {
+            Call(Domain.CowboyGetHistoryJackPot + "?type=" + type + "&page=" + page, null, done);
+        }
+
+        /// <summary>
+        /// The free tickets of the VQZ game, room by room; the reply is read whole, and a failed
+        /// request gives null.
+        /// </summary>
+        public void GetFreeTicketVQZ(Action<Tortanix.Scripts.Models.Games.VQZ.FreeTicketModel> done)
+        {
+            Send<Tortanix.Scripts.Models.Games.VQZ.FreeTicketModel>(Domain.SlotGetFreeTicket + "?gameId=" + (int)EGame.VQZ, null,
+                (model, response) => done(model), () => done(null));
+        }
+
+        /// <summary>
+        /// The state of the VQZ fund event, with its x2 times room by room.
+        /// </summary>
+        public void GetEventVQZ(Action<Tortanix.Scripts.Models.Games.VQZ.EventModel> done)
+        {
+            Call(Domain.VQZGetEvent, null, done);
+        }
     }
 }

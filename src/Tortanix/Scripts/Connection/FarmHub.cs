@@ -13,7 +13,7 @@ namespace Tortanix.Scripts.Connection
     public class FarmHub : BHub
     {
 
-        public FarmHub() : base(nameof(CowboyHub))
+        public FarmHub() : base(nameof(FarmHub))
         {        
         }
 
@@ -253,7 +253,7 @@ namespace Tortanix.Scripts.Connection
 
         private static void OnResultBonusGameAll(BonusGameData obj)
         {
-
+            FarmManager.Instance.Model.ResultBonusGame(obj, true);
         }
 
         private static void OnResultX2Game(X2GameData obj)
@@ -263,7 +263,7 @@ namespace Tortanix.Scripts.Connection
 
         private static void OnUpdatejackpot(JackpotData obj)
         {
-            
+            FarmManager.Instance.Model.UpdateJackpot(obj.Jackpot);
         }
 
         private static void OnUpdateSlotAccountInfo(SlotAccountInfo obj)

@@ -9,7 +9,6 @@ using Tortanix.Scripts.Models;
 using Tortanix.Scripts.Models.Games.VQZ;
 using BonusGameData = Tortanix.Scripts.Models.Games.VQZ.BonusGameData;
 using GamePlayer = Tortanix.Scripts.Models.Games.VQZ.GamePlayer;
-using Utils = Tortanix.Scripts.Services.Utils;
 
 namespace Tortanix.Scripts.Connection
 {

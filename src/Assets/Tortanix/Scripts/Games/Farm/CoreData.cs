@@ -334,11 +334,24 @@ namespace Tortanix.Scripts.Manager.Games.Farm
             }
         }
 
-        public void ResultBonusGame(BonusGameData bonusGameData)
+        public void ResultBonusGame(BonusGameData bonusGameData, bool isAll = false)
         {
             BonusData = bonusGameData;
             ZonBalance = bonusGameData.ZonBalance;
             ZeniBalance = bonusGameData.ZeniBalance;
+
+            if (OnResultBonus != null)
+            {
+                OnResultBonus(isAll);
+            }
+        }
+
+        public void UpdateJackpot(long jackpot)
+        {
+            if (OnUpdateJackpot != null)
+            {
+                OnUpdateJackpot(jackpot);
+            }
         }
 
         public void ResultX2Game(X2GameData X2GameData)

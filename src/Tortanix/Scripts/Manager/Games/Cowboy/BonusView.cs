@@ -40,6 +40,22 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         private Coroutine countdownCoroutine;
         private AnimationControl m_animFrame;
 
+        private const string BONUS_FRAME = "Frame";
+        private const string BONUS_HATS = "Hats";
+        private const string BONUS_TOTALS = "Totals";
+        private const string SHIRT_ITEM = "Hat";
+        private const string RESULT_TOTAL = "ResultTotal";
+        private const string ROCK_BULL = "RockBull";
+        private const string ROCKBULL_ITEM = "Target";
+        private const string FRAME_ITEM = "FrameLogo";
+        private const string LABEL_WIN = "TxtWin";
+        private const string LABEL_WIN_RESULTS = "TxtWinResult";
+        private const string LABEL_WIN_RESULT_ALL = "TxtResultAll";
+        private const string LABEL_COUNTDOWN = "TxtTime";
+        private const string BUTTONSTART = "BtnStart";
+        private const string BUTTONSTOP = "BtnClose";
+        private const string BUTTONAUTO_EVENT = "BtnAuto";
+
 
         public void Init()
         {

@@ -28,6 +28,17 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         /// </summary>
         private readonly long[] arrListBet = { 100, 1000, 5000, 10000, 20000 };
 
+        private const string BUTTON_TRIAL = "BtnZeni";
+        private const string BUTTON_REAL = "BtnZon";
+        private const string BUTTON_PLAY_REAL = "BtnTrial";
+        private const string BUTTON_EXIT = "BtnClose";
+        private const string BUTTON_CHANNEL_BET_LINE_UP = "BtnLineUp";
+        private const string BUTTON_CHANNEL_BET_LINE_DOWN = "BtnLineDown";
+        private const string BUTTON_CHANNEL_BET_POINT_UP = "BtnBetUp";
+        private const string BUTTON_CHANNEL_BET_POINT_DOWN = "BtnBetDown";
+        private const string TXT_BET_LINE = "TxtLine";
+        private const string TXT_GAME_BET = "TxtBet";
+
 
         public void Init()
         {

@@ -1,0 +1,95 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Tortanix.Scripts.Manager.Games.VQZ
+{
+    /// <summary>
+    /// The x2 popup: the stake, two cards to pick from and a stop button. A pick that wins doubles
+    /// the stake and may be followed by another; a losing pick ends the game after a moment, and
+    /// stop ends it keeping the stake.
+    /// </summary>
+    public class X2View : VQZBehaviour
+    {
+        public const float LoseTime = 2f;
+
+        private Text _stakeText;
+        private Text _resultText;
+        private Button _choose1;
+        private Button _choose2;
+        private Button _stop;
+        private int _step;
+
+        public void Init()
+        {
+            _stakeText = transform.Find("TxtStake").GetComponent<Text>();
+            _resultText = transform.Find("TxtResult").GetComponent<Text>();
+            _choose1 = transform.Find("BtnChoose1").GetComponent<Button>();
+            _choose2 = transform.Find("BtnChoose2").GetComponent<Button>();
+            _stop = transform.Find("BtnStop").GetComponent<Button>();
+            _choose1.onClick.AddListener(OnClickChoose);
+            _choose2.onClick.AddListener(OnClickChoose);
+            _stop.onClick.AddListener(Hide);
+        }
+
+        public void Show(long startBetValue)
+        {
+            gameObject.SetActive(true);
+            _step = 0;
+            _stakeText.text = Utils.NumberGroup(startBetValue);
+            _resultText.text = string.Empty;
+            SetButtons(true);
+        }
+
+        /// <summary>
+        /// Shows the answer to the pick of the given step: a prize above zero is a win.
+        /// </summary>
+        public void CheckResult(int step, long prizeValue)
+        {
+            _step = step;
+            Controller.UpdateWinValue(prizeValue);
+            Controller.UpdateBalance();
+            if (prizeValue > 0)
+            {
+                _stakeText.text = Utils.NumberGroup(prizeValue);
+                _resultText.text = "WIN";
+                BSingleton<SoundManager>.Instance.PlaySoundX2Win();
+                SetButtons(true);
+            }
+            else
+            {
+                _stakeText.text = "0";
+                _resultText.text = "LOSE";
+                BSingleton<SoundManager>.Instance.PlaySoundX2Lose();
+                StartCoroutine(IeLose());
+            }
+        }
+
+        private void OnClickChoose()
+        {
+            // Either card is answered by the server's draw; the pick only sends the next step.
+            SetButtons(false);
+            Controller.X2Controller.CallPlayX2(_step + 1);
+        }
+
+        private IEnumerator IeLose()
+        {
+            SetButtons(false);
+            yield return new WaitForSeconds(LoseTime);
+            Hide();
+        }
+
+        private void Hide()
+        {
+            gameObject.SetActive(false);
+            Controller.X2Controller.Hide();
+        }
+
+        private void SetButtons(bool interactable)
+        {
+            _choose1.interactable = interactable;
+            _choose2.interactable = interactable;
+            _stop.interactable = interactable;
+        }
+    }
+}

@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GameServer;
+using Host;
+using Tortanix.Scripts.Manager.Games.Farm;
+using Tortanix.Scripts.Models.Games.Farm;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Random = System.Random;
+
+namespace Game.Tests
+{
+    /// <summary>The Farm slot from the lobby tile, against the stand-in's FarmHub, with the reels drawn as each test rigs them.</summary>
+    public class FarmTests : ClientTest
+    {
+        private const string Main = "MultiGameManager/MainContainer/BaoXiNongTrai/BXN_CanvasGame/Main";
+        private const string Menu = Main + "/BXN_MenuView";
+        private const string Pop = "MultiGameManager/PopupContainer/PopupGameContainer/FMultiGameContainer";
+        private const string Balance = "MultiGameManager/PopupContainer/PopupGameContainer/Header_BackForward/ObjLogin/TxtBalance";
+
+        private sealed class Rigged : Random
+        {
+            private readonly Queue<int> next;
+            public Rigged(IEnumerable<int> values) : base(1) { next = new Queue<int>(values); }
+            public override int Next(int maxValue) { return next.Count > 0 ? next.Dequeue() : base.Next(maxValue); }
+        }
+
+        private static IEnumerable<int> Cells(params int[] symbols)
+        {
+            return symbols.Select(s => CowboySlot.Weights.Take(s - 1).Sum());
+        }
+
+        private static readonly int[] Top = { 4, 5, 6, 7, 8 }, Bottom = { 8, 7, 6, 5, 4 };
+
+        /// <summary>Symbol x count times from the left of the middle row (line 1), and no other win.</summary>
+        private static int[] Line1(int x, int count, int[] top = null)
+        {
+            int[] middle = Enumerable.Repeat(x, count).Concat(new[] { 4, 5 }).Take(5).ToArray();
+            return (top ?? Top).Concat(middle).Concat(Bottom).ToArray();
+        }
+
+        private static FarmManager Farm { get { return FarmManager.Instance; } }
+
+        private static string Text(string path) { return Get<Text>(path).text; }
+
+        public override void Dispose()
+        {
+            Backend.Server.Farm.Random = null;
+            base.Dispose();
+        }
+
+        private static void Rig(params IEnumerable<int>[] values)
+        {
+            Backend.Server.Farm.Random = new Rigged(values.SelectMany(v => v));
+        }
+
+        /// <summary>A new account opens Farm from the lobby tile (in trial play), then plays Zon in room 1 unless told to stay.</summary>
+        private Account Open(bool real = true)
+        {
+            string name = "fm" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Account account = Backend.Server.OpenAccount(name, "123456", false);
+            StartLobby();
+            Login(name);
+            Assert.True(Until(() => GameManager.Instance.IsLogin));
+            string tile = Lobby + "/ObjLobby/ObjGameList/Farm";
+            Player.Run("click " + tile);
+            Engine.Run(1f);
+            Player.Run("click " + tile);
+            Assert.True(Until(() => Farm != null && Commands.Find(Menu) != null && Backend.Server.Farm.SeatOf(account) != null));
+            Engine.Run(0.5f);
+            if (real)
+            {
+                Player.Run("click " + Menu + "/BtnChangeBet");
+                Player.Run("click " + Pop + "/BXN_ChangeBetView/BtnZon");
+                Assert.True(Until(() => Farm.Controller.IsPlayReal && Farm.Model.GamePlayer != null));
+                Farm.Controller.ChangeBet(1);
+                Assert.True(Until(() => Text(Main + "/BXN_HeaderView/TxtRoom") == "100"));
+            }
+            return account;
+        }
+
+        private void Spin(params IEnumerable<int>[] values)
+        {
+            Rig(values);
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnSpin").interactable));
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Farm.Controller.IsSpinDone, 20), "reels still turning");
+        }
+
+        [Fact]
+        public void Open_StartsInTrial_ThenZonJoinsTheRoom_AndLinesChangeTheBet()
+        {
+            Open();
+            Assert.Equal("2.500", Text(Menu + "/TxtTotalBet"));
+            Player.Run("click " + Menu + "/BtnChangeBet");
+            Player.Run("click " + Pop + "/BXN_ChangeBetView/BtnLineDown");
+            Assert.Equal("24", Text(Pop + "/BXN_ChangeBetView/TxtLine"));
+            Assert.Equal("2.400", Text(Menu + "/TxtTotalBet"));
+            Assert.Equal("1.000.000", Text(Balance));
+        }
+
+        [Fact]
+        public void Spin_SendsSlotsData_ShowsTheLine_AndPaysIt()
+        {
+            Account a = Open();
+            Spin(Cells(Line1(11, 3)));
+            Assert.Equal(string.Join(",", Line1(11, 3)), Farm.Model.GamePlayer.SpinData.SlotsData);
+            Assert.Equal(Line1(11, 3), Farm.Model.ListSlot);
+            Assert.Equal("Symbol11", Get<Image>(Main + "/BXN_NormalView/SpinView/Items/Item6").sprite.name);
+            Assert.Equal(1, Farm.Model.GamePlayer.SpinData.PrizeLines.Single().LineID);
+            Assert.Equal("2.000", Text(Menu + "/TxtWin"));
+            Assert.Equal(1000000 - 2500 + 2000, a.ZonBalance);
+            Assert.True(Until(() => Text(Balance) == "999.500"));
+        }
+
+        [Fact]
+        public void AutoSpin_RunsItsCount()
+        {
+            Open();
+            int[] lose = Top.Concat(new[] { 9, 10, 11, 4, 5 }).Concat(Bottom).ToArray();
+            Rig(Enumerable.Repeat(Cells(lose), 10).ToArray());
+            Player.Run("click " + Menu + "/BtnAuto");
+            Player.Run("click " + Pop + "/BXN_AutoSpinView/Main/BtnSpin10");
+            Assert.Same(Farm.Controller.AutoController, Farm.CurSubGame);
+            Assert.True(Until(() => Farm.Model.TotalAutoSpin == 0 && Farm.CurSubGame == Farm.Controller.NormalController, 120));
+            Assert.True(Get<Button>(Menu + "/BtnSpin").interactable);
+        }
+
+        [Fact]
+        public void Bonus_PicksThenTheEndPaysPrizePlusLines()
+        {
+            Account a = Open();
+            Spin(Cells(Line1(11, 3, new[] { 2, 5, 2, 7, 2 })));
+            Assert.NotNull(Farm.Model.BonusData.BonusItemsData);
+            string bonus = Pop + "/BXN_BonusView";
+            Assert.True(Until(() => Commands.Find(bonus) != null && Commands.Find(bonus).activeSelf));
+            long before = a.ZonBalance;
+            Player.Run("click " + bonus + "/Entries/Entry4");
+            Assert.True(Until(() => Farm.Model.BonusData.CurrentTurn == 1));
+            Player.Run("click " + bonus + "/Entries/Entry7");
+            Assert.True(Until(() => Farm.Model.BonusData.CurrentTurn == 2));
+            Player.Run("click " + bonus + "/BtnAuto");
+            long total = Farm.Model.GamePlayer.BonusGame.BonusItemsData.Sum(i => i.PrizeValue);
+            Assert.True(Until(() => Commands.Find(bonus + "/Result").activeSelf));
+            Assert.Equal(before + total, a.ZonBalance);
+            Assert.True(Until(() => !Commands.Find(bonus).activeSelf && Farm.CurSubGame == Farm.Controller.NormalController));
+            Assert.Equal(Utils.NumberGroup(total + 2000), Text(Menu + "/TxtWin"));
+        }
+
+        [Fact]
+        public void X2_WinDoublesTheStake_AndALoseTakesIt()
+        {
+            Account a = Open();
+            string x2 = Pop + "/BXN_X2View";
+            Spin(Cells(Line1(11, 3)), new[] { 0, 1 });
+            long start = a.ZonBalance;
+            Player.Run("click " + Menu + "/BtnX2");
+            Assert.Equal("2.000", Text(x2 + "/TxtStake"));
+            Player.Run("click " + x2 + "/BtnChoose1");
+            Assert.True(Until(() => Text(x2 + "/TxtResult") == "WIN"));
+            Assert.Equal(start + 2000, a.ZonBalance);
+            Player.Run("click " + x2 + "/BtnChoose2");
+            Assert.True(Until(() => Text(x2 + "/TxtResult") == "LOSE"));
+            Assert.Equal(start - 2000, a.ZonBalance);
+            Assert.True(Until(() => !Commands.Find(x2).activeSelf && Text(Balance) == Utils.NumberGroup(start - 2000)));
+            Assert.Same(Farm.Controller.NormalController, Farm.CurSubGame);
+        }
+
+        [Fact]
+        public void Jackpot_PaysTheRoomsJackpot_AndTheMessageShows()
+        {
+            Account a = Open();
+            long jackpot = Backend.Server.Farm.Jackpot(1, 1);
+            Spin(Cells(Line1(1, 5)));
+            Assert.True(Farm.Controller.IsJackpot);
+            Assert.Equal(1000000 - 2500 + jackpot + 25, a.ZonBalance);
+            Assert.True(Until(() => Commands.Find(Pop + "/BXN_MessageView") != null && Commands.Find(Pop + "/BXN_MessageView").activeSelf));
+            Assert.Contains("nổ hũ", Text(Pop + "/BXN_MessageView/TxtContent"));
+            Assert.True(Until(() => Commands.Find(Pop + "/BXN_EffectView/Effect2").activeSelf, 5));
+        }
+
+        [Fact]
+        public void Trial_SpinsALineOfTheDataFile()
+        {
+            Account a = Open(false);
+            Assert.False(Farm.Controller.IsPlayReal);
+            Assert.Equal("50.000.000", Text(Main + "/BXN_NormalView/TrialMode/Balance"));
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Farm.Controller.IsSpinDone, 20));
+            Assert.Equal(15, Farm.Model.ListSlot.Count);
+            SpinData spin = Farm.Model.GamePlayer.SpinData;
+            Assert.Equal(Utils.NumberGroup(50000000 - spin.TotalBetValue + spin.PayLinePrizeValue), Text(Main + "/BXN_NormalView/TrialMode/Balance"));
+            Assert.Equal(1000000, a.ZonBalance);
+        }
+
+        [Fact]
+        public void SlotsData_ReadsTheFirst15Numbers()
+        {
+            var model = new GameObject("model").AddComponent<CoreData>();
+            model.ResultSpin(new GamePlayer { SpinData = new SpinData { SlotsData = "1,2,3,4,5,6,7,8,9,10,11,1,2,3,4,5" } });
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 1, 2, 3, 4 }, model.ListSlot);
+            model.ResultSpin(new GamePlayer { SpinData = new SpinData { SlotsData = "" } });
+            Assert.Empty(model.ListSlot);
+        }
+    }
+}
