@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using GameServer;
 using Host;
+using Tortanix.Scripts.Connection;
 using Tortanix.Scripts.Manager.Games.Cowboy;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,6 +54,9 @@ namespace Game.Tests
         public override void Dispose()
         {
             Backend.Server.Cowboy.Random = null;
+            // The sign-in's chat connection ends with the test, so that it does not poll on.
+            ChatHub chat = GameManager.Instance != null ? GameManager.Instance.GetComponent<ChatHub>() : null;
+            if (chat != null) chat.Reset();
             base.Dispose();
         }
 
