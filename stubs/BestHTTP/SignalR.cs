@@ -211,6 +211,12 @@ namespace BestHTTP.SignalR.Hubs
 
         internal Connection Connection { get; set; }
 
+        /// <summary>A destroyed hub's connection ends with it.</summary>
+        private void OnDestroy()
+        {
+            if (Connection != null) Connection.Close();
+        }
+
         /// <summary>Adds a callback for a client method. Every callback added for the name runs, except
         /// that one made by the same code (the same method) replaces its earlier copy, so registering
         /// again after a new connection does not run a handler twice.</summary>

@@ -256,17 +256,17 @@ namespace GameServer
                 AddJackpot(room, money, CowboySlot.LineBet(room) * 5000 - jackpot);
             }
             long prize = outcome.LinePrize + jackpot;
-            int freeWon = free ? 0 : outcome.FreeSpins;
+            int freeWon = outcome.FreeSpins;
             if (free)
             {
-                s.FreeSpins--;
+                s.FreeSpins += freeWon - 1;
                 s.FreePrize += prize;
             }
             else if (prize > 0)
             {
                 Pay(s, money, prize, Service + " thắng", "#" + spinId);
             }
-            if (freeWon > 0)
+            if (freeWon > 0 && !free)
             {
                 s.FreeSpins = freeWon;
                 s.FreePrize = 0;

@@ -169,6 +169,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FreeSpins_AWinThenARetrigger_AddToTheRun_AndTheEndPaysAll()
+        {
+            Account a = Open();
+            int[] scatters = new[] { 3, 5, 3, 7, 3, 9, 10, 11, 4, 5 }.Concat(Bottom).ToArray();
+            IEnumerable<int> win = Cells(Line1(11, 3));
+            Spin(new[] { Cells(scatters), win, Cells(scatters) }.Concat(Enumerable.Repeat(win, 8)).ToArray());
+            Assert.Equal(5, Farm.Model.TotalFreeSpin);
+            long before = a.ZonBalance;
+            string result = Pop + "/BXN_FreeSpinView/ResultPopup";
+            Assert.True(Until(() => Commands.Find(result) != null && Commands.Find(result).activeSelf, 60));
+            Assert.Equal("RETRIGGER 10 TIMES", Text(result + "/TxtWinValue"));
+            Assert.Equal("18.000", Text(result + "/TxtTotalFree"));
+            Assert.Equal(before + 18000, a.ZonBalance);
+            Assert.True(Until(() => Farm.CurSubGame == Farm.Controller.NormalController && Text(Balance) == Utils.NumberGroup(before + 18000)));
+        }
+
+        [Fact]
         public void Jackpot_PaysTheRoomsJackpot_AndTheMessageShows()
         {
             Account a = Open();

@@ -350,7 +350,10 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         public void StartFreeSpin()
         {
             FreeController.Show();
-            TotalFreeSpinValue = 0;
+            if (CountFree == 0)
+            {
+                TotalFreeSpinValue = 0;
+            }
             CanPlayFree = false;
             View.MenuView.SetButtonInBonusFree();
         }
