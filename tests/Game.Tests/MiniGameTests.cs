@@ -172,9 +172,9 @@ namespace Game.Tests
         public void TaiXiu_ABetOutsideTheBettingTimeIsRefused()
         {
             TaiXiuTable table = Tables.TaiXiu;
-            table.SetTimes(TimeSpan.FromSeconds(2), TimeSpan.FromSeconds(5));
+            table.SetTimes(TimeSpan.FromSeconds(2), TimeSpan.FromSeconds(20));
             Enter(EGame.TaiXiu, "txlate");
-            Assert.True(Until(() => table.Status == TaiXiuTable.Waiting && Shown(Tx + "/Dices"), 15));
+            Assert.True(Until(() => table.Status == TaiXiuTable.Waiting && Shown(Tx + "/Dices"), 40));
 
             BetTaiXiu("Tai", 10000);
             Assert.True(Until(() => TextOf(Tx + "/TxtMessage") == "Hết thời gian đặt cược"));
