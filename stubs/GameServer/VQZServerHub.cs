@@ -53,10 +53,13 @@ namespace GameServer
         private Random random;
         private long nextId = 8000;
 
-        /// <summary>The generator the reels are drawn with: the server's, unless a test sets its own.</summary>
+        /// <summary>A generator of the game's own when GAME_SERVER_SEED sets a seed, so that a session draws the same each time.</summary>
+        private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
+
+        /// <summary>The generator the reels are drawn with: the server's, or the seeded one; a test may set its own.</summary>
         public Random Random
         {
-            get { return random ?? Server.Bank.Random; }
+            get { return random ?? seeded ?? Server.Bank.Random; }
             set { random = value; }
         }
 
@@ -115,22 +118,7 @@ namespace GameServer
             lock (s)
             {
                 if (s.BonusPicks <= 0 || s.BonusStep >= s.BonusPicks || s.BonusSelected.Contains(bonusIndex)) return false;
-                s.BonusStep++;
-                s.BonusSelected.Add(bonusIndex);
-                int prizeId;
-                lock (draw) prizeId = 5 * (1 + Random.Next(10));
-                s.BonusPrize += prizeId * s.BonusLineBet;
-                bool last = s.BonusStep == s.BonusPicks;
-                if (last) Pay(s, s.BonusMoney, s.BonusPrize, Service + " bonus", "#" + s.BonusSpinId);
-                var data = new
-                {
-                    BonusID = s.BonusSpinId, IsZon = s.BonusMoney == 1, AccountID = s.Account.AccountID, BetValue = s.BonusLineBet,
-                    CurrentStep = s.BonusStep, TotalStep = s.BonusPicks, StartBonus = 1, PrizeID = prizeId, Multiplier = prizeId,
-                    PrizeValue = s.BonusPrize, ResponseStatus = 1, SelectedItemIDs = s.BonusSelected.ToList(),
-                    ZonBalance = s.Account.ZonBalance, ZeniBalance = s.Account.ZeniBalance,
-                };
-                if (last) s.BonusPicks = 0;
-                SendTo(s.ConnectionId, "BonusGameResult", data);
+                SendTo(s.ConnectionId, "BonusGameResult", PickBonus(s, bonusIndex));
             }
             return true;
         }
@@ -387,6 +375,27 @@ namespace GameServer
             };
         }
 
+        /// <summary>One pick of the bonus round; the last one pays the round.</summary>
+        private object PickBonus(VQZSeat s, int bonusIndex)
+        {
+            s.BonusStep++;
+            s.BonusSelected.Add(bonusIndex);
+            int prizeId;
+            lock (draw) prizeId = 5 * (1 + Random.Next(10));
+            s.BonusPrize += prizeId * s.BonusLineBet;
+            bool last = s.BonusStep == s.BonusPicks;
+            if (last) Pay(s, s.BonusMoney, s.BonusPrize, Service + " bonus", "#" + s.BonusSpinId);
+            var data = new
+            {
+                BonusID = s.BonusSpinId, IsZon = s.BonusMoney == 1, AccountID = s.Account.AccountID, BetValue = s.BonusLineBet,
+                CurrentStep = s.BonusStep, TotalStep = s.BonusPicks, StartBonus = 1, PrizeID = prizeId, Multiplier = prizeId,
+                PrizeValue = s.BonusPrize, ResponseStatus = 1, SelectedItemIDs = s.BonusSelected.ToList(),
+                ZonBalance = s.Account.ZonBalance, ZeniBalance = s.Account.ZeniBalance,
+            };
+            if (last) s.BonusPicks = 0;
+            return data;
+        }
+
         /// <summary>Pays x2's prize when its stake was taken; an offer not played just ends.</summary>
         private void SettleX2(VQZSeat s)
         {
@@ -415,6 +424,8 @@ namespace GameServer
                     object result = Play(s, false, true);
                     if (result == null) { EndAuto(s); return; }
                     SendTo(s.ConnectionId, "SpinDone", result);
+                    // The client only follows a server-run auto spin, so the server makes the bonus round's picks.
+                    for (int item = 1; s.BonusPicks > 0; item++) PickBonus(s, item);
                     bool jackpot = s.LastJackpot;
                     if (s.AutoLeft <= 0 && s.FreeSpins == 0 || s.AutoStopOnJackpot && jackpot) EndAuto(s);
                 }
