@@ -157,7 +157,7 @@ namespace GameServer
         {
             lock (jackpots)
             {
-                if (!jackpots.TryGetValue((game, room), out long j)) jackpots[(game, room)] = j = 5000L * (long)Math.Pow(10, room + 1);
+                if (!jackpots.TryGetValue((game, room), out long j)) jackpots[(game, room)] = j = 5000L * (game == VQZSlot.GameId ? VQZSlot.LineBet(room) : CowboySlot.LineBet(room));
                 return j;
             }
         }
