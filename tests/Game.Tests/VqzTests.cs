@@ -132,7 +132,10 @@ namespace Game.Tests
         public void AutoSpin_ClientCountAndServerRun_BothEnd()
         {
             Account a = Open();
-            Rig(Enumerable.Repeat(Lose, 20).Select(c => Cells(c)).ToArray());
+            // The server's run meets a bonus round on its first spin and makes the three picks itself (5 line bets each).
+            int[] bonus = Lose.Take(5).Select((s, i) => new[] { 2, 5, 2, 7, 2 }[i]).Concat(Lose.Skip(5)).ToArray();
+            Rig(Enumerable.Repeat(Lose, 10).Select(c => Cells(c)).Concat(new[] { Cells(bonus), new[] { 0, 0, 0 } })
+                .Concat(Enumerable.Repeat(Lose, 9).Select(c => Cells(c))).ToArray());
             Player.Run("click " + Menu + "/BtnAuto");
             Assert.Equal("20", Text(Pop + "/VQZ_AutoSpinView/TxtLines"));
             Player.Run("click " + Pop + "/VQZ_AutoSpinView/Btn10");
@@ -146,7 +149,7 @@ namespace Game.Tests
             Player.Run("click " + Pop + "/VQZ_AutoSpinView/Btn10");
             Assert.True(Until(() => Vqz.Controller.IsAutoServer, 20));
             Assert.True(Until(() => !Vqz.Controller.IsAutoSpin && Backend.Server.VQZ.SeatOf(a).Auto == null, 120));
-            Assert.Equal(1000000 - 20 * 2000, a.ZonBalance);
+            Assert.Equal(1000000 - 20 * 2000 + 3 * 5 * 100, a.ZonBalance);
             Assert.Same(Vqz.Controller.NormalController, Vqz.CurSubGame);
         }
 
