@@ -69,10 +69,8 @@ namespace GameServer
     }
 
     /// <summary>A player's place at the game: the joined room and money and what is pending.</summary>
-    public class CowboySeat
+    public class CowboySeat : SlotSeat
     {
-        public Account Account;
-        public string ConnectionId;
         public int Room = 1;
         public int Money = 1;
         public int Lines = CowboySlot.MaxLines;
@@ -96,7 +94,7 @@ namespace GameServer
     }
 
     [HubName("CowboyHub")]
-    public class CowboyServerHub : ServerHub
+    public class CowboyServerHub : SlotServerHub<CowboySeat>
     {
         public const int GameId = CowboySlot.GameId;
         public const string Service = "Cowboy";
@@ -105,12 +103,12 @@ namespace GameServer
         /// <summary>How long the accumulate meter keeps its items.</summary>
         public static readonly TimeSpan MeterTime = TimeSpan.FromHours(24);
 
-        private readonly Dictionary<long, CowboySeat> seats = new Dictionary<long, CowboySeat>();
-        private readonly Dictionary<int, long> zeniJackpots = new Dictionary<int, long>();
         private readonly List<CowboySpinRecord> records = new List<CowboySpinRecord>();
         private readonly object draw = new object();
         private Random random;
         private long nextId = 5000;
+
+        public CowboyServerHub() : base(GameId, CowboySlot.LineBet) { }
 
         /// <summary>A generator of the game's own when GAME_SERVER_SEED sets a seed, so that a session draws the same each time.</summary>
         private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
@@ -296,8 +294,7 @@ namespace GameServer
 
         public override void OnDisconnected(HubClient client)
         {
-            CowboySeat s;
-            lock (seats) s = seats.Values.FirstOrDefault(x => x.ConnectionId == client.Id);
+            CowboySeat s = SeatOn(client.Id);
             if (s == null) return;
             lock (s)
             {
@@ -792,73 +789,13 @@ namespace GameServer
 
         #region Seats, money and jackpots
 
-        private CowboySeat Seat(HubCall call)
-        {
-            if (call.Account == null) throw new InvalidOperationException("Not logged in");
-            lock (seats)
-            {
-                if (!seats.TryGetValue(call.Account.AccountID, out CowboySeat s))
-                    seats[call.Account.AccountID] = s = new CowboySeat { Account = call.Account };
-                return s;
-            }
-        }
-
-        /// <summary>The seat of a player who has joined a room with PlayNow.</summary>
-        private CowboySeat Joined(HubCall call)
-        {
-            CowboySeat s = Seat(call);
-            if (s.ConnectionId == null) throw new InvalidOperationException("PlayNow first");
-            return s;
-        }
-
-        /// <summary>The seat of an account, null before its first PlayNow.</summary>
-        public CowboySeat SeatOf(Account a)
-        {
-            lock (seats) return seats.TryGetValue(a.AccountID, out CowboySeat s) ? s : null;
-        }
-
         private static string Group(CowboySeat s) { return Group(s.Room, s.Money); }
 
         private static string Group(int room, int money) { return "cowboy:" + room + ":" + money; }
 
-        private static string Amount(long amount)
-        {
-            return amount.ToString("#,0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = "." });
-        }
-
-        private static long Balance(Account a, int money) { return money == 1 ? a.ZonBalance : a.ZeniBalance; }
-
-        /// <summary>Adds the amount (negative to take) to the money's balance and keeps it in the history.</summary>
-        private void Pay(CowboySeat s, int money, long amount, string service, string description)
-        {
-            Server.Bank.Change(s.Account, a => Server.Record(a, service, money == 1 ? amount : 0, money == 0 ? amount : 0, GameId, 0, description));
-        }
-
         private void Message(CowboySeat s, string text, int type)
         {
             SendTo(s.ConnectionId, "Message", new { Content = text, Id = 0 }, type);
-        }
-
-        /// <summary>A Zon room's jackpot is the server's; a Zeni room's starts at 5000 line bets.</summary>
-        public long Jackpot(int room, int money)
-        {
-            if (money == 1) return Server.JackpotOf(GameId, room);
-            lock (zeniJackpots)
-            {
-                if (!zeniJackpots.TryGetValue(room, out long j)) zeniJackpots[room] = j = CowboySlot.LineBet(room) * 5000;
-                return j;
-            }
-        }
-
-        private void AddJackpot(int room, int money, long amount)
-        {
-            if (money == 1) Server.AddToJackpot(GameId, room, amount);
-            else lock (zeniJackpots) zeniJackpots[room] = Jackpot(room, money) + amount;
-        }
-
-        private void SetJackpot(int room, int money, long value)
-        {
-            AddJackpot(room, money, value - Jackpot(room, money));
         }
 
         private static object JackpotData(int room, int money, long jackpot)

@@ -26,10 +26,8 @@ namespace GameServer
     }
 
     /// <summary>A player's place at the game: the joined room and money and what is pending.</summary>
-    public class FarmSeat
+    public class FarmSeat : SlotSeat
     {
-        public Account Account;
-        public string ConnectionId;
         public int Room = 1;
         public int Money = 1;
         public int Lines = CowboySlot.MaxLines;
@@ -48,7 +46,7 @@ namespace GameServer
     }
 
     [HubName("FarmHub")]
-    public class FarmServerHub : ServerHub
+    public class FarmServerHub : SlotServerHub<FarmSeat>
     {
         public const int GameId = 219;
         public const string Service = "Farm";
@@ -56,11 +54,12 @@ namespace GameServer
         /// <summary>A win of this many line bets is a big win, as the client counts it.</summary>
         public const int BigWin = 80;
 
-        private readonly Dictionary<long, FarmSeat> seats = new Dictionary<long, FarmSeat>();
         private readonly object draw = new object();
         private Random random;
         private long nextId = 9000;
         private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
+
+        public FarmServerHub() : base(GameId, CowboySlot.LineBet) { }
 
         /// <summary>The generator the reels are drawn with: the server's, or the seeded one; a test may set its own.</summary>
         public Random Random
@@ -218,8 +217,7 @@ namespace GameServer
 
         public override void OnDisconnected(HubClient client)
         {
-            FarmSeat s;
-            lock (seats) s = seats.Values.FirstOrDefault(x => x.ConnectionId == client.Id);
+            FarmSeat s = SeatOn(client.Id);
             if (s == null) return;
             lock (s)
             {
@@ -443,62 +441,18 @@ namespace GameServer
             s.Auto = null;
         }
 
-        private FarmSeat Seat(HubCall call)
-        {
-            if (call.Account == null) throw new InvalidOperationException("Not logged in");
-            lock (seats)
-            {
-                if (!seats.TryGetValue(call.Account.AccountID, out FarmSeat s))
-                    seats[call.Account.AccountID] = s = new FarmSeat { Account = call.Account };
-                return s;
-            }
-        }
-
-        private FarmSeat Joined(HubCall call)
-        {
-            FarmSeat s = Seat(call);
-            if (s.ConnectionId == null) throw new InvalidOperationException("PlayNow first");
-            return s;
-        }
-
-        /// <summary>The seat of an account, null before its first PlayNow.</summary>
-        public FarmSeat SeatOf(Account a)
-        {
-            lock (seats) return seats.TryGetValue(a.AccountID, out FarmSeat s) ? s : null;
-        }
-
         private static string Group(int room, int money) { return "farm:" + room + ":" + money; }
 
-        private static long Balance(Account a, int money) { return money == 1 ? a.ZonBalance : a.ZeniBalance; }
-
-        private void Pay(FarmSeat s, int money, long amount, string service, string description)
+        /// <summary>A payment of nothing is left out of the history.</summary>
+        protected override void Pay(FarmSeat s, int money, long amount, string service, string description)
         {
             if (amount == 0) return;
-            Server.Bank.Change(s.Account, a => Server.Record(a, service, money == 1 ? amount : 0, money == 0 ? amount : 0, GameId, 0, description));
+            base.Pay(s, money, amount, service, description);
         }
 
         private void Message(FarmSeat s, string text, int type)
         {
             SendTo(s.ConnectionId, "Message", new { Content = text, Id = 0 }, type);
-        }
-
-        /// <summary>A Zon room's jackpot is the server's; a Zeni room's is kept here, from 5000 line bets.</summary>
-        private readonly Dictionary<int, long> zeniJackpots = new Dictionary<int, long>();
-
-        public long Jackpot(int room, int money)
-        {
-            if (money == 1) return Server.JackpotOf(GameId, room);
-            lock (zeniJackpots)
-            {
-                if (!zeniJackpots.TryGetValue(room, out long j)) zeniJackpots[room] = j = CowboySlot.LineBet(room) * 5000;
-                return j;
-            }
-        }
-
-        private void AddJackpot(int room, int money, long amount)
-        {
-            if (money == 1) Server.AddToJackpot(GameId, room, amount);
-            else lock (zeniJackpots) zeniJackpots[room] = Jackpot(room, money) + amount;
         }
 
         private object JackpotData(int room, int money)

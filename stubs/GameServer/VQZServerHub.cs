@@ -13,10 +13,8 @@ using Newtonsoft.Json.Linq;
 namespace GameServer
 {
     /// <summary>A player's place at the game: the joined room, money and lines, and what is pending.</summary>
-    public class VQZSeat
+    public class VQZSeat : SlotSeat
     {
-        public Account Account;
-        public string ConnectionId;
         public int Room = 1;
         public int Money = 1;
         public List<int> Lines = Enumerable.Range(1, VQZSlot.MaxLines).ToList();
@@ -41,17 +39,17 @@ namespace GameServer
     }
 
     [HubName("VQZHub")]
-    public class VQZServerHub : ServerHub
+    public class VQZServerHub : SlotServerHub<VQZSeat>
     {
         public const int GameId = VQZSlot.GameId;
         public const string Service = "VQZ";
         public const int MaxX2Steps = 10;
 
-        private readonly Dictionary<long, VQZSeat> seats = new Dictionary<long, VQZSeat>();
-        private readonly Dictionary<int, long> zeniJackpots = new Dictionary<int, long>();
         private readonly object draw = new object();
         private Random random;
         private long nextId = 8000;
+
+        public VQZServerHub() : base(GameId, VQZSlot.LineBet) { }
 
         /// <summary>A generator of the game's own when GAME_SERVER_SEED sets a seed, so that a session draws the same each time.</summary>
         private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
@@ -222,8 +220,7 @@ namespace GameServer
 
         public override void OnDisconnected(HubClient client)
         {
-            VQZSeat s;
-            lock (seats) s = seats.Values.FirstOrDefault(x => x.ConnectionId == client.Id);
+            VQZSeat s = SeatOn(client.Id);
             if (s != null) lock (s) { StopAuto(s); SettleX2(s); s.ConnectionId = null; }
         }
 
@@ -451,65 +448,10 @@ namespace GameServer
 
         #region Seats, money and jackpots
 
-        private VQZSeat Seat(HubCall call)
-        {
-            if (call.Account == null) throw new InvalidOperationException("Not logged in");
-            lock (seats)
-            {
-                if (!seats.TryGetValue(call.Account.AccountID, out VQZSeat s))
-                    seats[call.Account.AccountID] = s = new VQZSeat { Account = call.Account };
-                return s;
-            }
-        }
-
-        private VQZSeat Joined(HubCall call)
-        {
-            VQZSeat s = Seat(call);
-            if (s.ConnectionId == null) throw new InvalidOperationException("PlayNow first");
-            return s;
-        }
-
-        /// <summary>The seat of an account, null before its first PlayNow.</summary>
-        public VQZSeat SeatOf(Account a)
-        {
-            lock (seats) return seats.TryGetValue(a.AccountID, out VQZSeat s) ? s : null;
-        }
-
-        private static string Amount(long amount)
-        {
-            return amount.ToString("#,0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = "." });
-        }
-
-        private static long Balance(Account a, int money) { return money == 1 ? a.ZonBalance : a.ZeniBalance; }
-
-        private void Pay(VQZSeat s, int money, long amount, string service, string description)
-        {
-            Server.Bank.Change(s.Account, a => Server.Record(a, service, money == 1 ? amount : 0, money == 0 ? amount : 0, GameId, 0, description));
-        }
-
         private void Message(VQZSeat s, string text, int level)
         {
             SendTo(s.ConnectionId, "Message", text, level);
         }
-
-        /// <summary>A Zon room's jackpot is the server's; a Zeni room's starts at 5000 line bets.</summary>
-        public long Jackpot(int room, int money)
-        {
-            if (money == 1) return Server.JackpotOf(GameId, room);
-            lock (zeniJackpots)
-            {
-                if (!zeniJackpots.TryGetValue(room, out long j)) zeniJackpots[room] = j = VQZSlot.LineBet(room) * 5000;
-                return j;
-            }
-        }
-
-        private void AddJackpot(int room, int money, long amount)
-        {
-            if (money == 1) Server.AddToJackpot(GameId, room, amount);
-            else lock (zeniJackpots) zeniJackpots[room] = Jackpot(room, money) + amount;
-        }
-
-        private void SetJackpot(int room, int money, long value) { AddJackpot(room, money, value - Jackpot(room, money)); }
 
         #endregion
     }
