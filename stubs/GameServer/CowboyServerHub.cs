@@ -104,24 +104,9 @@ namespace GameServer
         public static readonly TimeSpan MeterTime = TimeSpan.FromHours(24);
 
         private readonly List<CowboySpinRecord> records = new List<CowboySpinRecord>();
-        private readonly object draw = new object();
-        private Random random;
         private long nextId = 5000;
 
         public CowboyServerHub() : base(GameId, CowboySlot.LineBet) { }
-
-        /// <summary>A generator of the game's own when GAME_SERVER_SEED sets a seed, so that a session draws the same each time.</summary>
-        private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
-
-        /// <summary>The generator the reels are drawn with: the server's, or the seeded one; a test may set its own.</summary>
-        public Random Random
-        {
-            get { return random ?? seeded ?? Server.Bank.Random; }
-            set { random = value; }
-        }
-
-        /// <summary>The time between two spins of a server-run auto spin.</summary>
-        public TimeSpan AutoInterval { get; set; } = TimeSpan.FromSeconds(4);
 
         #region Hub methods
 

@@ -54,22 +54,9 @@ namespace GameServer
         /// <summary>A win of this many line bets is a big win, as the client counts it.</summary>
         public const int BigWin = 80;
 
-        private readonly object draw = new object();
-        private Random random;
         private long nextId = 9000;
-        private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
 
         public FarmServerHub() : base(GameId, CowboySlot.LineBet) { }
-
-        /// <summary>The generator the reels are drawn with: the server's, or the seeded one; a test may set its own.</summary>
-        public Random Random
-        {
-            get { return random ?? seeded ?? Server.Bank.Random; }
-            set { random = value; }
-        }
-
-        /// <summary>The time between two spins of a server-run auto spin.</summary>
-        public TimeSpan AutoInterval { get; set; } = TimeSpan.FromSeconds(4);
 
         /// <summary>Joins a room (1..5) with a money (1 Zon, 0 Zeni) and answers with joinGame.</summary>
         public bool PlayNow(HubCall call, int roomId, int moneyType)

@@ -20,6 +20,13 @@ namespace GameServer
         private readonly Dictionary<int, long> zeniJackpots = new Dictionary<int, long>();
         private readonly int gameId;
         private readonly Func<int, long> lineBet;
+        private Random random;
+
+        /// <summary>A generator of the game's own when GAME_SERVER_SEED sets a seed, so that a session draws the same each time.</summary>
+        private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
+
+        /// <summary>Held while the reels or any other outcome are drawn, as the generator is shared.</summary>
+        protected readonly object draw = new object();
 
         /// <summary>The game's id in the records and jackpots, and the line bet of each of its rooms.</summary>
         protected SlotServerHub(int gameId, Func<int, long> lineBet)
@@ -27,6 +34,16 @@ namespace GameServer
             this.gameId = gameId;
             this.lineBet = lineBet;
         }
+
+        /// <summary>The generator the reels are drawn with: the server's, or the seeded one; a test may set its own.</summary>
+        public Random Random
+        {
+            get { return random ?? seeded ?? Server.Bank.Random; }
+            set { random = value; }
+        }
+
+        /// <summary>The time between two spins of a server-run auto spin.</summary>
+        public TimeSpan AutoInterval { get; set; } = TimeSpan.FromSeconds(4);
 
         protected TSeat Seat(HubCall call)
         {

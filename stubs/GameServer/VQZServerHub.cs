@@ -45,24 +45,9 @@ namespace GameServer
         public const string Service = "VQZ";
         public const int MaxX2Steps = 10;
 
-        private readonly object draw = new object();
-        private Random random;
         private long nextId = 8000;
 
         public VQZServerHub() : base(GameId, VQZSlot.LineBet) { }
-
-        /// <summary>A generator of the game's own when GAME_SERVER_SEED sets a seed, so that a session draws the same each time.</summary>
-        private readonly Random seeded = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_SEED"), out int seed) ? new Random(seed) : null;
-
-        /// <summary>The generator the reels are drawn with: the server's, or the seeded one; a test may set its own.</summary>
-        public Random Random
-        {
-            get { return random ?? seeded ?? Server.Bank.Random; }
-            set { random = value; }
-        }
-
-        /// <summary>The time between two spins of a server-run auto spin.</summary>
-        public TimeSpan AutoInterval { get; set; } = TimeSpan.FromSeconds(4);
 
         #region Hub methods
 
