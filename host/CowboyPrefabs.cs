@@ -20,7 +20,7 @@ namespace Host
             Engine.RegisterPrefab(CowboyConst.AccumulateViewPrefab, BuildAccumulateView);
             Engine.RegisterPrefab(CowboyConst.MenuViewPrefab, go => go.AddComponent<MenuView>());
             Engine.RegisterPrefab(CowboyConst.HeaderViewPrefab, go => go.AddComponent<HeaderView>());
-            Engine.RegisterPrefab(CowboyConst.EffectMinimizePrefab, go => go.AddComponent<EffectMinimize>());
+            Engine.RegisterPrefab(CowboyConst.EffectMinimizePrefab, go => go.AddComponent<Tortanix.Scripts.Manager.Games.EffectMinimize>());
             Engine.RegisterPrefab(CowboyConst.X2ViewPrefab, go => Popup<X2View>(go));
             Engine.RegisterPrefab(CowboyConst.FreeSpinViewPrefab, go => Popup<FreeSpinView>(go));
             Engine.RegisterPrefab(CowboyConst.ChangeBetViewPrefab, go => Popup<ChangeBetView>(go));

@@ -19,7 +19,7 @@ namespace Host
             Engine.RegisterPrefab(FarmKeyword.ViewPopup.EffectViewPopup, BuildEffectView);
             Engine.RegisterPrefab(FarmKeyword.ViewPopup.MenuViewPopup, go => go.AddComponent<MenuView>());
             Engine.RegisterPrefab(FarmKeyword.ViewPopup.HeaderViewPopup, go => go.AddComponent<HeaderView>());
-            Engine.RegisterPrefab(FarmKeyword.ViewPopup.EffectMinimizePopup, go => go.AddComponent<EffectMinimize>());
+            Engine.RegisterPrefab(FarmKeyword.ViewPopup.EffectMinimizePopup, go => go.AddComponent<Tortanix.Scripts.Manager.Games.EffectMinimize>());
             Engine.RegisterPrefab(FarmKeyword.ViewPopup.X2ViewPopup, go => Popup<X2View>(go));
             Engine.RegisterPrefab(FarmKeyword.ViewPopup.FreeSpinViewPopup, go => Popup<FreeSpinView>(go));
             Engine.RegisterPrefab(FarmKeyword.ViewPopup.ChangeBetViewPopup, go => Popup<ChangeBetView>(go));

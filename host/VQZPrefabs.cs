@@ -16,7 +16,7 @@ namespace Host
             Engine.RegisterPrefab(GameViewName.NormalView, BuildNormalView);
             Engine.RegisterPrefab(GameViewName.MenuView, go => go.AddComponent<MenuView>());
             Engine.RegisterPrefab(GameViewName.HeaderView, go => go.AddComponent<HeaderView>());
-            Engine.RegisterPrefab(GameViewName.EffectMinimize, go => go.AddComponent<EffectMinimize>());
+            Engine.RegisterPrefab(GameViewName.EffectMinimize, go => go.AddComponent<Tortanix.Scripts.Manager.Games.EffectMinimize>());
             Engine.RegisterPrefab(GameViewName.EffectView, BuildEffectView);
             Engine.RegisterPrefab(GameViewName.GuideView, go =>
             {

@@ -1,13 +1,14 @@
 using System.Collections;
 using UnityEngine;
 
-namespace Tortanix.Scripts.Manager.Games.Cowboy
+namespace Tortanix.Scripts.Manager.Games
 {
     /// <summary>
-    /// Marks shown over the game while it sits minimized in a side slot, so the player sees that a
-    /// bonus round or free spins have started there. Each mark shows for a few seconds.
+    /// Marks shown over a slot game (Cowboy, VQZ, Farm) while it sits minimized in a side slot, so
+    /// the player sees that a bonus round or free spins have started there. Each mark shows for a
+    /// few seconds.
     /// </summary>
-    public class EffectMinimize : CowboyBehaviour
+    public class EffectMinimize : MonoBehaviour
     {
         public const float ShowTime = 3f;
 
