@@ -80,10 +80,10 @@ namespace Host
             segment.SetActive(false);
         }
 
-        /// <summary>The big-win and jackpot overlay, both hidden until a win shows them.</summary>
+        /// <summary>The big-win and jackpot overlay: saved active, with both parts hidden until a win shows them.</summary>
         private static void BuildEffectView(GameObject go)
         {
-            Popup<EffectView>(go);
+            go.AddComponent<EffectView>();
             GameObject bigwin = Child(go, "EffectBigwin");
             bigwin.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController
             {
