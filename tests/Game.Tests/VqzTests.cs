@@ -129,6 +129,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Spin_BigWin_CountsUpInTheEffect()
+        {
+            Open();
+            Spin(Cells(4, 5, 6, 7, 8, 4, 4, 4, 4, 4, 5, 6, 8, 7, 6));
+            long prize = Vqz.Model.GamePlayer.SpinData.TotalPrizeValue;
+            Assert.True(prize >= 80 * 100);
+            string bigwin = Pop + "/VQZ_EffectView/EffectBigwin";
+            Assert.True(Until(() => Active(bigwin + "/_bigwin")));
+            Assert.True(Until(() => Text(bigwin + "/_txtWinValue") == Utils.NumberGroup(prize), 30));
+        }
+
+        [Fact]
         public void AutoSpin_ClientCountAndServerRun_BothEnd()
         {
             Account a = Open();
