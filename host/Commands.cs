@@ -1,5 +1,5 @@
 // The player's touches, as typed commands: click PATH, type PATH TEXT, touch X Y [SECONDS],
-// wait SECONDS, show [PATH] and quit. A path is the names of the objects from a root, split by '/'.
+// wait SECONDS, show [PATH], sprite PATH and quit. A path is the names of the objects from a root, split by '/'.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -97,6 +97,10 @@ namespace Host
                     break;
                 case "show":
                     Show(words.Length > 1 ? Rest(line) : null);
+                    break;
+                case "sprite":
+                    Image image = Find(Rest(line)) == null ? null : Find(Rest(line)).GetComponent<Image>();
+                    output(image == null ? "no image " + Rest(line) : image.sprite == null ? "no sprite" : image.sprite.name);
                     break;
                 case "quit":
                     Quit = true;

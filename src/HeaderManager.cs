@@ -17,6 +17,7 @@ public class HeaderManager : MonoBehaviour
     private Image _imgAvatar;
     private EUserState _shownState = (EUserState)(-1);
     private long _shownBalance = -1;
+    private int _shownAvatar = -1;
 
     private void Awake()
     {
@@ -39,13 +40,13 @@ public class HeaderManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Follows sign-in, sign-out and balance changes.
+    /// Follows sign-in, sign-out, balance and avatar changes.
     /// </summary>
     private void Update()
     {
         GameManager manager = BDontDestroySingleton<GameManager>.Instance;
         AccountModel account = manager.AccountInfo;
-        if (manager.UserState != _shownState || (account != null && account.ZonBalance != _shownBalance))
+        if (manager.UserState != _shownState || (account != null && (account.ZonBalance != _shownBalance || account.AvatarID != _shownAvatar)))
         {
             ShowInfo(manager.UserState);
         }
@@ -64,6 +65,7 @@ public class HeaderManager : MonoBehaviour
             _txtBalance.text = Utils.NumberGroup(account.ZonBalance);
             _imgAvatar.sprite = BDontDestroySingleton<ResourcesManager>.Instance.LoadAvatar(account.AvatarID);
             _shownBalance = account.ZonBalance;
+            _shownAvatar = account.AvatarID;
         }
     }
 }

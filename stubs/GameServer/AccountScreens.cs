@@ -59,6 +59,8 @@ namespace GameServer
         public string Email;
         public string Address;
         public string Captcha;
+        /// <summary>The transfer asked for and not yet confirmed.</summary>
+        public (Account to, long amount, string reason)? Transfer;
 
         public int Unread() { return Inbox.Count(m => !m.Read); }
     }
@@ -211,6 +213,26 @@ namespace GameServer
                 return (Ok, null, mail.Id);
             });
 
+            MapPost(web, "/TransferAccount", (a, body) =>
+            {
+                Account to = Bank.Find((string)body["NickName"]);
+                long amount = (long)body["Amount"];
+                if (amount <= 0) return (BadInput, "Số tiền không hợp lệ", null);
+                if (to == null || to == a) return (NotFound, "Tài khoản nhận không tồn tại", null);
+                if (amount > a.ZonBalance) return (NotEnough, "Số dư không đủ", null);
+                a.Transfer = (to, amount, (string)body["Reason"]);
+                return (Ok, null, new { z = a.ZonBalance - amount });
+            });
+            MapPost(web, "/ConfirmTransferAccount", (a, body) =>
+            {
+                var t = a.Transfer;
+                a.Transfer = null;
+                if (t == null) return (NotFound, "Không có giao dịch chờ xác nhận", null);
+                if (t.Value.amount > a.ZonBalance) return (NotEnough, "Số dư không đủ", null);
+                Record(a, "Chuyển khoản", -t.Value.amount, 0, 4, 2, "Chuyển cho " + t.Value.to.Username + ": " + t.Value.reason);
+                Record(t.Value.to, "Chuyển khoản", t.Value.amount, 0, 4, 2, "Nhận từ " + a.Username + ": " + t.Value.reason);
+                return (Ok, null, new { a.ZonBalance, a.ZeniBalance, t.Value.to.AccountID, t.Value.to.Username, Nickname = t.Value.to.Username, ResponseStatus = Ok });
+            });
             MapPost(web, "/UseGiftCode", (a, body) =>
             {
                 string code = (string)body["GiftCode"];

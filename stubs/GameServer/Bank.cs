@@ -33,7 +33,7 @@ namespace GameServer
         private readonly List<Account> accounts = new List<Account>();
         private readonly Dictionary<string, Account> sessions = new Dictionary<string, Account>();
         private readonly Dictionary<string, (Account account, string code)> pendingOtp = new Dictionary<string, (Account, string)>();
-        public readonly Random Random = new Random();
+        public Random Random = new Random();
 
         public Account Add(string username, string password, bool needOtp)
         {
@@ -59,6 +59,11 @@ namespace GameServer
         public Account Find(string username)
         {
             lock (gate) return accounts.FirstOrDefault(a => a.Username == username);
+        }
+
+        public List<Account> All()
+        {
+            lock (gate) return accounts.ToList();
         }
 
         public Account Check(string username, string password)

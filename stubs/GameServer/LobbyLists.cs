@@ -42,8 +42,6 @@ namespace GameServer
         public const int LuckyWheelTopSize = 10;
 
         private readonly List<LuckyWheelSpin> luckyWheelSpins = new List<LuckyWheelSpin>();
-        /// <summary>The accounts that have spun, which the rank lists.</summary>
-        private readonly List<Account> luckyWheelPlayers = new List<Account>();
         private long lastSpinId;
 
         private readonly List<Agency> agencies = new List<Agency>
@@ -82,13 +80,12 @@ namespace GameServer
                 await Reply(ctx, Ok, null, list);
             });
 
-            // The players who have spun, by what they have won.
+            // The players who have won in any game, by what they have won.
             web.MapGet("/GetRank", async ctx =>
             {
-                List<Account> players;
-                lock (luckyWheelSpins) players = luckyWheelPlayers.ToList();
-                var rank = players
+                var rank = Bank.All()
                     .Select(a => Bank.Change(a, x => new { a = x.AccountID, p = x.Winnings, n = x.Username, ai = x.AvatarID }))
+                    .Where(r => r.p > 0)
                     .OrderByDescending(r => r.p).ThenBy(r => r.a)
                     .ToList();
                 await Reply(ctx, Ok, null, rank);
@@ -105,7 +102,7 @@ namespace GameServer
                     int positionIn = Bank.Random.Next(LuckyWheelPrizes.Length);
                     int positionOut = Bank.Random.Next(LuckyWheelMultipliers.Length);
                     long prize = LuckyWheelPrizes[positionIn] * LuckyWheelMultipliers[positionOut];
-                    x.ZonBalance += prize;
+                    if (prize > 0) Record(x, "Vòng quay may mắn", prize, 0, 7, 1);
                     x.Winnings += prize;
                     var s = new LuckyWheelSpin
                     {
@@ -116,11 +113,7 @@ namespace GameServer
                         TotalPrizeValue = prize,
                         CreatedTime = DateTime.Now,
                     };
-                    lock (luckyWheelSpins)
-                    {
-                        luckyWheelSpins.Add(s);
-                        if (!luckyWheelPlayers.Contains(x)) luckyWheelPlayers.Add(x);
-                    }
+                    lock (luckyWheelSpins) luckyWheelSpins.Add(s);
                     return s;
                 });
                 if (spin == null) { await Reply(ctx, NoLuckyWheelTurn, "Bạn đã hết lượt quay.", null); return; }

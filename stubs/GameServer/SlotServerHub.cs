@@ -83,10 +83,14 @@ namespace GameServer
 
         protected static long Balance(Account a, int money) { return money == 1 ? a.ZonBalance : a.ZeniBalance; }
 
-        /// <summary>Adds the amount (negative to take) to the money's balance and keeps it in the history.</summary>
+        /// <summary>Adds the amount (negative to take) to the money's balance and keeps it in the history; a Zon pay counts as winnings.</summary>
         protected virtual void Pay(TSeat s, int money, long amount, string service, string description)
         {
-            Server.Bank.Change(s.Account, a => Server.Record(a, service, money == 1 ? amount : 0, money == 0 ? amount : 0, gameId, 0, description));
+            Server.Bank.Change(s.Account, a =>
+            {
+                if (money == 1 && amount > 0) a.Winnings += amount;
+                return Server.Record(a, service, money == 1 ? amount : 0, money == 0 ? amount : 0, gameId, 0, description);
+            });
         }
 
         /// <summary>A Zon room's jackpot is the server's; a Zeni room's starts at 5000 line bets.</summary>

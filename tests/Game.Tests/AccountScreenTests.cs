@@ -81,6 +81,7 @@ namespace Game.Tests
             Assert.True(Until(() => GameManager.Instance.AccountInfo.AvatarID == 4));
             Assert.Equal(4, account.AvatarID);
             Assert.Equal("Avatar_4", Get<Image>(Profile + "/InfoData/ImgAvatar").sprite.name);
+            Assert.True(Until(() => Get<Image>("LobbyManager/UIContainer/HeaderController/ObjLogin/ImgAvatar").sprite.name == "Avatar_4"));
 
             Player.Run("click " + Profile + "/InfoData/BtnUpdateInfo");
             Player.Run("type " + Profile + "/UpdateMyInfo/UIInput_DisplayName An");
@@ -164,6 +165,11 @@ namespace Game.Tests
             Player.Run("click " + Popups + "/PopupInbox/Tabs/CreateMail");
             Player.Run("click " + Popups + "/PopupInbox/CreateMail/BtnSend");
             Assert.Equal("Vui lòng nhập người nhận và tiêu đề.", Shown(Message));
+            // A refusal carries no data; its message still shows.
+            Player.Run("type " + Popups + "/PopupInbox/CreateMail/InputTo nobody42");
+            Player.Run("type " + Popups + "/PopupInbox/CreateMail/InputSubject Hi");
+            Player.Run("click " + Popups + "/PopupInbox/CreateMail/BtnSend");
+            Assert.True(Until(() => Shown(Message) == "Tài khoản nhận không tồn tại"));
             Player.Run("type " + Popups + "/PopupInbox/CreateMail/InputTo vip");
             Player.Run("type " + Popups + "/PopupInbox/CreateMail/InputSubject Hello " + account.Username);
             Player.Run("click " + Popups + "/PopupInbox/CreateMail/BtnSend");

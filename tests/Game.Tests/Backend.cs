@@ -30,6 +30,14 @@ namespace Game.Tests
         }
     }
 
+    /// <summary>A server's generator with the next values it gives set in advance, then its own.</summary>
+    public sealed class Rigged : System.Random
+    {
+        private readonly Queue<int> next;
+        public Rigged(IEnumerable<int> values) : base(1) { next = new Queue<int>(values); }
+        public override int Next(int maxValue) { return next.Count > 0 ? next.Dequeue() : base.Next(maxValue); }
+    }
+
     /// <summary>Starts the client as the host does, against the backend stand-in.</summary>
     public abstract class ClientTest : EngineTest
     {

@@ -120,6 +120,7 @@ namespace Game.Tests
             Assert.False(Commands.Find(Main + "/CAB_NormalView/DrawLine/Line2").activeSelf);
             Assert.Equal("2.000", Text(Menu + "/TxtWin"));
             Assert.Equal(1000000 - 2500 + 2000, a.ZonBalance);
+            Assert.Equal(2000, a.Winnings);
             Assert.True(Until(() => Text(Balance) == "999.500"));
             Assert.StartsWith("#", Text(Menu + "/TxtSession"));
             Assert.True(Get<Button>(Menu + "/BtnX2").interactable);

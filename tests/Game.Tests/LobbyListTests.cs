@@ -60,6 +60,22 @@ namespace Game.Tests
             Click(vip.Find("BtnTransfer"));
             Assert.True(Commands.Find(Popups + "/PopupTransfer").activeSelf);
             Assert.Equal("vip", Get<InputField>(Popups + "/PopupTransfer/InputNickName").text);
+            // Too much is refused by the server; an amount that the balance holds asks for a
+            // confirm, which moves it into vip's account and both histories.
+            Account demo = Backend.Server.Bank.Find("demo"), receiver = Backend.Server.Bank.Find("vip");
+            long had = demo.ZonBalance, vipHad = receiver.ZonBalance;
+            Player.Run("type " + Popups + "/PopupTransfer/InputAmount " + (had + 1));
+            Player.Run("click " + Popups + "/PopupTransfer/BtnTransfer");
+            Assert.True(Until(() => Get<Text>(Message).text == "Số dư không đủ"));
+            Player.Run("type " + Popups + "/PopupTransfer/InputAmount 1000");
+            Player.Run("type " + Popups + "/PopupTransfer/InputReason thanks");
+            Player.Run("click " + Popups + "/PopupTransfer/BtnTransfer");
+            Assert.True(Until(() => Get<Text>(Popups + "/PopupConfirm//*611270586*/").text.EndsWith(Utils.NumberGroup(had - 1000) + " Zon?")));
+            Player.Run("click " + Popups + "/PopupConfirm//*611270537*/");
+            Assert.True(Until(() => GameManager.Instance.AccountInfo.ZonBalance == had - 1000));
+            Assert.Equal(vipHad + 1000, receiver.ZonBalance);
+            Assert.Equal(-1000, demo.Transactions.First(t => t.Tab == 2).ZonAmount);
+            Assert.Equal(1000, receiver.Transactions.First(t => t.Tab == 2).ZonAmount);
 
             // The agency notification's icon opens the same list.
             Player.Run("click " + Popups + "/PopupAgency/BtnClose");
@@ -91,10 +107,8 @@ namespace Game.Tests
         {
             StartLobby();
             Account account = LoginNewAccount();
-            Player.Run("click " + Lobby + "/ObjContinue/BtnLuckyWheel");
-            Player.Run("click " + Wheel + "/BtnSpin");
-            Assert.True(Until(() => Get<Text>(Wheel + "/Result/TxtPrize").text.Length > 0));
-            Player.Run("click " + Wheel + "/BtnClose");
+            // What a player has won in any game ranks it, as a slot win adds it.
+            Backend.Server.Bank.Change(account, a => a.Winnings = 1234);
 
             Player.Run("click " + Lobby + "/ObjFooter/BtnRank");
             string content = Popups + "/PopupRank/ListRank/Viewport/Content";
@@ -118,6 +132,8 @@ namespace Game.Tests
             GameManager.GameConfig.LuckyWheelSpecialConfig = special;
             Account account = LoginNewAccount();
             Assert.True(Until(() => Get<Text>(Lobby + "/ObjContinue/BtnLuckyWheel/TxtTurnSpin").text == "3"));
+            System.Random own = Backend.Server.Bank.Random;
+            Backend.Server.Bank.Random = new Rigged(new[] { 7, 4 });
 
             Player.Run("click " + Lobby + "/ObjContinue/BtnLuckyWheel");
             Assert.True(Until(() => Get<Text>(Wheel + "/TxtTurn").text == "3"));
@@ -130,7 +146,10 @@ namespace Game.Tests
             Assert.Equal(Utils.NumberGroup(spin.TotalPrizeValue), Get<Text>(Wheel + "/Result/TxtPrize").text);
             Assert.True(Until(() => Get<Text>(Wheel + "/TxtTurn").text == "2"));
             Assert.Equal("2", Get<Text>(Lobby + "/ObjContinue/BtnLuckyWheel/TxtTurnSpin").text);
-            Assert.True(Until(() => GameManager.Instance.AccountInfo.ZonBalance == 1000000 + spin.TotalPrizeValue));
+            Backend.Server.Bank.Random = own;
+            Assert.Equal(200000, spin.TotalPrizeValue);
+            Assert.True(Until(() => GameManager.Instance.AccountInfo.ZonBalance == 1200000));
+            Assert.Equal(200000, account.Transactions.First().ZonAmount);
 
             Player.Run("click " + Wheel + "/BtnHistory");
             string history = Wheel + "/LwHistory/Panel/History/Viewport/Content";
@@ -147,14 +166,11 @@ namespace Game.Tests
             string top = Wheel + "/LwRank/Panel/Rank/Viewport/Content";
             List<LuckyWheelSpin> spins = Backend.Server.LuckyWheelSpins();
             Assert.True(Until(() => Commands.Find(Wheel + "/LwRank/Panel").activeSelf));
-            if (spins.Any(s => s.TotalPrizeValue > 0))
-            {
-                Transform first = Row(top, 0);
-                LuckyWheelSpin best = spins.Single(s => "#" + s.SpinId == TextOf(first, "Number"));
-                Assert.Equal(spins.Max(s => s.TotalPrizeValue), best.TotalPrizeValue);
-                Assert.Equal(best.Account.Username, TextOf(first, "Nickname"));
-                Assert.Equal("in " + best.PositionIn, TextOf(first, "Group/IconCircle/Text"));
-            }
+            Transform first = Row(top, 0);
+            LuckyWheelSpin best = spins.Single(s => "#" + s.SpinId == TextOf(first, "Number"));
+            Assert.Equal(spins.Max(s => s.TotalPrizeValue), best.TotalPrizeValue);
+            Assert.Equal(best.Account.Username, TextOf(first, "Nickname"));
+            Assert.Equal("in " + best.PositionIn, TextOf(first, "Group/IconCircle/Text"));
         }
 
         [Fact]

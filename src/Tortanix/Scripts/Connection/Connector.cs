@@ -17,6 +17,7 @@ using Tortanix.Scripts.Models.Profile;
 using Tortanix.Scripts.Models.Profile.Inbox;
 using Tortanix.Scripts.Models.Profile.Mail;
 using Tortanix.Scripts.Models.Shop;
+using Tortanix.Scripts.Models.Shop.Transfer;
 using UnityEngine;
 
 namespace Tortanix.Scripts.Connection
@@ -33,8 +34,8 @@ namespace Tortanix.Scripts.Connection
         }
 
         /// <summary>
-        /// GET when data is null, else POST; the reply is parsed as T. A failed request or a reply
-        /// that is not JSON goes to fail.
+        /// GET when data is null, else POST; the reply is parsed as T, a null value leaving its
+        /// member unset. A failed request or a reply that is not JSON goes to fail.
         /// </summary>
         private void Send<T>(string url, Hashtable data, Action<T, HTTPResponse> done, Action fail)
         {
@@ -43,7 +44,7 @@ namespace Tortanix.Scripts.Connection
                 T model;
                 try
                 {
-                    model = JsonConvert.DeserializeObject<T>(response.DataAsText);
+                    model = JsonConvert.DeserializeObject<T>(response.DataAsText, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                 }
                 catch (JsonException)
                 {
@@ -229,6 +230,21 @@ namespace Tortanix.Scripts.Connection
         public void DeleteOutboxMail(int outboxId, Action done)
         {
             Call<int>(Domain.DeleteOutboxMail, new Hashtable { { "ID", outboxId } }, id => done());
+        }
+
+        /// <summary>
+        /// Asks to move Zon to another account; the reply gives the balance that the sender will
+        /// keep, and ConfirmTransferAccount then makes the transfer.
+        /// </summary>
+        public void TransferAccount(InputTransferModel input, Action<TransferModel> done)
+        {
+            var data = new Hashtable { { "NickName", input.NickName }, { "Amount", input.TotalZonWillTranfer }, { "Reason", input.Reason } };
+            Call(Domain.TransferAccount, data, done);
+        }
+
+        public void ConfirmTransferAccount(Action<TransferConfirmModel> done)
+        {
+            Call(Domain.ConfirmTransferAccount, new Hashtable(), done);
         }
 
         public void SendEmail(string to, string subject, string body, Action done)
