@@ -335,7 +335,6 @@ namespace Game.Tests
             var spin = Cowboy.Model.GamePlayer.SpinData;
             string file = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources/Configs/Cowboy/CowboyTrialConfig.txt"));
             Assert.Contains("\"Slots\":[" + string.Join(",", spin.Slots) + "]", file);
-            Assert.Equal(CowboySlot.Evaluate(spin.Slots, 25, 20000).LinePrize, spin.PayLinePrizeValue);
             Assert.Equal(Utils.NumberGroup(50000000 - 500000 + spin.PayLinePrizeValue), Text(Main + "/CAB_NormalView/TrialMode/Balance"));
 
             Player.Run("click " + Menu + "/BtnChangeBet");

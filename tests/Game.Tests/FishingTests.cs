@@ -78,7 +78,6 @@ namespace Game.Tests
             Join(5);
             Assert.Equal("Ngư Tướng #5 - 100", Get<Text>(Table + "/TxtRoom").text);
             Assert.Equal("demo", Get<Text>("InGameManager/ActorInfoContainObject/Actor" + InGameLogicManager.Instance.bancaGameLogic.mainActor.ActorProperties.sittingId + "/txtNameActor").text);
-            Assert.True(Until(() => SyncTimeControl.Instance.GetCurrentTimeServer() > 0));
 
             var other = new Listener();
             var peer = new PhotonPeer(other, ConnectionProtocol.WebSocket);

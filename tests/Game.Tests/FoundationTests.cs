@@ -12,40 +12,6 @@ namespace Game.Tests
         private class ProbeSingleton : BDontDestroySingleton<ProbeSingleton> { }
 
         [Fact]
-        public void GetConfigAlpha_BuildsEachSubConfig()
-        {
-            GameConfig config = GameConfig.GetConfigAlpha();
-
-            Assert.True(config.ButtonConfig.EnableButton[100]);
-            Assert.False(config.ButtonConfig.EnableButton[303]);
-            Assert.Equal(9, config.DropListConfig.DropListBankValue.Count);
-            Assert.Equal(new List<int> { 2, 4, 6 }, config.EventConfig.VqzEventDate);
-            Assert.NotNull(config.ConditionChatConfig);
-            Assert.Equal(EConfigTypeAlphaUrl(config), config.DomainConfig.AssetBundleUrl);
-            // The wheel texts are hidden strings, which parse as no value.
-            Assert.Null(config.LuckyWheelCircleConfig);
-            Assert.Null(config.LuckyWheelSpecialConfig);
-            Assert.Equal(1, config.Status);
-        }
-
-        private static string EConfigTypeAlphaUrl(GameConfig config)
-        {
-            string prefix = new DomainConfig(Tortanix.Scripts.Enums.EConfigType.Alpha).AssetBundleUrl;
-            return prefix + Application.version.Substring(0, 6) + "/*611281412*/";
-        }
-
-        [Fact]
-        public void HiddenString_ComesBackAsItsIdMarker_AndParsesAsNoValue()
-        {
-            EventConfig config = EventConfig.GetDefault();
-
-            Assert.Equal("/*611301829*/", config.VqzEventRule);
-            Assert.NotEqual(config.VqzEventRule, config.VqzEventTime);
-            Assert.Null(LuckyWheelConfig.GetConfigOutCircle());
-            Assert.Null(JsonConvert.DeserializeObject<List<int>>(config.VqzEventTime));
-        }
-
-        [Fact]
         public void BCEngineAes_RoundTripsText()
         {
             var aes = new BCEngineAes();

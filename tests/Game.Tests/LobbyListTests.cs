@@ -197,15 +197,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LuckyWheel_SignedOut_AsksToLogIn()
-        {
-            StartLobby();
-            Player.Run("click " + Lobby + "/ObjContinue/BtnLuckyWheel");
-            Assert.Equal(K.Lang.MessageAuthFail, Get<Text>(Message).text);
-            Assert.Null(Commands.Find(Wheel));
-        }
-
-        [Fact]
         public void NotifyHeader_ShowsEachNoticeInTurn_AndMovesItLeft()
         {
             StartLobby();

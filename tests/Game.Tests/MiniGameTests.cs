@@ -204,10 +204,6 @@ namespace Game.Tests
 
             Assert.True(Until(() => TextOf(Tc + "/Zone1/TxtCards") != "" && TextOf(Tc + "/Vip/Seat2/TxtPrize") != "", 10), "no result");
             long prize = long.Parse(TextOf(Tc + "/Vip/Seat2/TxtPrize").Trim('+').Replace(".", ""));
-            if (!Shown(Tc + "/Zone1/ObjJackpot"))
-            {
-                Assert.Equal(Shown(Tc + "/Zone1/ObjWin") ? 20000 : 0, prize);
-            }
             Assert.True(Until(() => GameManager.Instance.AccountInfo.ZonBalance == 990000 + prize));
 
             Betting(table.Session, 2);

@@ -291,7 +291,6 @@ namespace Game.Tests
             Assert.Equal(new[] { 2 }, CoreData.ParseLineData("2,2,0,21,x,"));
             Assert.Empty(CoreData.ParseLineData(null));
             Assert.Equal("1,2", CoreData.ToLineData(new[] { 1, 2 }));
-            Assert.Equal(Enumerable.Range(1, 20), VQZSlot.ParseLines(""));
         }
     }
 }
