@@ -111,6 +111,8 @@ namespace GameServer
         private readonly List<FishingPlayer> fishingPlayers = new List<FishingPlayer>();
         /// <summary>The accounts that have sat at a table, which the winners' rank lists.</summary>
         private readonly HashSet<Account> fishingAccounts = new HashSet<Account>();
+        /// <summary>The jackpots taken at the tables: the room, the player's name, the amount and the time.</summary>
+        private readonly List<(FishingRoom Room, string Name, long Amount, DateTime Time)> fishingJackpots = new List<(FishingRoom, string, long, DateTime)>();
         private int nextPeerId;
 
         /// <summary>The fishing game's data, as the client reads it at the start.</summary>
@@ -178,9 +180,14 @@ namespace GameServer
             web.MapGet("/TLNUrlConfig/TopWin", async ctx => await Write(ctx, TopFishingWinners()));
             web.MapGet("/TLNUrlConfig/TopJackpot", async ctx =>
             {
-                // No jackpot has been taken at these tables yet: the list of takes is empty.
+                // The takes, the biggest first, as records of seven fields (the room, its type and its name, then the
+                // player's name, the amount, the time and the place) ended by ';'.
+                string records;
+                lock (fishingGate)
+                    records = string.Concat(fishingJackpots.OrderByDescending(t => t.Amount).Take(100).Select((t, i) => string.Join(",", t.Room.Id, t.Room.Type,
+                        RoomTypeNames[t.Room.Type], t.Name, t.Amount, t.Time.ToString("dd-MM-yyyy HH:mm:ss", CultureInfo.InvariantCulture), i + 1) + ";"));
                 ctx.Response.ContentType = "text/plain; charset=utf-8";
-                await ctx.Response.WriteAsync(string.Empty);
+                await ctx.Response.WriteAsync(records);
             });
             web.MapGet("/TLNUrlConfig/Captcha", async ctx =>
             {

@@ -230,6 +230,7 @@ namespace GameServer
             room.JackpotFish = null;
             room.NextJackpot = DateTime.Now.AddSeconds(room.Times.JackpotEvery);
             long gem = Pay(player, won);
+            fishingJackpots.Add((room, player.Account.DisplayName ?? player.Account.Username, won, DateTime.Now));
             Broadcast(room, RTakeJackpot, (1, player.PeerId), (2, gem), (3, won), (4, cost), (5, room.Jackpot));
             Broadcast(room, RNotify, (1, player.PeerId), (2, won.ToString()), (3, NotifyJackpot));
         }

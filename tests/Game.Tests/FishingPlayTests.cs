@@ -210,6 +210,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void JackpotTake_IsListedInTheRanksJackpotTab()
+        {
+            Sit("listed", 9, 50000, t => { t.JackpotFirst = 0; t.SpecialFishLife = 60; });
+            shots = 0;
+            long before = Me.Gem;
+            KillOne(f => f.fishProperties.fishType == 1000, SendRequest.MST_Client_Shooting_Jackpot);
+            long won = Me.Gem - before + 10 * shots;
+            Player.Run("click " + Table + "/BtnBack");
+            Player.Run("click " + Dialogs + "/ConfirmPopup/btn_Yes");
+            Player.Run("click UIManager/LobbyPanel/BtnRank");
+            Player.Run("click " + Dialogs + "/RankPopup/TopJackpot");
+            Assert.True(Until(() => Commands.Find(Dialogs + "/RankPopup").GetComponentsInChildren<TopJackpotElement>()
+                .Any(e => e.nameText.text == user && e.moneyText.text == Money(won))));
+        }
+
+        [Fact]
         public void ElectricFish_KillsAChain_WithLightning_AndTheSeatShowsWhatItPaid()
         {
             Sit("electric", 1, 50000, t => { t.ElectricFirst = 0; t.FishOnTable = 10; });
