@@ -465,6 +465,8 @@ namespace GameServer
                     long gem = (long)(amount * RikToGemRatio);
                     Record(x, "Bắn cá", -amount, 0, 0, 0, "Đổi " + amount + " rik sang " + gem + " ngọc");
                     x.Gem += gem;
+                    // What is exchanged at a table is not won there.
+                    player.GemAtJoin += gem;
                     x.FishingCashIns.Add(new FishingExchange { TransID = NextId(), CreatedTime = DateTime.Now, Amount = gem, Balance = x.Gem, Description = "Đổi rik sang ngọc" });
                 }
                 else

@@ -168,6 +168,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Exchange_AtTheTable_IsLeftOutOfTheStaysResult()
+        {
+            Enter();
+            Exchange(10000);
+            Join(4);
+            Exchange(20000);
+            Player.Run("click " + Table + "/BtnBack");
+            Player.Run("click " + Dialogs + "/ConfirmPopup/btn_Yes");
+            Assert.True(Until(() => Commands.Find(RoomLobby).activeInHierarchy));
+            Player.Run("click " + RoomLobby + "/BtnHistory");
+            Assert.True(Until(() => Get<Text>(Dialogs + "/HistoryPopup/Play_element/Room")?.text == "#4"));
+            Assert.Equal("0", Get<Text>(Dialogs + "/HistoryPopup/Play_element/Money").text);
+        }
+
+        [Fact]
         public void Idle_CountsDownTenSeconds_ThenLeavesTheRoom()
         {
             Enter();
