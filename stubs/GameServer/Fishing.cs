@@ -428,7 +428,8 @@ namespace GameServer
         {
             FishingRoom room = player.Room;
             if (room == null) return;
-            if (player.Seat > 0)
+            bool seated = player.Seat > 0;
+            if (seated)
             {
                 room.Seats[player.Seat - 1] = null;
                 foreach (FishingPlayer other in room.Everyone) Send(other, ROtherExit, (1, ActorJson(player)));
@@ -439,7 +440,7 @@ namespace GameServer
             }
             player.Room = null;
             player.Seat = 0;
-            if (player.IsBot) return;
+            if (player.IsBot || !seated) return;
             Bank.Change(player.Account, a =>
             {
                 a.FishingPlays.Add(new FishingPlay { Id = NextId(), RoomId = room.Id, RoomType = room.Type, GemIn = player.GemAtJoin, GemOut = a.Gem, Time = DateTime.Now });
