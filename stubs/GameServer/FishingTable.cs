@@ -346,6 +346,7 @@ namespace GameServer
             if (now >= room.NextWave)
             {
                 room.NextWave = now.AddSeconds(times.WaveEvery);
+                if (room.Fish.Any(f => f.Type == ElectricFishType)) room.NextElectric = now.AddSeconds(times.ElectricEvery);
                 room.Fish.Clear();
                 for (int i = 0; i < times.FishOnTable; i++) NewFish(room, RandomFishType(), RandomPath(), now, Bank.Random.NextDouble() * 8);
                 foreach (FishingPlayer p in room.Everyone) SendUpdateInfo(p);

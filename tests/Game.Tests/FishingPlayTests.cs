@@ -226,6 +226,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ElectricFish_ComesAgain_AfterTheTurnoverSweepsIt()
+        {
+            Sit("sweep", 2, 50000, t => { t.ElectricFirst = 0; t.ElectricEvery = 1; t.WaveEvery = 3; });
+            Fish swept = null;
+            Assert.True(Until(() => (swept = Swimming(f => f.fishProperties.fishType == 101)) != null));
+            Assert.True(Until(() => Swimming(f => f.fishProperties.fishType == 101 && f.fishProperties.fishId != swept.fishProperties.fishId) != null));
+        }
+
+        [Fact]
         public void ElectricFish_KillsAChain_WithLightning_AndTheSeatShowsWhatItPaid()
         {
             Sit("electric", 1, 50000, t => { t.ElectricFirst = 0; t.FishOnTable = 10; });
