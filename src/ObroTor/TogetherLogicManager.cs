@@ -116,6 +116,7 @@ namespace ObroTor
             long _rikMoney = (long)_response[1];
             long _gemMoney = (long)_response[2];
             ObroTorMainPlayerInfo.Instance.OutGameBalance = _rikMoney;
+            BDontDestroySingleton<GameManager>.Instance.AccountInfo.ZonBalance = _rikMoney;
             ObroTorMainPlayerInfo.Instance.SetupMoney(_gemMoney);
             if (_rikToGem && Singleton<ScreenManager>.Instance.currentScreen == SCREEN_CODE.INGAME)
             {
