@@ -111,6 +111,8 @@ namespace GameServer
         private readonly List<FishingPlayer> fishingPlayers = new List<FishingPlayer>();
         /// <summary>The accounts that have sat at a table, which the winners' rank lists.</summary>
         private readonly HashSet<Account> fishingAccounts = new HashSet<Account>();
+        /// <summary>The jackpots taken at the tables: the room, the player's name, the amount and the time.</summary>
+        private readonly List<(FishingRoom Room, string Name, long Amount, DateTime Time)> fishingJackpots = new List<(FishingRoom, string, long, DateTime)>();
         private int nextPeerId;
 
         /// <summary>The fishing game's data, as the client reads it at the start.</summary>
@@ -178,9 +180,14 @@ namespace GameServer
             web.MapGet("/TLNUrlConfig/TopWin", async ctx => await Write(ctx, TopFishingWinners()));
             web.MapGet("/TLNUrlConfig/TopJackpot", async ctx =>
             {
-                // No jackpot has been taken at these tables yet: the list of takes is empty.
+                // The takes, the biggest first, as records of seven fields (the room, its type and its name, then the
+                // player's name, the amount, the time and the place) ended by ';'.
+                string records;
+                lock (fishingGate)
+                    records = string.Concat(fishingJackpots.OrderByDescending(t => t.Amount).Take(100).Select((t, i) => string.Join(",", t.Room.Id, t.Room.Type,
+                        RoomTypeNames[t.Room.Type], t.Name, t.Amount, t.Time.ToString("dd-MM-yyyy HH:mm:ss", CultureInfo.InvariantCulture), i + 1) + ";"));
                 ctx.Response.ContentType = "text/plain; charset=utf-8";
-                await ctx.Response.WriteAsync(string.Empty);
+                await ctx.Response.WriteAsync(records);
             });
             web.MapGet("/TLNUrlConfig/Captcha", async ctx =>
             {
@@ -421,7 +428,8 @@ namespace GameServer
         {
             FishingRoom room = player.Room;
             if (room == null) return;
-            if (player.Seat > 0)
+            bool seated = player.Seat > 0;
+            if (seated)
             {
                 room.Seats[player.Seat - 1] = null;
                 foreach (FishingPlayer other in room.Everyone) Send(other, ROtherExit, (1, ActorJson(player)));
@@ -432,7 +440,7 @@ namespace GameServer
             }
             player.Room = null;
             player.Seat = 0;
-            if (player.IsBot) return;
+            if (player.IsBot || !seated) return;
             Bank.Change(player.Account, a =>
             {
                 a.FishingPlays.Add(new FishingPlay { Id = NextId(), RoomId = room.Id, RoomType = room.Type, GemIn = player.GemAtJoin, GemOut = a.Gem, Time = DateTime.Now });
@@ -458,6 +466,8 @@ namespace GameServer
                     long gem = (long)(amount * RikToGemRatio);
                     Record(x, "Bắn cá", -amount, 0, 0, 0, "Đổi " + amount + " rik sang " + gem + " ngọc");
                     x.Gem += gem;
+                    // What is exchanged at a table is not won there.
+                    player.GemAtJoin += gem;
                     x.FishingCashIns.Add(new FishingExchange { TransID = NextId(), CreatedTime = DateTime.Now, Amount = gem, Balance = x.Gem, Description = "Đổi rik sang ngọc" });
                 }
                 else
