@@ -126,6 +126,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Spin_RefusedForTheBalance_StopsTheReels_AndTheMenuComesBack()
+        {
+            Account a = Open(before: acc => Backend.Server.Bank.Change(acc, x => Backend.Server.Record(x, "test", -999000, 0, 0, 0)));
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Commands.Find(Pop + "/CAB_MessageView") != null && Commands.Find(Pop + "/CAB_MessageView").activeSelf));
+            Assert.Equal("Số dư không đủ để quay.", Text(Pop + "/CAB_MessageView/TxtContent"));
+            Assert.True(Until(() => Cowboy.Controller.IsSpinDone && Get<Button>(Menu + "/BtnChangeBet").interactable && Get<Button>(Menu + "/BtnSpin").interactable));
+            Assert.Equal(1000, a.ZonBalance);
+        }
+
+        [Fact]
         public void BigWin_ShowsFromAHundredLineBets()
         {
             Open();

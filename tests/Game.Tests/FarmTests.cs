@@ -116,6 +116,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Spin_RefusedForTheBalance_StopsTheReels_AndTheMenuComesBack()
+        {
+            Account a = Open();
+            Backend.Server.Bank.Change(a, x => Backend.Server.Record(x, "test", -999000, 0, 0, 0));
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Commands.Find(Pop + "/BXN_MessageView") != null && Commands.Find(Pop + "/BXN_MessageView").activeSelf));
+            Assert.Equal("Số dư không đủ để quay.", Text(Pop + "/BXN_MessageView/TxtContent"));
+            Assert.True(Until(() => Farm.Controller.IsSpinDone && Get<Button>(Menu + "/BtnChangeBet").interactable && Get<Button>(Menu + "/BtnSpin").interactable));
+            Assert.Equal(1000, a.ZonBalance);
+        }
+
+        [Fact]
         public void AutoSpin_RunsItsCount()
         {
             Open();

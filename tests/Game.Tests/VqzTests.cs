@@ -267,6 +267,8 @@ namespace Game.Tests
             Assert.Equal("Số dư không đủ để quay.", Text(Pop + "/VQZ_MessageView/TxtContent"));
             Assert.Equal("VQZ", Text(Pop + "/VQZ_MessageView/TxtTitle"));
             Assert.Equal(1000, a.ZonBalance);
+            // The refused spin ends: the reels stop and the menu comes back.
+            Assert.True(Until(() => Vqz.Controller.IsSpinDone && Get<Button>(Menu + "/BtnChangeBet").interactable && Get<Button>(Menu + "/BtnSpin").interactable));
         }
 
         [Fact]

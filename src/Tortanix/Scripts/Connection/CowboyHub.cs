@@ -182,10 +182,17 @@ namespace Tortanix.Scripts.Connection
 
         #endregion
 
-        private static void OnSpinResult(BestHTTP.SignalR.Hubs.Hub hub, BestHTTP.SignalR.Messages.ClientMessage message,
+        /// <summary>
+        /// A refused spin (the server's message says why) gets no result, so its reels stop as
+        /// when none comes.
+        /// </summary>
+        private void OnSpinResult(BestHTTP.SignalR.Hubs.Hub hub, BestHTTP.SignalR.Messages.ClientMessage message,
             BestHTTP.SignalR.Messages.ResultMessage result)
         {
-
+            if (!ConvertReturn<bool>(result.ReturnValue))
+            {
+                CowboyManager.Instance.View.NormalView.SpinView.ForceStopSpin();
+            }
         }
 
         private static void OnPlayBonusGameResult(BestHTTP.SignalR.Hubs.Hub hub, BestHTTP.SignalR.Messages.ClientMessage message,

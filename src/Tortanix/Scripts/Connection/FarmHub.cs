@@ -166,10 +166,17 @@ namespace Tortanix.Scripts.Connection
             Utils.Log("DefaultHandle" + result.ReturnValue);
         }
 
-        private static void OnSpinResult(BestHTTP.SignalR.Hubs.Hub hub, BestHTTP.SignalR.Messages.ClientMessage message,
+        /// <summary>
+        /// A refused spin (the server's message says why) gets no result, so its reels stop as
+        /// when none comes.
+        /// </summary>
+        private void OnSpinResult(BestHTTP.SignalR.Hubs.Hub hub, BestHTTP.SignalR.Messages.ClientMessage message,
             BestHTTP.SignalR.Messages.ResultMessage result)
         {
-
+            if (!ConvertReturn<bool>(result.ReturnValue))
+            {
+                FarmManager.Instance.View.NormalView.SpinView.ForceStopSpin();
+            }
         }
 
         #endregion

@@ -92,7 +92,15 @@ namespace Tortanix.Scripts.Connection
 
         public void Spin(string betLines)
         {
-            Call(VQZEvents.Spin, (hub, args, arg3) => { }, betLines);
+            // A refused spin (the server's message says why) gets no result, so its reels stop
+            // as when none comes.
+            Call(VQZEvents.Spin, (hub, args, arg3) =>
+            {
+                if (!ConvertReturn<bool>(arg3.ReturnValue))
+                {
+                    VQZManager.Instance.View.NormalView.SpinView.ForceStopSpin();
+                }
+            }, betLines);
         }
 
         public void PlayBonusGame(int bonusIndex)

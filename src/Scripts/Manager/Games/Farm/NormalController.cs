@@ -34,6 +34,11 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         public void SpinDone()
         {
             SpinData spinData = Model.GamePlayer.SpinData;
+            // A spin that ended with no result (refused, or timed out) has nothing to show.
+            if (spinData == null)
+            {
+                return;
+            }
             if (spinData.PrizeLines != null)
             {
                 foreach (PrizeLine line in spinData.PrizeLines)

@@ -78,6 +78,19 @@ namespace Tortanix.Scripts.Manager.Games.Farm
             }
         }
 
+        /// <summary>
+        /// Ends a spin that no symbols come for: the reels stop on what they show, and an auto
+        /// run ends.
+        /// </summary>
+        public void ForceStopSpin()
+        {
+            _slots = new List<int>();
+            if (Controller.IsAutoSpin)
+            {
+                Controller.StopAutoSpin();
+            }
+        }
+
         private IEnumerator IeSpin(float time)
         {
             yield return new WaitForSeconds(time);

@@ -35,6 +35,11 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         public void SpinDone()
         {
             SpinData spinData = Model.GamePlayer.SpinData;
+            // A spin that ended with no result (refused, or timed out) has nothing to show.
+            if (spinData == null)
+            {
+                return;
+            }
             bool hasLines = false;
             foreach (string prize in (spinData.PrizesData ?? string.Empty).Split(';'))
             {

@@ -126,6 +126,19 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         }
 
         /// <summary>
+        /// Ends a spin that no symbols come for: the reels stop on what they show, and an auto
+        /// run ends.
+        /// </summary>
+        public void ForceStopSpin()
+        {
+            _slots = new int[0];
+            if (Controller.IsAutoSpin)
+            {
+                Controller.StopAutoSpin();
+            }
+        }
+
+        /// <summary>
         /// Marks the cells that the win is made of (PositionData, cell numbers 0 to 14 apart by
         /// ',').
         /// </summary>
