@@ -295,6 +295,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_ARefusedLimitStartsNoRun_SoTheNextSpinGivesTheMenuBack()
+        {
+            Open();
+            string auto = Pop + "/CAB_AutoSpinView";
+            Player.Run("click " + Menu + "/BtnAuto");
+            Player.Run("click " + auto + "/Auto Spin/Btn6");
+            Player.Run("type " + auto + "/Auto Setting/inputBalanceUpTo 1.000");
+            Player.Run("click " + auto + "/Auto Setting/autoSpinButton");
+            Assert.Equal("Balance up to is incorrect.", Text(Pop + "/CAB_MessageView/TxtContent"));
+            Player.Run("click " + auto + "/Close/close");
+            Spin(Cells(Lose));
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnSpin").interactable && Get<Button>(Menu + "/BtnChangeBet").interactable));
+        }
+
+        [Fact]
         public void Accumulate_FillsByNinths_AndTheNinthItemPaysTheTotal()
         {
             Account a = Open();

@@ -188,11 +188,6 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         /// </summary>
         private void OnClickStartAutoSpin()
         {
-            // These flags are set before validation, so they stay true even if a balance check
-            // returns early.
-            Controller.IsAutoServer = true;
-            Controller.IsAutoSpin = true;
-
             var spin = new ConditionModel
             {
                 Condition = ECondition.SpinCount,
@@ -250,6 +245,8 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
                 _autoServerConfig.List.Add(balanceUp);
             }
 
+            Controller.IsAutoServer = true;
+            Controller.IsAutoSpin = true;
             Controller.AutoController.StartAutoServer(_autoServerConfig);
             Hide();
         }
