@@ -310,6 +310,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void History_NextStepsFromPage1ThroughTheLastPartialPage()
+        {
+            Account a = Open();
+            Backend.Server.Cowboy.AutoInterval = TimeSpan.FromSeconds(0.1);
+            try
+            {
+                // 27 losing spins of the server's auto spin, stopped by the balance limit.
+                Rig(Enumerable.Repeat(Lose, 27).Select(c => Cells(c)).ToArray());
+                string auto = Pop + "/CAB_AutoSpinView";
+                Player.Run("click " + Menu + "/BtnAuto");
+                Player.Run("click " + auto + "/Auto Spin/Btn6");
+                Player.Run("type " + auto + "/Auto Setting/inputBalanceDownTo 932.500");
+                Player.Run("click " + auto + "/Auto Setting/autoSpinButton");
+                Assert.True(Until(() => a.ZonBalance == 932500 && Backend.Server.Cowboy.SeatOf(a).Auto == null, 60));
+            }
+            finally
+            {
+                Backend.Server.Cowboy.AutoInterval = TimeSpan.FromSeconds(4);
+            }
+            string ids = Pop + "/popup_statistics/P_History/NoHistoryPage/Table/ContentValueID";
+            Player.Run("click " + Menu + "/BtnHistory");
+            Assert.True(Until(() => Text(ids).Length > 0));
+            string page1 = Text(ids);
+            Player.Run("click " + Pop + "/popup_statistics/B_Right");
+            Assert.True(Until(() => Text(ids).Length > 0 && Text(ids) != page1), "page 2 not shown");
+            Player.Run("click " + Pop + "/popup_statistics/B_Right");
+            Assert.True(Until(() => Text(ids).Split('\n', StringSplitOptions.RemoveEmptyEntries).Length == 7), "page 3 not shown");
+        }
+
+        [Fact]
         public void Accumulate_FillsByNinths_AndTheNinthItemPaysTheTotal()
         {
             Account a = Open();

@@ -52,7 +52,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         private Button Button_Next;
         private Button Button_Close;
         private int LenghtList;
-        private int CurrentPage;
+        private int CurrentPage = 1;
         private int MaxPage;
 
         private string[] linesList = new string[10];
@@ -206,9 +206,9 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             }
             else if (total > TABLE_ROW)
             {
-                // Integer division drops a partial last page: 25 rows gives 2 pages, not 3. At
-                // zero or below, the previous value is kept.
-                LenghtList = total / TABLE_ROW;
+                // A partial last page counts: 25 rows give 3 pages. At zero or below, the
+                // previous value is kept.
+                LenghtList = (total + TABLE_ROW - 1) / TABLE_ROW;
             }
 
             ShowJackPotPage(item);
@@ -269,7 +269,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             }
             else if (total > TABLE_ROW)
             {
-                LenghtList = total / TABLE_ROW;
+                LenghtList = (total + TABLE_ROW - 1) / TABLE_ROW;
             }
 
             ShowHistoryPage(item);
