@@ -397,6 +397,22 @@ namespace Game.Tests
             Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnZon");
             Assert.True(Until(() => Cowboy.Controller.IsPlayReal && !Commands.Find(Main + "/CAB_NormalView/TrialMode").activeSelf));
             Assert.True(Until(() => Cowboy.Model.GamePlayer.SpinData == null && Text(Menu + "/TxtSession") == "#"));
+            // Real play goes back to the room joined before, not to the trial line's room 5.
+            Assert.Equal(1, Cowboy.Model.RoomId);
+            Assert.Equal("100", Text(Main + "/CAB_HeaderView/TxtRoom"));
+        }
+
+        [Fact]
+        public void ChangeBet_KeepsTheChosenLines()
+        {
+            Open();
+            Player.Run("click " + Menu + "/BtnChangeBet");
+            Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnLineDown");
+            Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnBetUp");
+            Assert.True(Until(() => Text(Main + "/CAB_HeaderView/TxtRoom") == "1.000"));
+            Assert.Equal("24", Text(Pop + "/CAB_ChangeBetView/TxtLine"));
+            Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnClose");
+            Assert.Equal("24.000", Text(Menu + "/TxtTotalBet"));
         }
 
         [Fact]

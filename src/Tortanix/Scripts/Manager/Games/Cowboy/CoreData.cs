@@ -68,13 +68,18 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         public void JoinGame(GamePlayer gamePlayer)
         {
             // Every field is copied before OnJoinGame fires, so handlers read the joined state.
+            // The lines last played are taken on the first join only; a later join (a bet
+            // change) keeps the player's choice.
+            if (GamePlayer == null)
+            {
+                LineNumber = gamePlayer.SlotInfo.LastLines;
+            }
             GamePlayer = gamePlayer;
             ZonBalance = gamePlayer.ZonBalance;
             ZeniBalance = gamePlayer.ZeniBalance;
             X2Data = gamePlayer.X2Game;
             BonusData = gamePlayer.BonusGame;
             MoneyType = gamePlayer.MoneyType;
-            LineNumber = gamePlayer.SlotInfo.LastLines;
             RoomId = gamePlayer.RoomID;
             BetValue = gamePlayer.BetValue;
             if (gamePlayer.AccumulateGame != null)
@@ -92,7 +97,8 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             GamePlayer = gamePlayer;
             ZonBalance = gamePlayer.ZonBalance;
             ZeniBalance = gamePlayer.ZeniBalance;
-            RoomId = gamePlayer.RoomID;
+            // The room stays the joined one: a trial spin's is the trial line's. The bet is the
+            // spin's, for its win levels.
             BetValue = gamePlayer.BetValue;
             BonusData = gamePlayer.BonusGame;
             X2Data = gamePlayer.X2Game;
