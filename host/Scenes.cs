@@ -27,6 +27,7 @@ namespace Host
             FishingScene.Register();
             Engine.RegisterPrefab("TaiXiu_Panel", BuildTaiXiu);
             Engine.RegisterPrefab("3 Cay_Panel", BuildThreeCard);
+            Engine.RegisterPrefab("Header_BackForward", BuildGameHeader);
         }
 
         /// <summary>An object under parent, inactive until the caller has set its fields.</summary>
@@ -99,6 +100,12 @@ namespace Host
             {
                 statistics.Find("PanelPointRotate/PanelPointRotate/PointBg4/Title/ToggleGroup/Toggle" + i).GetComponent<Toggle>().isOn = true;
             }
+        }
+
+        /// <summary>The games' header (Header_BackForward): its manager, with the back button wired.</summary>
+        public static void BuildGameHeader(GameObject header)
+        {
+            header.AddComponent<HeaderManager>().BtnBack = header.transform.Find("BtnBack").gameObject.AddComponent<Button>();
         }
 
         /// <summary>The Three Card prefab: its manager and its table.</summary>

@@ -1,4 +1,6 @@
+using Assets.Scripts.Managers.Games.MultiGames;
 using Tortanix.Scripts.Enums;
+using Tortanix.Scripts.Managers.Games.MultiGames;
 using Tortanix.Scripts.Models;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,6 +11,11 @@ using UnityEngine.UI;
 /// </summary>
 public class HeaderManager : MonoBehaviour
 {
+    /// <summary>
+    /// The in-game header's back button (prefab Header_BackForward); the lobby's header has none.
+    /// </summary>
+    public Button BtnBack;
+
     private GameObject _objNotLogin;
     private GameObject _objLogin;
     private Button _btnLogin;
@@ -30,6 +37,11 @@ public class HeaderManager : MonoBehaviour
         _objLogin.transform.Find("BtnChat").GetComponent<Button>().onClick.AddListener(() => BDontDestroySingleton<PopupManager>.Instance.PopupChat.Show());
         _imgAvatar.GetComponent<Button>().onClick.AddListener(() => BDontDestroySingleton<PopupManager>.Instance.ShowPopupProfile());
         transform.Find("Notify").gameObject.GetComponent<NotifyHeaderManager>().Init();
+        // Back closes the main game; the last one goes back to the lobby.
+        if (BtnBack != null)
+        {
+            BtnBack.onClick.AddListener(() => MultiGameElement.Close(MultiGameManager.Instance.CurrentGame));
+        }
     }
 
     private void OnClickLogin()

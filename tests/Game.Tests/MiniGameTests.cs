@@ -264,6 +264,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MultiGame_TheHeadersBackClosesTheMainGame_AndTheLastGoesBackToTheLobby()
+        {
+            Account account = Enter(EGame.TaiXiu, "mgback");
+            MultiGameManager.Instance.AddGame(EGame.Cowboy);
+            Assert.True(Until(() => Backend.Server.Hubs.Clients.Any(c => c.Account == account && c.Hubs.Contains("CowboyHub"))), "Cowboy not open");
+
+            Player.Run("click " + GamePopups + "/Header_BackForward/BtnBack");
+            Assert.Equal(EGame.TaiXiu, MultiGameManager.Instance.CurrentGame);
+            Assert.Equal("1\n/3", TextOf(Game + "/TxtNumGame"));
+            Assert.Null(Commands.Find(Game + "/MainContainer/CowBoy"));
+            Assert.True(Until(() => !Backend.Server.Hubs.Clients.Any(c => c.Account == account && c.Hubs.Contains("CowboyHub"))), "Cowboy hub still there");
+
+            Player.Run("click " + GamePopups + "/Header_BackForward/BtnBack");
+            Assert.True(Until(() => Commands.Find(Lobby) != null));
+            Assert.Equal(EUserState.InLobby, GameManager.Instance.UserState);
+        }
+
+        [Fact]
         public void MinigameHub_ConnectsUnderTheLoading_AndALostConnectionGoesBackToTheLobby()
         {
             Account account = Open(EGame.ThreeCard, "mghub");
