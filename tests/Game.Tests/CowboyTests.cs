@@ -127,6 +127,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Spin_RefusedForTheBalance_StopsTheReels_AndTheMenuComesBack()
+        {
+            Account a = Open(before: acc => Backend.Server.Bank.Change(acc, x => Backend.Server.Record(x, "test", -999000, 0, 0, 0)));
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Commands.Find(Pop + "/CAB_MessageView") != null && Commands.Find(Pop + "/CAB_MessageView").activeSelf));
+            Assert.Equal("Số dư không đủ để quay.", Text(Pop + "/CAB_MessageView/TxtContent"));
+            Assert.True(Until(() => Cowboy.Controller.IsSpinDone && Get<Button>(Menu + "/BtnChangeBet").interactable && Get<Button>(Menu + "/BtnSpin").interactable));
+            Assert.Equal(1000, a.ZonBalance);
+        }
+
+        [Fact]
         public void BigWin_ShowsFromAHundredLineBets()
         {
             Open();
@@ -285,6 +296,51 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_ARefusedLimitStartsNoRun_SoTheNextSpinGivesTheMenuBack()
+        {
+            Open();
+            string auto = Pop + "/CAB_AutoSpinView";
+            Player.Run("click " + Menu + "/BtnAuto");
+            Player.Run("click " + auto + "/Auto Spin/Btn6");
+            Player.Run("type " + auto + "/Auto Setting/inputBalanceUpTo 1.000");
+            Player.Run("click " + auto + "/Auto Setting/autoSpinButton");
+            Assert.Equal("Balance up to is incorrect.", Text(Pop + "/CAB_MessageView/TxtContent"));
+            Player.Run("click " + auto + "/Close/close");
+            Spin(Cells(Lose));
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnSpin").interactable && Get<Button>(Menu + "/BtnChangeBet").interactable));
+        }
+
+        [Fact]
+        public void History_NextStepsFromPage1ThroughTheLastPartialPage()
+        {
+            Account a = Open();
+            Backend.Server.Cowboy.AutoInterval = TimeSpan.FromSeconds(0.1);
+            try
+            {
+                // 27 losing spins of the server's auto spin, stopped by the balance limit.
+                Rig(Enumerable.Repeat(Lose, 27).Select(c => Cells(c)).ToArray());
+                string auto = Pop + "/CAB_AutoSpinView";
+                Player.Run("click " + Menu + "/BtnAuto");
+                Player.Run("click " + auto + "/Auto Spin/Btn6");
+                Player.Run("type " + auto + "/Auto Setting/inputBalanceDownTo 932.500");
+                Player.Run("click " + auto + "/Auto Setting/autoSpinButton");
+                Assert.True(Until(() => a.ZonBalance == 932500 && Backend.Server.Cowboy.SeatOf(a).Auto == null, 60));
+            }
+            finally
+            {
+                Backend.Server.Cowboy.AutoInterval = TimeSpan.FromSeconds(4);
+            }
+            string ids = Pop + "/popup_statistics/P_History/NoHistoryPage/Table/ContentValueID";
+            Player.Run("click " + Menu + "/BtnHistory");
+            Assert.True(Until(() => Text(ids).Length > 0));
+            string page1 = Text(ids);
+            Player.Run("click " + Pop + "/popup_statistics/B_Right");
+            Assert.True(Until(() => Text(ids).Length > 0 && Text(ids) != page1), "page 2 not shown");
+            Player.Run("click " + Pop + "/popup_statistics/B_Right");
+            Assert.True(Until(() => Text(ids).Split('\n', StringSplitOptions.RemoveEmptyEntries).Length == 7), "page 3 not shown");
+        }
+
+        [Fact]
         public void Accumulate_FillsByNinths_AndTheNinthItemPaysTheTotal()
         {
             Account a = Open();
@@ -341,6 +397,22 @@ namespace Game.Tests
             Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnZon");
             Assert.True(Until(() => Cowboy.Controller.IsPlayReal && !Commands.Find(Main + "/CAB_NormalView/TrialMode").activeSelf));
             Assert.True(Until(() => Cowboy.Model.GamePlayer.SpinData == null && Text(Menu + "/TxtSession") == "#"));
+            // Real play goes back to the room joined before, not to the trial line's room 5.
+            Assert.Equal(1, Cowboy.Model.RoomId);
+            Assert.Equal("100", Text(Main + "/CAB_HeaderView/TxtRoom"));
+        }
+
+        [Fact]
+        public void ChangeBet_KeepsTheChosenLines()
+        {
+            Open();
+            Player.Run("click " + Menu + "/BtnChangeBet");
+            Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnLineDown");
+            Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnBetUp");
+            Assert.True(Until(() => Text(Main + "/CAB_HeaderView/TxtRoom") == "1.000"));
+            Assert.Equal("24", Text(Pop + "/CAB_ChangeBetView/TxtLine"));
+            Player.Run("click " + Pop + "/CAB_ChangeBetView/BtnClose");
+            Assert.Equal("24.000", Text(Menu + "/TxtTotalBet"));
         }
 
         [Fact]
