@@ -90,41 +90,6 @@ namespace GameServer
         /// <summary>The free spins won with three, four and five free-spin symbols.</summary>
         public static readonly int[] FreeSpins = { 5, 10, 15 };
 
-        /// <summary>The room that trial play stands for: all lines at its line bet.</summary>
-        public const int TrialRoom = 5;
-
-        /// <summary>
-        /// One line of the client's trial data: a spin drawn and paid by these rules in the trial
-        /// room, as a GamePlayer. Trial play has no server, so the bonus round, free spins, the
-        /// jackpot and the double-up are left out; only the lines pay.
-        /// </summary>
-        public static object TrialSpin(Random random)
-        {
-            long lineBet = LineBet(TrialRoom);
-            List<int> slots = Draw(random);
-            CowboyOutcome outcome = Evaluate(slots, MaxLines, lineBet);
-            return new
-            {
-                MoneyType = 1,
-                TotalLine = MaxLines,
-                BetValue = lineBet,
-                RoomID = TrialRoom,
-                SlotInfo = new { LastLines = MaxLines },
-                SpinData = new
-                {
-                    Slots = slots,
-                    PrizeLines = outcome.Lines.Select(w => new { w.LineID, PrizeID = w.Symbol, PrizeValue = w.Prize }).ToList(),
-                    TotalLine = MaxLines,
-                    MoneyType = 1,
-                    RoomID = TrialRoom,
-                    TotalBetValue = MaxLines * lineBet,
-                    PayLinePrizeValue = outcome.LinePrize,
-                },
-                X2Game = new { },
-                BonusGame = new { },
-            };
-        }
-
         /// <summary>The room's line bet; a room outside 1..5 is room 1.</summary>
         public static long LineBet(int room)
         {

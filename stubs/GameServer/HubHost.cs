@@ -203,12 +203,6 @@ namespace GameServer
             SendToAll("OnMessageServer", message, type);
         }
 
-        /// <summary>The common notice to one connection: OnMessageToOne(message, type).</summary>
-        public void MessageToOne(string connectionId, object message, int type = 3)
-        {
-            SendTo(connectionId, "OnMessageToOne", message, type);
-        }
-
         internal object Invoke(HubCall call)
         {
             Func<HubCall, object> handler;

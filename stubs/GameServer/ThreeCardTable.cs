@@ -92,8 +92,6 @@ namespace GameServer
         }
 
         public long SessionId { get { lock (gate) return sessionId; } }
-        public int Status { get { lock (gate) return status; } }
-        public long Jackpot { get { lock (gate) return jackpot; } }
 
         /// <summary>A player entered the room: the table's state goes to that connection.</summary>
         public void Join(string connectionId, Account account)

@@ -75,9 +75,6 @@ namespace GameServer
         /// <summary>The free spins won with three, four and five free-spin symbols.</summary>
         public static readonly int[] FreeSpins = { 5, 10, 15 };
 
-        /// <summary>The room that trial play stands for: all lines at its line bet.</summary>
-        public const int TrialRoom = 3;
-
         /// <summary>The room's line bet; a room outside 1..3 is room 1.</summary>
         public static long LineBet(int room) { return RoomBets[Room(room) - 1]; }
 
@@ -137,28 +134,5 @@ namespace GameServer
         public static string PrizesData(VQZOutcome o) { return string.Join(";", o.Lines.Select(w => w.LineID + "," + w.Prize)); }
 
         public static string PositionData(VQZOutcome o) { return string.Join(",", o.Lines.SelectMany(w => w.Cells).Distinct().OrderBy(c => c)); }
-
-        /// <summary>
-        /// One line of the client's trial data: a spin drawn and paid by these rules in the trial
-        /// room on all lines, as a GamePlayer. Trial play has no server, so only the lines pay.
-        /// </summary>
-        public static object TrialSpin(Random random)
-        {
-            long lineBet = LineBet(TrialRoom);
-            List<int> slots = Draw(random);
-            VQZOutcome o = Evaluate(slots, Enumerable.Range(1, MaxLines), lineBet);
-            o.Lines.RemoveAll(w => w.Prize == 0);
-            return new
-            {
-                MoneyType = 1, TotalLine = MaxLines, BetValue = lineBet, RoomID = TrialRoom,
-                SlotInfo = new { },
-                SpinData = new
-                {
-                    SlotsData = string.Join(",", slots), PrizesData = PrizesData(o), PositionData = PositionData(o),
-                    TotalBetValue = MaxLines * lineBet, TotalPrizeValue = o.LinePrize,
-                },
-                X2Game = new { }, BonusGame = new { },
-            };
-        }
     }
 }
