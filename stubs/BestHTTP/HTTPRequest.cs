@@ -12,20 +12,18 @@ using UnityEngine;
 
 namespace BestHTTP
 {
-    public enum HTTPMethods { Get = 0, Head = 1, Post = 2, Put = 3, Delete = 4, Patch = 5 }
+    public enum HTTPMethods { Get = 0, Post = 2 }
 
-    public enum HTTPRequestStates { Initial = 0, Queued = 1, Processing = 2, Finished = 3, Error = 4, Aborted = 5, ConnectionTimedOut = 6, TimedOut = 7 }
+    public enum HTTPRequestStates { Initial = 0, Processing = 2, Finished = 3, Error = 4, TimedOut = 7 }
 
     public delegate void OnRequestFinishedDelegate(HTTPRequest originalRequest);
 
     public class HTTPResponse
     {
         public int StatusCode { get; internal set; }
-        public bool IsSuccess { get { return StatusCode >= 200 && StatusCode < 300; } }
         public byte[] Data { get; internal set; }
         public string DataAsText { get { return Data == null ? null : Encoding.UTF8.GetString(Data); } }
         public List<Cookie> Cookies { get; internal set; }
-        public Dictionary<string, List<string>> Headers { get; internal set; }
     }
 
     public class HTTPRequest : IEnumerator
@@ -41,7 +39,6 @@ namespace BestHTTP
             MethodType = methodType;
             this.callback = callback;
         }
-        public HTTPRequest(Uri uri, OnRequestFinishedDelegate callback) : this(uri, HTTPMethods.Get, callback) { }
 
         public Uri Uri { get; private set; }
         public HTTPMethods MethodType { get; set; }
@@ -50,7 +47,6 @@ namespace BestHTTP
         public List<Cookie> Cookies { get; set; } = new List<Cookie>();
         public HTTPRequestStates State { get; private set; }
         public HTTPResponse Response { get; private set; }
-        public Exception Exception { get; private set; }
         public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(30);
 
         public void AddHeader(string name, string value) { headers.Add(new KeyValuePair<string, string>(name, value)); }
@@ -84,7 +80,6 @@ namespace BestHTTP
                     {
                         StatusCode = (int)reply.StatusCode,
                         Data = await reply.Content.ReadAsByteArrayAsync(),
-                        Headers = reply.Headers.ToDictionary(h => h.Key.ToLowerInvariant(), h => h.Value.ToList()),
                         Cookies = reply.Headers.TryGetValues("Set-Cookie", out IEnumerable<string> set)
                             ? set.Select(s => Cookie.Parse(s, Uri)).Where(c => c != null).ToList()
                             : null,
@@ -98,13 +93,10 @@ namespace BestHTTP
             Engine.Post(() =>
             {
                 Response = response;
-                Exception = error;
                 State = error == null ? HTTPRequestStates.Finished : error is OperationCanceledException ? HTTPRequestStates.TimedOut : HTTPRequestStates.Error;
                 callback?.Invoke(this);
             });
         }
-
-        public void Abort() { State = HTTPRequestStates.Aborted; }
 
         public object Current { get { return null; } }
         public bool MoveNext() { return State < HTTPRequestStates.Finished; }
@@ -154,16 +146,11 @@ namespace BestHTTP.SignalR.JsonEncoders
     public interface IJsonEncoder
     {
         string Encode(object obj);
-        IDictionary<string, object> DecodeMessage(string json);
     }
 
     /// <summary>Encodes with Newtonsoft.Json.</summary>
     public sealed class JSonDotnetEncoder : IJsonEncoder
     {
         public string Encode(object obj) { return Newtonsoft.Json.JsonConvert.SerializeObject(obj); }
-        public IDictionary<string, object> DecodeMessage(string json)
-        {
-            return Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(json);
-        }
     }
 }

@@ -27,7 +27,6 @@ namespace Lean
     {
         private static LeanLocalization instance;
         public static readonly LeanTranslations Translations = new LeanTranslations();
-        public string CurrentLanguage = "Vietnamese";
 
         public static LeanLocalization GetInstance()
         {
@@ -35,7 +34,7 @@ namespace Lean
             return instance;
         }
         public static string GetTranslationText(string key) { return Translations[key].Text; }
-        public void SetLanguage(string newLanguage) { CurrentLanguage = newLanguage; }
+        public void SetLanguage(string newLanguage) { }
     }
 
     public class LeanLocalizedImage : MonoBehaviour

@@ -22,11 +22,11 @@ namespace ExitGames.Client.Photon
     /// <summary>Photon's Hashtable: a dictionary of objects by object.</summary>
     public class Hashtable : Dictionary<object, object> { }
 
-    public enum ConnectionProtocol { Udp = 0, Tcp = 1, WebSocket = 4 }
+    public enum ConnectionProtocol { WebSocket = 4 }
 
     public enum StatusCode { Connect = 1024, Disconnect = 1025, ExceptionOnConnect = 1023 }
 
-    public enum PeerStateValue : byte { Disconnected = 0, Connecting = 1, Connected = 3, Disconnecting = 4 }
+    public enum PeerStateValue : byte { Disconnected = 0, Connecting = 1, Connected = 3 }
 
     /// <summary>What the peer calls back, always on the frame loop.</summary>
     public interface IPhotonPeerListener
@@ -64,10 +64,8 @@ namespace ExitGames.Client.Photon
         public PhotonPeer(IPhotonPeerListener listener, ConnectionProtocol protocolType)
         {
             this.listener = listener;
-            UsedProtocol = protocolType;
         }
 
-        public ConnectionProtocol UsedProtocol { get; private set; }
         public PeerStateValue PeerState { get; private set; }
 
         /// <summary>Connects to serverAddress/applicationName (a ws:// address); OnStatusChanged tells how it went.</summary>

@@ -27,7 +27,6 @@ namespace Holoville.HOTween
         internal int intId = -1;
 
         public TweenParms Prop(string propName, object endVal, bool isRelative) { props.Add((propName, endVal, isRelative)); return this; }
-        public TweenParms Prop(string propName, object endVal) { return Prop(propName, endVal, false); }
         /// <summary>Loop count (-1 loops without end) and a loop kind given by name: Restart, Yoyo, YoyoInverse or Incremental.</summary>
         public TweenParms Loops(int loops, Enum loopType)
         {

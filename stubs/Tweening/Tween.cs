@@ -6,8 +6,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset = 0, Linear = 1, InSine = 2, OutSine = 3, InOutSine = 4, InQuad = 5, OutQuad = 6, InOutQuad = 7, OutBack = 27 }
-    public enum LoopType { Restart = 0, Yoyo = 1, Incremental = 2 }
+    public enum Ease { Linear = 1 }
 
     public class Tween
     {
@@ -20,7 +19,6 @@ namespace DG.Tweening
         internal bool yoyo;
         internal object id;
         internal int intId = -1;
-        internal Action onComplete;
         public bool IsActive() { return Running.Contains(this); }
         public bool IsComplete { get; private set; }
 
@@ -52,15 +50,7 @@ namespace DG.Tweening
             {
                 Running.Remove(t);
                 t.IsComplete = true;
-                t.onComplete?.Invoke();
             }
-        }
-
-        public void Kill() { Kill(false); }
-        public void Kill(bool complete)
-        {
-            if (!Running.Remove(this)) return;
-            if (complete) { apply(1f); IsComplete = true; onComplete?.Invoke(); }
         }
 
         internal static int KillWhere(Func<Tween, bool> match)
@@ -77,13 +67,7 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween { t.loops = loops; t.yoyo = loopType == LoopType.Yoyo; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = () => action(); return t; }
     }
-
-    public delegate void TweenCallback();
 
     public static class ShortcutExtensions
     {
@@ -104,11 +88,5 @@ namespace DG.Tweening
         {
             return To(t, () => t.position, v => t.position = v, v => new Vector3(endValue, v.y, v.z), duration);
         }
-        public static int DOKill(this Component target, bool complete = false) { return Tween.KillWhere(tw => tw.id == (object)target); }
-    }
-
-    public static class DOTween
-    {
-        public static int Kill(object targetOrId, bool complete = false) { return Tween.KillWhere(t => Equals(t.id, targetOrId)); }
     }
 }

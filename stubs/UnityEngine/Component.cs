@@ -17,23 +17,15 @@ namespace UnityEngine
         public GameObject gameObject { get { return _gameObject; } }
         public Transform transform { get { return _gameObject.transform; } }
         public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
-        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return _gameObject.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
         public bool CompareTag(string t) { return _gameObject.CompareTag(t); }
-        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
     }
-
-    public enum Space { World = 0, Self = 1 }
 
     public class Transform : Component, IEnumerable
     {
@@ -65,16 +57,9 @@ namespace UnityEngine
             set { localRotation = parentRaw == null ? value : Quaternion.Inverse(parentRaw.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale { get { return parentRaw == null ? localScale : Vector3.Scale(parentRaw.lossyScale, localScale); } }
-        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 eulers, Space relativeTo) { Rotate(eulers); }
         public void Translate(Vector3 translation) { localPosition += translation; }
-        public void LookAt(Transform target) { }
 
         internal void SetParentRaw(Transform p)
         {
@@ -107,8 +92,6 @@ namespace UnityEngine
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentRaw) if (t == p) return true; return false; }
 
         /// <summary>Finds a child by name or by a path of names split by '/'.</summary>
         public Transform Find(string n)
@@ -131,7 +114,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
@@ -140,18 +122,7 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; }
         public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-        public Vector2 anchorMin { get; set; }
-        public Vector2 anchorMax { get; set; }
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin { get; set; }
-        public Vector2 offsetMax { get; set; }
-        public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-        }
-        public enum Axis { Horizontal = 0, Vertical = 1 }
     }
 
     public class Behaviour : Component

@@ -29,9 +29,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; } = 0.02f;
         public static int frameCount { get; private set; }
-        public static string ActiveScene { get; private set; } = "";
-        /// <summary>The thread that steps the loop; callbacks from other threads go through Post.</summary>
-        public static Thread MainThread { get; private set; } = Thread.CurrentThread;
 
         /// <summary>Raised once a frame after Update; tween engines advance on it.</summary>
         public static event Action Frame;
@@ -69,14 +66,12 @@ namespace UnityEngine
             }
             return assets;
         }
-        public static bool HasScene(string name) { return Scenes.ContainsKey(name); }
 
         internal static void LoadScene(string name, AsyncOperation op)
         {
             Post(() =>
             {
                 foreach (GameObject g in Roots.ToList()) if (!g.dontDestroy) g.DestroyTree();
-                ActiveScene = name;
                 if (Scenes.TryGetValue(name, out Action build)) build();
                 else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
                 op?.Complete();
@@ -88,7 +83,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, System.Collections.IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, Routine = routine };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             if (c.Advance()) Coroutines.Add(c);
             return c;
@@ -108,15 +103,10 @@ namespace UnityEngine
         {
             lock (Timers) Timers.RemoveAll(t => t.owner == (object)owner && (method == null || t.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            lock (Timers) return Timers.Any(t => t.owner == (object)owner && (method == null || t.method == method));
-        }
 
         /// <summary>Runs one frame of dt seconds.</summary>
         public static void Step(float dt = 0.02f)
         {
-            MainThread = Thread.CurrentThread;
             deltaTime = dt;
             time += dt;
             frameCount++;
@@ -192,7 +182,6 @@ namespace UnityEngine
             Roots.Clear(); Behaviours.Clear(); Coroutines.Clear();
             lock (Timers) Timers.Clear();
             while (Posted.TryDequeue(out _)) { }
-            ActiveScene = "";
         }
     }
 }

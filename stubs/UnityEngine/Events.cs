@@ -6,13 +6,10 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public abstract class UnityEventBase
     {
         public abstract void RemoveAllListeners();
-        public int ListenerCount { get { return Count(); } }
-        protected abstract int Count();
     }
 
     [Serializable]
@@ -20,9 +17,7 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public override void RemoveAllListeners() { listeners.Clear(); }
-        protected override int Count() { return listeners.Count; }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
@@ -31,9 +26,7 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public override void RemoveAllListeners() { listeners.Clear(); }
-        protected override int Count() { return listeners.Count; }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf_ = true;
         internal bool dontDestroy;
-        internal bool pendingDestroy;
         internal bool isPlaceholder;
         /// <summary>A loaded prefab: its scripts sleep until it is instantiated.</summary>
         internal bool isAsset;
@@ -22,10 +21,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool asRoot)
         {
             this.name = name;
@@ -40,7 +35,6 @@ namespace UnityEngine
         {
             return new GameObject(name, false) { isPlaceholder = true };
         }
-        public bool IsPlaceholder { get { return isPlaceholder; } }
 
         public Transform transform { get { return (Transform)components[0]; } }
         public GameObject gameObject { get { return this; } }
@@ -141,11 +135,6 @@ namespace UnityEngine
             if (isPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => c.GetType().Name == type);
-        }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -171,40 +160,6 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string t) { return tag == t; }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb) mb.CallMessage(methodName, value);
-        }
-
-        /// <summary>The first active object named so, anywhere in the scene; a path finds under a root.</summary>
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject root in Engine.Roots.ToArray())
-            {
-                if (!root.activeSelf) continue;
-                if (name.Contains("/"))
-                {
-                    string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                    if (root.name == parts[0])
-                    {
-                        Transform t = root.transform.Find(parts[1]);
-                        if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                    }
-                    continue;
-                }
-                foreach (GameObject g in root.SelfAndDescendants())
-                    if (g.activeInHierarchy && g.name == name) return g;
-            }
-            return null;
-        }
-        public static GameObject FindWithTag(string tag)
-        {
-            return Engine.Roots.ToArray().SelectMany(r => r.SelfAndDescendants()).FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
         internal void DestroyTree()
         {

@@ -32,8 +32,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool HasMessage(string name) { return FindMethod(GetType(), name) != null; }
-
         internal void CallMessage(string name, object arg = null)
         {
             MethodInfo m = FindMethod(GetType(), name);
@@ -96,28 +94,13 @@ namespace UnityEngine
             }
             return Engine.StartCoroutine(this, routine);
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = FindMethod(GetType(), methodName);
-            var e = m?.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }) as IEnumerator;
-            Coroutine c = StartCoroutine(e);
-            if (c != null) c.methodName = methodName;
-            return c;
-        }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.Routine == routine); }
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Engine.CancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -126,11 +109,9 @@ namespace UnityEngine
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal MonoBehaviour owner;
-        internal string methodName;
         internal float waitUntil;
         internal Func<bool> waitFor;
         internal bool done;
-        internal IEnumerator Routine;
 
         internal void Stop() { done = true; }
 
@@ -152,7 +133,6 @@ namespace UnityEngine
                 if (cur is IEnumerator nested) { stack.Push(nested); continue; }
                 if (cur is Coroutine other) { waitFor = () => other.done; continue; }
                 if (cur is WaitForSeconds w) { waitUntil = Engine.time + w.seconds; return true; }
-                if (cur is WaitForSecondsRealtime wr) { waitUntil = Engine.time + wr.waitTime; return true; }
                 if (cur is CustomYieldInstruction cy) { waitFor = () => !cy.keepWaiting; continue; }
                 if (cur is AsyncOperation op) { waitFor = () => op.isDone; continue; }
                 return true;
@@ -167,7 +147,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -175,30 +154,15 @@ namespace UnityEngine
         public bool MoveNext() { return keepWaiting; }
         public void Reset() { }
     }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        private readonly float until;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; until = Engine.time + time; }
-        public override bool keepWaiting { get { return Engine.time < until; } }
-    }
     public sealed class WaitUntil : CustomYieldInstruction
     {
         private readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting { get { return !predicate(); } }
     }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed;
         internal void Complete() { isDone = true; completed?.Invoke(this); }
     }

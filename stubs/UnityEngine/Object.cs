@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get { return _name ?? GetType().Name; } set { _name = value; } }
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
@@ -35,19 +34,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var o = (T)Instantiate((Object)original, null);
-            GameObjectOf(o).transform.position = position;
-            return o;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var o = (T)Instantiate((Object)original, parent);
-            GameObjectOf(o).transform.position = position;
-            return o;
-        }
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
         public static Object Instantiate(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -72,7 +58,6 @@ namespace UnityEngine
             if (obj == null) return;
             if (t > 0f) { Engine.Schedule(t, () => DestroyImmediate(obj)); return; }
             Engine.Post(() => DestroyImmediate(obj));
-            if (obj is GameObject g) g.pendingDestroy = true;
         }
         public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
         public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
@@ -106,8 +91,6 @@ namespace UnityEngine
             return found.ToArray();
         }
     }
-
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
 
     /// <summary>Copies a GameObject tree and its components, pointing references inside the tree at the copies.</summary>
     internal static class Cloner
