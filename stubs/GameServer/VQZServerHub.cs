@@ -291,7 +291,8 @@ namespace GameServer
                 s.X2Step = 0;
                 s.X2Staked = false;
             }
-            if (auto) s.AutoLeft--;
+            // Free spins come on top of the run's count.
+            if (auto && !free) s.AutoLeft--;
             var spin = new
             {
                 AccountID = s.Account.AccountID, SpinID = spinId, StartBonus = bonus ? 1 : 0,
@@ -325,7 +326,7 @@ namespace GameServer
             bool free = s.FreeSpins > 0;
             return new
             {
-                MoneyType = s.Money, AutoSpin = auto, TotalAutoSpin = s.Auto == null ? 0 : Math.Max(0, s.AutoLeft),
+                MoneyType = s.Money, AutoSpin = auto, TotalAutoSpin = s.Auto == null ? 0 : s.AutoLeft + s.FreeSpins,
                 TotalLine = s.Lines.Count, BetValue = free ? s.FreeLineBet : VQZSlot.LineBet(s.Room),
                 RoomID = free ? s.FreeRoom : s.Room, AutoRoomId = s.Room, LineData = string.Join(",", s.Lines),
                 ZonBalance = s.Account.ZonBalance, ZeniBalance = s.Account.ZeniBalance,

@@ -166,6 +166,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_ServerRun_PlaysTheFreeSpinsItWins_OnTopOfItsCount()
+        {
+            Account a = Open();
+            int[] free = Lose.Take(5).Select((s, i) => new[] { 3, 5, 3, 7, 3 }[i]).Concat(Lose.Skip(5)).ToArray();
+            Rig(Enumerable.Repeat(Lose, 8).Concat(new[] { free }).Concat(Enumerable.Repeat(Lose, 6)).Select(c => Cells(c)).ToArray());
+            Backend.Server.VQZ.AutoInterval = TimeSpan.FromSeconds(1);
+            Player.Run("click " + Menu + "/BtnAuto");
+            Get<Toggle>(Pop + "/VQZ_AutoSpinView/ToggleServer").isOn = true;
+            Player.Run("click " + Pop + "/VQZ_AutoSpinView/Btn10");
+            Assert.True(Until(() => Vqz.Controller.IsAutoServer, 20));
+            Assert.True(Until(() => !Vqz.Controller.IsAutoSpin && Backend.Server.VQZ.SeatOf(a).Auto == null, 120));
+            Assert.Equal(0, Backend.Server.VQZ.SeatOf(a).FreeSpins);
+            Assert.Equal(1000000 - 10 * 2000, a.ZonBalance);
+        }
+
+        [Fact]
         public void FreeSpins_PlayOut_AndTheirTotalIsPaidAtTheEnd()
         {
             Account a = Open();
