@@ -275,6 +275,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Trial_ASmallWinIsNoBigWin()
+        {
+            Open("BtnTrial");
+            // This seed picks line 27 of the data file, which wins 20 line bets of 10.000.
+            UnityEngine.Random.InitState(0);
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Vqz.Controller.IsSpinDone, 20));
+            Assert.Equal(200000, Vqz.Model.GamePlayer.SpinData.TotalPrizeValue);
+            Assert.False(Active(Pop + "/VQZ_EffectView/EffectBigwin/_bigwin"));
+            Assert.Equal("50.000.000", Text(Normal + "/TrialMode/Balance"));
+        }
+
+        [Fact]
         public void Message_ASpinWithoutMoneyIsRefused()
         {
             Account a = Open(before: acc => Backend.Server.Bank.Change(acc, x => Backend.Server.Record(x, "test", -999000, 0, 0, 0)));

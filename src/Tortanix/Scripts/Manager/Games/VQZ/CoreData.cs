@@ -115,6 +115,8 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
             ZeniBalance = gamePlayer.ZeniBalance;
             BonusData = gamePlayer.BonusGame;
             X2Data = gamePlayer.X2Game;
+            // The spin's line bet sets the win levels; a trial spin brings the trial's own.
+            BetValue = gamePlayer.BetValue;
             // Only server-run auto spins carry the count; otherwise TotalAutoSpin keeps its value.
             if (gamePlayer.AutoSpin)
             {
