@@ -141,6 +141,7 @@ namespace GameServer
         /// <summary>
         /// One line of the client's trial data: a spin drawn and paid by these rules in the trial
         /// room on all lines, as a GamePlayer. Trial play has no server, so only the lines pay.
+        /// Farm's trial reads the same file, and its SpinData takes the win as PayLinePrizeValue.
         /// </summary>
         public static object TrialSpin(Random random)
         {
@@ -155,7 +156,7 @@ namespace GameServer
                 SpinData = new
                 {
                     SlotsData = string.Join(",", slots), PrizesData = PrizesData(o), PositionData = PositionData(o),
-                    TotalBetValue = MaxLines * lineBet, TotalPrizeValue = o.LinePrize,
+                    TotalBetValue = MaxLines * lineBet, TotalPrizeValue = o.LinePrize, PayLinePrizeValue = o.LinePrize,
                 },
                 X2Game = new { }, BonusGame = new { },
             };

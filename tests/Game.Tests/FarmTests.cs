@@ -213,6 +213,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Trial_TheLastLineOfTheDataFilePaysItsWin()
+        {
+            Open(false);
+            // This seed picks the file's last line, which wins 400.000.
+            UnityEngine.Random.InitState(12);
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Farm.Controller.IsSpinDone, 20));
+            Assert.Equal(400000, Farm.Model.GamePlayer.SpinData.PayLinePrizeValue);
+            Assert.Equal("400.000", Text(Menu + "/TxtWin"));
+            Assert.Equal("50.200.000", Text(Main + "/BXN_NormalView/TrialMode/Balance"));
+        }
+
+        [Fact]
         public void SlotsData_ReadsTheFirst15Numbers()
         {
             var model = new GameObject("model").AddComponent<CoreData>();

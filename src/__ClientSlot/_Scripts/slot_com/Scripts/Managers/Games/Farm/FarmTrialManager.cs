@@ -34,7 +34,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		public void StartTrial()
 		{
 			// One JSON GamePlayer result per line; a trailing newline adds an empty entry that can
-			// be picked and fail to deserialize.
+			// be picked and fail to deserialize, so the data file ends without one.
 			this.Ltrial = this.trialText.text;
 			this.trialList = new List<string>();
 			this.trialList.AddRange(this.Ltrial.Split(new char[]
