@@ -42,6 +42,8 @@ namespace GameServer
         public long X2Prize;
         public int X2Step;
         public int AutoLeft;
+        public bool AutoStopOnJackpot;
+        public long? AutoUpTo, AutoDownTo;
         public Timer Auto;
     }
 
@@ -170,7 +172,10 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>Starts a server-run auto spin from the client's AutoServerConfig (JSON): its spin count, at AutoInterval.</summary>
+        /// <summary>
+        /// Starts a server-run auto spin from the client's AutoServerConfig (JSON), at AutoInterval: its
+        /// spin count (Condition 2), and its stops on a jackpot (4) and on the balance up to (5) or down to (6) a value.
+        /// </summary>
         public bool RegisterAuto(HubCall call, string config)
         {
             FarmSeat s = Joined(call);
@@ -180,8 +185,17 @@ namespace GameServer
                 if (s.Auto != null) return false;
                 s.Lines = Math.Min(Math.Max((int?)json["Lines"] ?? CowboySlot.MaxLines, 1), CowboySlot.MaxLines);
                 s.AutoLeft = 0;
+                s.AutoStopOnJackpot = false;
+                s.AutoUpTo = s.AutoDownTo = null;
                 foreach (JToken c in (json["List"] as JArray) ?? new JArray())
-                    if ((int?)c["Condition"] == 2) s.AutoLeft = (int)((long?)c["Value"] ?? 0);
+                {
+                    int condition = (int?)c["Condition"] ?? 0;
+                    long value = (long?)c["Value"] ?? 0;
+                    if (condition == 2) s.AutoLeft = (int)value;
+                    if (condition == 4) s.AutoStopOnJackpot = true;
+                    if (condition == 5) s.AutoUpTo = value;
+                    if (condition == 6) s.AutoDownTo = value;
+                }
                 s.Auto = new Timer(_ => AutoSpin(s), null, TimeSpan.FromSeconds(0.5), AutoInterval);
             }
             return true;
@@ -416,6 +430,13 @@ namespace GameServer
                     json["TotalAutoSpin"] = s.AutoLeft;
                     json["BonusGame"]["BonusItemsData"] = null;
                     SendTo(s.ConnectionId, "resultSpin", json);
+                    // The player's stops end the run once no free spins are owed.
+                    long balance = Balance(s.Account, s.Money);
+                    if (s.FreeSpins == 0 && (s.AutoStopOnJackpot && (bool)json["SpinData"]["IsJackpot"] || balance >= s.AutoUpTo || balance <= s.AutoDownTo))
+                    {
+                        StopAuto(s);
+                        SendTo(s.ConnectionId, "stopAutoServer", Player(s, null));
+                    }
                 }
             }
             catch (Exception ex) { Server.Report("FarmHub auto spin: " + ex.Message); }

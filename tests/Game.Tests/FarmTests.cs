@@ -129,6 +129,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_OnTheServer_StopsWhenTheBalanceIsDownToTheLimit()
+        {
+            Account a = Open();
+            int[] lose = Top.Concat(new[] { 9, 10, 11, 4, 5 }).Concat(Bottom).ToArray();
+            Backend.Server.Farm.AutoInterval = TimeSpan.FromSeconds(0.5);
+            try
+            {
+                Rig(Enumerable.Repeat(Cells(lose), 3).ToArray());
+                string auto = Pop + "/BXN_AutoSpinView";
+                Player.Run("click " + Menu + "/BtnAuto");
+                Player.Run("click " + auto + "/Main/BtnSpinALl");
+                Player.Run("type " + auto + "/Auto/InputHighBalance 995000");
+                Player.Run("click " + auto + "/Auto/BtnStart");
+                Assert.True(Until(() => Backend.Server.Farm.SeatOf(a).Auto == null && !Farm.Controller.IsAutoServer, 30));
+                Assert.Equal(1000000 - 2 * 2500, a.ZonBalance);
+                Assert.False(Farm.Controller.IsAutoSpin);
+            }
+            finally
+            {
+                Backend.Server.Farm.AutoInterval = TimeSpan.FromSeconds(4);
+            }
+        }
+
+        [Fact]
         public void Bonus_PicksThenTheEndPaysPrizePlusLines()
         {
             Account a = Open();
