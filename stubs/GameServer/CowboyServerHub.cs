@@ -187,22 +187,23 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>A double-up step: the first one stakes the win; each wins double or loses the stake.</summary>
-        public bool PlayX2Game(HubCall call, int step)
+        /// <summary>A double-up pick of a card (1 or 2): the first one stakes the win; a card is drawn, and the pick doubles the stake when it is that card, else loses it.</summary>
+        public bool PlayX2Game(HubCall call, int selected)
         {
             CowboySeat s = Joined(call);
             lock (s)
             {
-                if (s.X2Start <= 0 || s.FreeSpins > 0 || s.Bonus != null || step != s.X2Step + 1 || s.X2Step >= MaxX2Steps) return false;
+                if (s.X2Start <= 0 || s.FreeSpins > 0 || s.Bonus != null || s.X2Step >= MaxX2Steps) return false;
                 if (!s.X2Staked)
                 {
                     if (Balance(s.Account, s.Money) < s.X2Start) return false;
                     Pay(s, s.Money, -s.X2Start, "Cowboy x2", "#" + s.X2TurnId);
                     s.X2Staked = true;
                 }
-                s.X2Step = step;
-                bool win;
-                lock (draw) win = Random.Next(2) == 0;
+                s.X2Step++;
+                int card;
+                lock (draw) card = 1 + Random.Next(2);
+                bool win = card == selected;
                 s.X2Prize = win ? s.X2Prize * 2 : 0;
                 bool stop = !win;
                 var data = X2Data(s, stop);

@@ -134,15 +134,16 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>A double-up pick: the prize reached is staked and doubles or is lost, settled at once.</summary>
+        /// <summary>A double-up pick of a card (1 or 2): the prize reached is staked, a card is drawn, and the pick doubles the stake when it is that card, else loses it; settled at once.</summary>
         public bool PlayX2Game(HubCall call, int selected)
         {
             FarmSeat s = Joined(call);
             lock (s)
             {
                 if (s.X2Prize <= 0 || Balance(s.Account, s.Money) < s.X2Prize) return false;
-                bool win;
-                lock (draw) win = Random.Next(2) == 0;
+                int card;
+                lock (draw) card = 1 + Random.Next(2);
+                bool win = card == selected;
                 long stake = s.X2Prize;
                 Pay(s, s.Money, win ? stake : -stake, Service + " x2", "#" + s.X2TurnId);
                 s.X2Prize = win ? stake * 2 : 0;

@@ -210,11 +210,12 @@ namespace Game.Tests
         {
             Account a = Open();
             string x2 = Pop + "/CAB_X2View";
-            Spin(Cells(Line1(11, 3)), new[] { 0 });
+            // The drawn cards are card 2, then card 1; the player picks card 2 both times.
+            Spin(Cells(Line1(11, 3)), new[] { 1 });
             long start = a.ZonBalance;
             Player.Run("click " + Menu + "/BtnX2");
             Assert.Equal("2.000", Text(x2 + "/TxtStake"));
-            Player.Run("click " + x2 + "/BtnChoose1");
+            Player.Run("click " + x2 + "/BtnChoose2");
             Assert.True(Until(() => Text(x2 + "/TxtResult") == "WIN"));
             Assert.Equal("4.000", Text(x2 + "/TxtStake"));
             Assert.Equal(start - 2000, a.ZonBalance);
@@ -222,7 +223,7 @@ namespace Game.Tests
             Assert.True(Until(() => a.ZonBalance == start + 2000 && Text(Balance) == Utils.NumberGroup(start + 2000)));
             Assert.False(Get<Button>(Menu + "/BtnX2").interactable);
 
-            Spin(Cells(Line1(11, 3)), new[] { 1 });
+            Spin(Cells(Line1(11, 3)), new[] { 0 });
             Player.Run("click " + Menu + "/BtnX2");
             Player.Run("click " + x2 + "/BtnChoose2");
             Assert.True(Until(() => Text(x2 + "/TxtResult") == "LOSE"));

@@ -178,11 +178,12 @@ namespace Game.Tests
         {
             Account a = Open();
             string x2 = Pop + "/BXN_X2View";
-            Spin(Cells(Line1(11, 3)), new[] { 0, 1 });
+            // The drawn cards are card 2, then card 1; the player picks card 2 both times.
+            Spin(Cells(Line1(11, 3)), new[] { 1, 0 });
             long start = a.ZonBalance;
             Player.Run("click " + Menu + "/BtnX2");
             Assert.Equal("2.000", Text(x2 + "/TxtStake"));
-            Player.Run("click " + x2 + "/BtnChoose1");
+            Player.Run("click " + x2 + "/BtnChoose2");
             Assert.True(Until(() => Text(x2 + "/TxtResult") == "WIN"));
             Assert.Equal(start + 2000, a.ZonBalance);
             Player.Run("click " + x2 + "/BtnChoose2");

@@ -223,12 +223,13 @@ namespace Game.Tests
         {
             Account a = Open();
             string x2 = Pop + "/VQZ_X2View";
-            Spin(Cells(Win()), new[] { 0 });
+            // The drawn card is card 2, which the pick names.
+            Spin(Cells(Win()), new[] { 1 });
             long start = a.ZonBalance;
             Assert.True(Until(() => Get<Button>(Menu + "/BtnX2").interactable));
             Player.Run("click " + Menu + "/BtnX2");
             Assert.Equal("200", Text(x2 + "/TxtStake"));
-            Player.Run("click " + x2 + "/BtnChoose1");
+            Player.Run("click " + x2 + "/BtnChoose2");
             Assert.True(Until(() => Text(x2 + "/TxtResult") == "WIN"));
             Assert.Equal("400", Text(x2 + "/TxtStake"));
             Player.Run("click " + x2 + "/BtnStop");

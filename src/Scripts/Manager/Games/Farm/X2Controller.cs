@@ -14,11 +14,11 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 
         private ISubGame lastGame;
 
-        public void CallPlayX2(int step)
+        public void CallPlayX2(int card)
         {
-            // Only sends the chosen step; the outcome comes back through Model.X2Data and is shown
+            // Only sends the chosen card; the outcome comes back through Model.X2Data and is shown
             // by ResultX2.
-            FarmManager.Instance.Hub.PlayX2Game(step);
+            FarmManager.Instance.Hub.PlayX2Game(card);
         }
 
         public void ResultX2()

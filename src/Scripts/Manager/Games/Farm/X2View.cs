@@ -18,7 +18,6 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         private Button _choose1;
         private Button _choose2;
         private Button _stop;
-        private int _step;
 
         public void Init()
         {
@@ -27,15 +26,14 @@ namespace Tortanix.Scripts.Manager.Games.Farm
             _choose1 = transform.Find("BtnChoose1").GetComponent<Button>();
             _choose2 = transform.Find("BtnChoose2").GetComponent<Button>();
             _stop = transform.Find("BtnStop").GetComponent<Button>();
-            _choose1.onClick.AddListener(OnClickChoose);
-            _choose2.onClick.AddListener(OnClickChoose);
+            _choose1.onClick.AddListener(() => OnClickChoose(1));
+            _choose2.onClick.AddListener(() => OnClickChoose(2));
             _stop.onClick.AddListener(OnClickStop);
         }
 
         public void Show(long startBetValue)
         {
             gameObject.SetActive(true);
-            _step = 0;
             _stakeText.text = Utils.NumberGroup(startBetValue);
             _resultText.text = string.Empty;
             SetButtons(true);
@@ -46,7 +44,6 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         /// </summary>
         public void CheckResult(int step, long prizeValue)
         {
-            _step = step;
             Controller.UpdateWinValue(prizeValue);
             // Each pick is settled on the server at once; its balances come with the answer.
             Model.ZonBalance = Model.X2Data.ZonBalance;
@@ -68,11 +65,11 @@ namespace Tortanix.Scripts.Manager.Games.Farm
             }
         }
 
-        private void OnClickChoose()
+        private void OnClickChoose(int card)
         {
-            // Both cards are answered by the server's draw; the pick only sends the next step.
+            // The server draws a card, and the pick wins when it is that card.
             SetButtons(false);
-            Controller.X2Controller.CallPlayX2(_step + 1);
+            Controller.X2Controller.CallPlayX2(card);
         }
 
         private void OnClickStop()

@@ -16,7 +16,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
 
         public void CallPlayX2(int step)
         {
-            // Only sends the chosen step; the outcome comes back through Model.X2Data and is shown
+            // Only sends the chosen card; the outcome comes back through Model.X2Data and is shown
             // by ResultX2.
             CowboyManager.Instance.Hub.PlayX2Game(step);
         }

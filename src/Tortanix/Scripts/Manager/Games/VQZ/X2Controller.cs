@@ -10,11 +10,11 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         private ISubGame _lastGame;
 
         /// <summary>
-        /// Sends the pick of the next step; the outcome comes back as X2GameResult.
+        /// Sends the card picked (1 or 2); the outcome comes back as X2GameResult.
         /// </summary>
-        public void CallPlayX2(int step)
+        public void CallPlayX2(int card)
         {
-            Manager.Hub.PlayX2Game(step);
+            Manager.Hub.PlayX2Game(card);
         }
 
         public void ResultX2()

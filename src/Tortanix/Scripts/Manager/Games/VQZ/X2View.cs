@@ -18,7 +18,6 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         private Button _choose1;
         private Button _choose2;
         private Button _stop;
-        private int _step;
 
         public void Init()
         {
@@ -27,15 +26,14 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
             _choose1 = transform.Find("BtnChoose1").GetComponent<Button>();
             _choose2 = transform.Find("BtnChoose2").GetComponent<Button>();
             _stop = transform.Find("BtnStop").GetComponent<Button>();
-            _choose1.onClick.AddListener(OnClickChoose);
-            _choose2.onClick.AddListener(OnClickChoose);
+            _choose1.onClick.AddListener(() => OnClickChoose(1));
+            _choose2.onClick.AddListener(() => OnClickChoose(2));
             _stop.onClick.AddListener(Hide);
         }
 
         public void Show(long startBetValue)
         {
             gameObject.SetActive(true);
-            _step = 0;
             _stakeText.text = Utils.NumberGroup(startBetValue);
             _resultText.text = string.Empty;
             SetButtons(true);
@@ -46,7 +44,6 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         /// </summary>
         public void CheckResult(int step, long prizeValue)
         {
-            _step = step;
             Controller.UpdateWinValue(prizeValue);
             Controller.UpdateBalance();
             if (prizeValue > 0)
@@ -65,11 +62,11 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
             }
         }
 
-        private void OnClickChoose()
+        private void OnClickChoose(int card)
         {
-            // Either card is answered by the server's draw; the pick only sends the next step.
+            // The server draws a card, and the pick wins when it is that card.
             SetButtons(false);
-            Controller.X2Controller.CallPlayX2(_step + 1);
+            Controller.X2Controller.CallPlayX2(card);
         }
 
         private IEnumerator IeLose()
