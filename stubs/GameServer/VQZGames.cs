@@ -1,6 +1,9 @@
-// Stand-in game backend: the VQZ slot's HTTP side. The fund event runs on the days that the
-// client's EventConfig names (2, 4 and 6: Monday, Wednesday and Friday, Sunday being 1): then
-// each room's jackpot fund plays x2; on the other days the event is off (status -1).
+// Stand-in game backend: the VQZ slot's HTTP side. The fund event runs through each day that
+// VQZEventDays names (the days that the client's EventConfig names: 2, 4 and 6, Monday, Wednesday
+// and Friday, Sunday being 1): then each room's jackpot fund plays x2 (remainX2). Before a named
+// day of the week, the event waits for it (status 1): remainTime counts the seconds to its start,
+// when the next x2 (nextX2) comes. Once the week's last named day is over, the event is off
+// (status -1) until the next week.
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
@@ -9,6 +12,7 @@ namespace GameServer
 {
     public partial class StandInServer
     {
+        /// <summary>The event's days of the week, in order.</summary>
         public static readonly int[] VQZEventDays = { 2, 4, 6 };
 
         /// <summary>The clock the event reads; a test may set its own.</summary>
@@ -26,12 +30,14 @@ namespace GameServer
 
         public static object VQZEvent(DateTime now)
         {
-            bool on = VQZEventDays.Contains((int)now.DayOfWeek + 1);
+            int today = (int)now.DayOfWeek + 1;
+            int next = VQZEventDays.FirstOrDefault(d => d >= today);
+            bool on = next == today;
             return new
             {
-                status = on ? 1 : -1,
-                remainTime = 0,
-                list = Enumerable.Range(1, 3).Select(r => new { roomID = r, nextX2 = 0, remainX2 = on ? 2 : 0 }).ToList(),
+                status = next > 0 ? 1 : -1,
+                remainTime = next > today ? (long)(now.Date.AddDays(next - today) - now).TotalSeconds : 0,
+                list = Enumerable.Range(1, 3).Select(r => new { roomID = r, nextX2 = next > today ? 2 : 0, remainX2 = on ? 2 : 0 }).ToList(),
             };
         }
     }

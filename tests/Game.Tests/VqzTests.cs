@@ -53,6 +53,7 @@ namespace Game.Tests
         public override void Dispose()
         {
             Backend.Server.VQZ.Random = null;
+            Backend.Server.VQZClock = () => DateTime.Now;
             base.Dispose();
         }
 
@@ -240,13 +241,18 @@ namespace Game.Tests
         [Fact]
         public void JackpotHeader_ShowsTheRoomsJackpots_AndTheEvent()
         {
+            // Late on a Tuesday: the event waits for Wednesday, one of its days.
+            DateTime now = new DateTime(2026, 12, 15, 23, 59, 50);
+            Backend.Server.VQZClock = () => now;
             Open();
             string header = Main + "/VQZ_HeaderView";
             Assert.True(Until(() => Text(header + "/MasterJackpotGeneral") == Utils.NumberGroup(Backend.Server.JackpotOf(201, 1))));
             Assert.Equal(Utils.NumberGroup(Backend.Server.JackpotOf(201, 3)), Text(header + "/GeneralJackpot/MasterContainer/JackpotAmountText"));
             Assert.True(Until(() => Active(header + "/MorePromotionNews"), 15));
-            bool on = StandInServer.VQZEventDays.Contains((int)DateTime.Now.DayOfWeek + 1);
-            if (on) Assert.Equal("Th\u1eddi gian \u0111\u1ec3 cu\u1ed9c Fund X2 :", Text(header + "/MorePromotionNews/Text"));
+            string fund = "Th\u1eddi gian \u0111\u1ec3 cu\u1ed9c Fund X2 :";
+            Assert.NotEqual(fund, Text(header + "/MorePromotionNews/Text"));
+            now = now.AddSeconds(20);
+            Assert.True(Until(() => Text(header + "/MorePromotionNews/Text") == fund, 15));
         }
 
         [Fact]
