@@ -118,6 +118,7 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random rng = new System.Random();
+        public static void InitState(int seed) { rng = new System.Random(seed); }
         /// <summary>An int from min up to but not including max.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float value { get { return (float)rng.NextDouble(); } }

@@ -141,6 +141,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_OnTheServer_StopsWhenTheBalanceIsDownToTheLimit()
+        {
+            Account a = Open();
+            int[] lose = Top.Concat(new[] { 9, 10, 11, 4, 5 }).Concat(Bottom).ToArray();
+            Backend.Server.Farm.AutoInterval = TimeSpan.FromSeconds(0.5);
+            try
+            {
+                Rig(Enumerable.Repeat(Cells(lose), 3).ToArray());
+                string auto = Pop + "/BXN_AutoSpinView";
+                Player.Run("click " + Menu + "/BtnAuto");
+                Player.Run("click " + auto + "/Main/BtnSpinALl");
+                Player.Run("type " + auto + "/Auto/InputHighBalance 995000");
+                Player.Run("click " + auto + "/Auto/BtnStart");
+                Assert.True(Until(() => Backend.Server.Farm.SeatOf(a).Auto == null && !Farm.Controller.IsAutoServer, 30));
+                Assert.Equal(1000000 - 2 * 2500, a.ZonBalance);
+                Assert.False(Farm.Controller.IsAutoSpin);
+            }
+            finally
+            {
+                Backend.Server.Farm.AutoInterval = TimeSpan.FromSeconds(4);
+            }
+        }
+
+        [Fact]
         public void Bonus_PicksThenTheEndPaysPrizePlusLines()
         {
             Account a = Open();
@@ -166,11 +190,12 @@ namespace Game.Tests
         {
             Account a = Open();
             string x2 = Pop + "/BXN_X2View";
-            Spin(Cells(Line1(11, 3)), new[] { 0, 1 });
+            // The drawn cards are card 2, then card 1; the player picks card 2 both times.
+            Spin(Cells(Line1(11, 3)), new[] { 1, 0 });
             long start = a.ZonBalance;
             Player.Run("click " + Menu + "/BtnX2");
             Assert.Equal("2.000", Text(x2 + "/TxtStake"));
-            Player.Run("click " + x2 + "/BtnChoose1");
+            Player.Run("click " + x2 + "/BtnChoose2");
             Assert.True(Until(() => Text(x2 + "/TxtResult") == "WIN"));
             Assert.Equal(start + 2000, a.ZonBalance);
             Player.Run("click " + x2 + "/BtnChoose2");
@@ -222,6 +247,19 @@ namespace Game.Tests
             SpinData spin = Farm.Model.GamePlayer.SpinData;
             Assert.Equal(Utils.NumberGroup(50000000 - spin.TotalBetValue + spin.PayLinePrizeValue), Text(Main + "/BXN_NormalView/TrialMode/Balance"));
             Assert.Equal(1000000, a.ZonBalance);
+        }
+
+        [Fact]
+        public void Trial_TheLastLineOfTheDataFilePaysItsWin()
+        {
+            Open(false);
+            // This seed picks the file's last line, which wins 400.000.
+            UnityEngine.Random.InitState(12);
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Farm.Controller.IsSpinDone, 20));
+            Assert.Equal(400000, Farm.Model.GamePlayer.SpinData.PayLinePrizeValue);
+            Assert.Equal("400.000", Text(Menu + "/TxtWin"));
+            Assert.Equal("50.200.000", Text(Main + "/BXN_NormalView/TrialMode/Balance"));
         }
 
         [Fact]

@@ -53,6 +53,7 @@ namespace Game.Tests
         public override void Dispose()
         {
             Backend.Server.VQZ.Random = null;
+            Backend.Server.VQZClock = () => DateTime.Now;
             base.Dispose();
         }
 
@@ -166,6 +167,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_ServerRun_PlaysTheFreeSpinsItWins_OnTopOfItsCount()
+        {
+            Account a = Open();
+            int[] free = Lose.Take(5).Select((s, i) => new[] { 3, 5, 3, 7, 3 }[i]).Concat(Lose.Skip(5)).ToArray();
+            Rig(Enumerable.Repeat(Lose, 8).Concat(new[] { free }).Concat(Enumerable.Repeat(Lose, 6)).Select(c => Cells(c)).ToArray());
+            Backend.Server.VQZ.AutoInterval = TimeSpan.FromSeconds(1);
+            Player.Run("click " + Menu + "/BtnAuto");
+            Get<Toggle>(Pop + "/VQZ_AutoSpinView/ToggleServer").isOn = true;
+            Player.Run("click " + Pop + "/VQZ_AutoSpinView/Btn10");
+            Assert.True(Until(() => Vqz.Controller.IsAutoServer, 20));
+            Assert.True(Until(() => !Vqz.Controller.IsAutoSpin && Backend.Server.VQZ.SeatOf(a).Auto == null, 120));
+            Assert.Equal(0, Backend.Server.VQZ.SeatOf(a).FreeSpins);
+            Assert.Equal(1000000 - 10 * 2000, a.ZonBalance);
+        }
+
+        [Fact]
         public void FreeSpins_PlayOut_AndTheirTotalIsPaidAtTheEnd()
         {
             Account a = Open();
@@ -207,12 +224,13 @@ namespace Game.Tests
         {
             Account a = Open();
             string x2 = Pop + "/VQZ_X2View";
-            Spin(Cells(Win()), new[] { 0 });
+            // The drawn card is card 2, which the pick names.
+            Spin(Cells(Win()), new[] { 1 });
             long start = a.ZonBalance;
             Assert.True(Until(() => Get<Button>(Menu + "/BtnX2").interactable));
             Player.Run("click " + Menu + "/BtnX2");
             Assert.Equal("200", Text(x2 + "/TxtStake"));
-            Player.Run("click " + x2 + "/BtnChoose1");
+            Player.Run("click " + x2 + "/BtnChoose2");
             Assert.True(Until(() => Text(x2 + "/TxtResult") == "WIN"));
             Assert.Equal("400", Text(x2 + "/TxtStake"));
             Player.Run("click " + x2 + "/BtnStop");
@@ -223,13 +241,18 @@ namespace Game.Tests
         [Fact]
         public void JackpotHeader_ShowsTheRoomsJackpots_AndTheEvent()
         {
+            // Late on a Tuesday: the event waits for Wednesday, one of its days.
+            DateTime now = new DateTime(2026, 12, 15, 23, 59, 50);
+            Backend.Server.VQZClock = () => now;
             Open();
             string header = Main + "/VQZ_HeaderView";
             Assert.True(Until(() => Text(header + "/MasterJackpotGeneral") == Utils.NumberGroup(Backend.Server.JackpotOf(201, 1))));
             Assert.Equal(Utils.NumberGroup(Backend.Server.JackpotOf(201, 3)), Text(header + "/GeneralJackpot/MasterContainer/JackpotAmountText"));
             Assert.True(Until(() => Active(header + "/MorePromotionNews"), 15));
-            bool on = StandInServer.VQZEventDays.Contains((int)DateTime.Now.DayOfWeek + 1);
-            if (on) Assert.Equal("Th\u1eddi gian \u0111\u1ec3 cu\u1ed9c Fund X2 :", Text(header + "/MorePromotionNews/Text"));
+            string fund = "Th\u1eddi gian \u0111\u1ec3 cu\u1ed9c Fund X2 :";
+            Assert.NotEqual(fund, Text(header + "/MorePromotionNews/Text"));
+            now = now.AddSeconds(20);
+            Assert.True(Until(() => Text(header + "/MorePromotionNews/Text") == fund, 15));
         }
 
         [Fact]
@@ -256,6 +279,19 @@ namespace Game.Tests
             string file = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "../../../../../src/Resources/Configs/VQZ/VQZTrialConfig.txt"));
             Assert.Contains(JsonConvert.SerializeObject(Vqz.Model.GamePlayer.SpinData.SlotsData), file);
             Assert.Equal(Utils.NumberGroup(50000000 - 200000 + Vqz.Model.GamePlayer.SpinData.TotalPrizeValue), Text(Normal + "/TrialMode/Balance"));
+        }
+
+        [Fact]
+        public void Trial_ASmallWinIsNoBigWin()
+        {
+            Open("BtnTrial");
+            // This seed picks line 27 of the data file, which wins 20 line bets of 10.000.
+            UnityEngine.Random.InitState(0);
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Vqz.Controller.IsSpinDone, 20));
+            Assert.Equal(200000, Vqz.Model.GamePlayer.SpinData.TotalPrizeValue);
+            Assert.False(Active(Pop + "/VQZ_EffectView/EffectBigwin/_bigwin"));
+            Assert.Equal("50.000.000", Text(Normal + "/TrialMode/Balance"));
         }
 
         [Fact]
