@@ -117,27 +117,17 @@ namespace GameServer
         public string Method { get; }
         public JArray Arguments { get; }
 
-        public T Arg<T>(int index) { return Arguments[index].ToObject<T>(); }
     }
 
     /// <summary>A hub of the stand-in. Methods are its public methods declared below ServerHub (a HubCall
-    /// parameter receives the call, the other parameters take the arguments in order) and the handlers
-    /// added with Handle. A returned value is the call's result; a thrown exception is its error.</summary>
+    /// parameter receives the call, the other parameters take the arguments in order). A returned value is the call's result; a thrown exception is its error.</summary>
     public class ServerHub
     {
-        private readonly Dictionary<string, Func<HubCall, object>> handlers = new Dictionary<string, Func<HubCall, object>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, HashSet<string>> groups = new Dictionary<string, HashSet<string>>(StringComparer.Ordinal);
 
         public string Name { get; internal set; }
         public StandInServer Server { get; internal set; }
         public HubHost Host { get; internal set; }
-
-        /// <summary>Adds or replaces the handler of a method.</summary>
-        public ServerHub Handle(string method, Func<HubCall, object> handler)
-        {
-            lock (handlers) handlers[method] = handler;
-            return this;
-        }
 
         /// <summary>Runs when a connection that uses this hub has connected.</summary>
         public virtual void OnConnected(HubClient client) { }
@@ -205,10 +195,6 @@ namespace GameServer
 
         internal object Invoke(HubCall call)
         {
-            Func<HubCall, object> handler;
-            lock (handlers) handlers.TryGetValue(call.Method, out handler);
-            if (handler != null) return handler(call);
-
             MethodInfo method = HubMethods().FirstOrDefault(m => string.Equals(m.Name, call.Method, StringComparison.OrdinalIgnoreCase)
                 && m.GetParameters().Count(p => p.ParameterType != typeof(HubCall)) == call.Arguments.Count);
             if (method == null) throw new MissingMethodException("'" + call.Method + "' method could not be resolved on hub '" + Name + "'.");
@@ -262,14 +248,6 @@ namespace GameServer
             hub.Host = this;
             lock (hubs) hubs[name] = hub;
             return hub;
-        }
-
-        /// <summary>The hub of that name, made as a plain ServerHub (to be given handlers) if there is none.</summary>
-        public ServerHub Hub(string name)
-        {
-            lock (hubs)
-                if (hubs.TryGetValue(name, out ServerHub hub)) return hub;
-            return Register(name, new ServerHub());
         }
 
         public ServerHub Find(string name)

@@ -21,14 +21,6 @@ namespace Game.Tests
         private const string Pop = "MultiGameManager/PopupContainer/PopupGameContainer/CwbMultiGameContainer";
         private const string Balance = "MultiGameManager/PopupContainer/PopupGameContainer/Header_BackForward/ObjLogin/TxtBalance";
 
-        /// <summary>The server's generator with the next values it gives set in advance, then its own.</summary>
-        private sealed class Rigged : Random
-        {
-            private readonly Queue<int> next;
-            public Rigged(IEnumerable<int> values) : base(1) { next = new Queue<int>(values); }
-            public override int Next(int maxValue) { return next.Count > 0 ? next.Dequeue() : base.Next(maxValue); }
-        }
-
         /// <summary>The draws that give these symbols, cell by cell, row by row.</summary>
         private static IEnumerable<int> Cells(params int[] symbols)
         {

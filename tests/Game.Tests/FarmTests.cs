@@ -20,13 +20,6 @@ namespace Game.Tests
         private const string Pop = "MultiGameManager/PopupContainer/PopupGameContainer/FMultiGameContainer";
         private const string Balance = "MultiGameManager/PopupContainer/PopupGameContainer/Header_BackForward/ObjLogin/TxtBalance";
 
-        private sealed class Rigged : Random
-        {
-            private readonly Queue<int> next;
-            public Rigged(IEnumerable<int> values) : base(1) { next = new Queue<int>(values); }
-            public override int Next(int maxValue) { return next.Count > 0 ? next.Dequeue() : base.Next(maxValue); }
-        }
-
         private static IEnumerable<int> Cells(params int[] symbols)
         {
             return symbols.Select(s => CowboySlot.Weights.Take(s - 1).Sum());
