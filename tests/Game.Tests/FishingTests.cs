@@ -51,6 +51,14 @@ namespace Game.Tests
             Assert.True(Until(() => Commands.Find(Table).activeInHierarchy));
         }
 
+        /// <summary>Leaves the table, confirmed, for the room lobby.</summary>
+        private void Leave()
+        {
+            Player.Run("click " + Table + "/BtnBack");
+            Player.Run("click " + Dialogs + "/ConfirmPopup/btn_Yes");
+            Assert.True(Until(() => Commands.Find(RoomLobby).activeInHierarchy));
+        }
+
         private static string LastCaptcha()
         {
             lock (Backend.Log) return Backend.Log.Last(l => l.StartsWith("fishing captcha for demo")).Split(' ').Last();
@@ -92,9 +100,7 @@ namespace Game.Tests
             Assert.True(Until(() => Get<Text>(Table + "/RoomNotify//*611304458*/").text == "vip has_exited_room"));
             peer.Disconnect();
 
-            Player.Run("click " + Table + "/BtnBack");
-            Player.Run("click " + Dialogs + "/ConfirmPopup/btn_Yes");
-            Assert.True(Until(() => Commands.Find(RoomLobby).activeInHierarchy));
+            Leave();
             Assert.Equal(Money(Demo.Gem), Get<Text>(RoomLobby + "/TxtInGameBalance").text);
         }
 
@@ -153,9 +159,7 @@ namespace Game.Tests
             Enter();
             Exchange(123000);
             Join(7);
-            Player.Run("click " + Table + "/BtnBack");
-            Player.Run("click " + Dialogs + "/ConfirmPopup/btn_Yes");
-            Assert.True(Until(() => Commands.Find(RoomLobby).activeInHierarchy));
+            Leave();
 
             Player.Run("click " + RoomLobby + "/BtnHistory");
             string history = Dialogs + "/HistoryPopup";
@@ -173,9 +177,7 @@ namespace Game.Tests
             Exchange(10000);
             Join(4);
             Exchange(20000);
-            Player.Run("click " + Table + "/BtnBack");
-            Player.Run("click " + Dialogs + "/ConfirmPopup/btn_Yes");
-            Assert.True(Until(() => Commands.Find(RoomLobby).activeInHierarchy));
+            Leave();
             Player.Run("click " + RoomLobby + "/BtnHistory");
             Assert.True(Until(() => Get<Text>(Dialogs + "/HistoryPopup/Play_element/Room")?.text == "#4"));
             Assert.Equal("0", Get<Text>(Dialogs + "/HistoryPopup/Play_element/Money").text);

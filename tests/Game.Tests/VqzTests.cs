@@ -73,6 +73,17 @@ namespace Game.Tests
             return account;
         }
 
+        /// <summary>Runs 10 server auto spins, a second apart, until the server ends the run.</summary>
+        private void RunServerAuto(Account a)
+        {
+            Backend.Server.VQZ.AutoInterval = TimeSpan.FromSeconds(1);
+            Player.Run("click " + Menu + "/BtnAuto");
+            Get<Toggle>(Pop + "/VQZ_AutoSpinView/ToggleServer").isOn = true;
+            Player.Run("click " + Pop + "/VQZ_AutoSpinView/Btn10");
+            Assert.True(Until(() => Vqz.Controller.IsAutoServer, 20));
+            Assert.True(Until(() => !Vqz.Controller.IsAutoSpin && Backend.Server.VQZ.SeatOf(a).Auto == null, 120));
+        }
+
         private void Spin(params IEnumerable<int>[] values)
         {
             Rig(values);
@@ -149,12 +160,7 @@ namespace Game.Tests
             Assert.True(Until(() => !Vqz.Controller.IsAutoSpin, 120));
             Assert.Equal(1000000 - 10 * 2000, a.ZonBalance);
 
-            Backend.Server.VQZ.AutoInterval = TimeSpan.FromSeconds(1);
-            Player.Run("click " + Menu + "/BtnAuto");
-            Get<Toggle>(Pop + "/VQZ_AutoSpinView/ToggleServer").isOn = true;
-            Player.Run("click " + Pop + "/VQZ_AutoSpinView/Btn10");
-            Assert.True(Until(() => Vqz.Controller.IsAutoServer, 20));
-            Assert.True(Until(() => !Vqz.Controller.IsAutoSpin && Backend.Server.VQZ.SeatOf(a).Auto == null, 120));
+            RunServerAuto(a);
             Assert.Equal(1000000 - 20 * 2000 + 3 * 5 * 100, a.ZonBalance);
             Assert.Same(Vqz.Controller.NormalController, Vqz.CurSubGame);
         }
@@ -165,12 +171,7 @@ namespace Game.Tests
             Account a = Open();
             int[] free = Lose.Take(5).Select((s, i) => new[] { 3, 5, 3, 7, 3 }[i]).Concat(Lose.Skip(5)).ToArray();
             Rig(Enumerable.Repeat(Lose, 8).Concat(new[] { free }).Concat(Enumerable.Repeat(Lose, 6)).Select(c => Cells(c)).ToArray());
-            Backend.Server.VQZ.AutoInterval = TimeSpan.FromSeconds(1);
-            Player.Run("click " + Menu + "/BtnAuto");
-            Get<Toggle>(Pop + "/VQZ_AutoSpinView/ToggleServer").isOn = true;
-            Player.Run("click " + Pop + "/VQZ_AutoSpinView/Btn10");
-            Assert.True(Until(() => Vqz.Controller.IsAutoServer, 20));
-            Assert.True(Until(() => !Vqz.Controller.IsAutoSpin && Backend.Server.VQZ.SeatOf(a).Auto == null, 120));
+            RunServerAuto(a);
             Assert.Equal(0, Backend.Server.VQZ.SeatOf(a).FreeSpins);
             Assert.Equal(1000000 - 10 * 2000, a.ZonBalance);
         }
