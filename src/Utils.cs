@@ -134,10 +134,16 @@ public static class Utils
     }
 
     /// <summary>
-    /// The Monday of an ISO week of a year.
+    /// The first day of a week of a year, as the current culture counts weeks (GetWeekOfYear with
+    /// its CalendarWeekRule and FirstDayOfWeek).
     /// </summary>
     public static DateTime FirstDateOfWeek(int week, int year)
     {
-        return ISOWeek.ToDateTime(year, week, DayOfWeek.Monday);
+        DateTimeFormatInfo format = DateTimeFormatInfo.CurrentInfo;
+        DateTime january1 = new DateTime(year, 1, 1);
+        DateTime start = january1.AddDays(-(((int)january1.DayOfWeek - (int)format.FirstDayOfWeek + 7) % 7));
+        // When the first of January falls in the last week of the year before, week 1 starts a week later.
+        bool firstInWeek1 = format.Calendar.GetWeekOfYear(january1, format.CalendarWeekRule, format.FirstDayOfWeek) == 1;
+        return start.AddDays(7 * (firstInWeek1 ? week - 1 : week));
     }
 }

@@ -209,7 +209,7 @@ namespace BestHTTP.SignalR.Hubs
 
         public string Name { get; private set; }
 
-        internal Connection Connection { get; set; }
+        public Connection Connection { get; internal set; }
 
         /// <summary>A destroyed hub's connection ends with it.</summary>
         private void OnDestroy()

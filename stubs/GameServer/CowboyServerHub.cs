@@ -389,7 +389,6 @@ namespace GameServer
         /// </summary>
         private object Play(CowboySeat s, bool ticket, bool auto)
         {
-            SettleX2(s);
             FinishBonus(s);
             bool free = s.FreeSpins > 0;
             int room = free ? s.FreeRoom : s.Room, money = free ? s.FreeMoney : s.Money;
@@ -402,13 +401,14 @@ namespace GameServer
                 Message(s, "Bạn không còn vé miễn phí ở phòng này.", 0);
                 return null;
             }
+            if (totalBet > 0 && Balance(s.Account, money) < totalBet)
+            {
+                Message(s, "Số dư không đủ để quay.", 0);
+                return null;
+            }
+            SettleX2(s);
             if (totalBet > 0)
             {
-                if (Balance(s.Account, money) < totalBet)
-                {
-                    Message(s, "Số dư không đủ để quay.", 0);
-                    return null;
-                }
                 Pay(s, money, -totalBet, Service, "#" + spinId);
                 AddJackpot(room, money, totalBet / 100);
             }

@@ -233,16 +233,16 @@ namespace GameServer
         private object Play(FarmSeat s, bool ticket)
         {
             FinishBonus(s);
-            s.X2Prize = 0;
             bool free = s.FreeSpins > 0;
             int room = free ? s.FreeRoom : s.Room, money = free ? s.FreeMoney : s.Money;
             long lineBet = free ? s.FreeLineBet : CowboySlot.LineBet(room);
             int lines = free ? s.FreeLines : s.Lines;
             long totalBet = free || ticket ? 0 : lines * lineBet;
             long spinId = Interlocked.Increment(ref nextId);
+            if (totalBet > 0 && Balance(s.Account, money) < totalBet) { Message(s, "Số dư không đủ để quay.", 0); return null; }
+            s.X2Prize = 0;
             if (totalBet > 0)
             {
-                if (Balance(s.Account, money) < totalBet) { Message(s, "Số dư không đủ để quay.", 0); return null; }
                 Pay(s, money, -totalBet, Service, "#" + spinId);
                 AddJackpot(room, money, totalBet / 100);
             }

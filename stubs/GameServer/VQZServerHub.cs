@@ -217,7 +217,6 @@ namespace GameServer
         /// <summary>One spin of the seat: a free spin while some remain, else a ticket's or a paid one; null when it cannot be played.</summary>
         private object Play(VQZSeat s, bool ticket, bool auto)
         {
-            SettleX2(s);
             bool free = s.FreeSpins > 0;
             int room = free ? s.FreeRoom : s.Room, money = free ? s.FreeMoney : s.Money;
             long lineBet = free ? s.FreeLineBet : VQZSlot.LineBet(room);
@@ -234,13 +233,14 @@ namespace GameServer
                 Message(s, "Bạn không còn vé miễn phí ở phòng này.", 0);
                 return null;
             }
+            if (totalBet > 0 && Balance(s.Account, money) < totalBet)
+            {
+                Message(s, "Số dư không đủ để quay.", 0);
+                return null;
+            }
+            SettleX2(s);
             if (totalBet > 0)
             {
-                if (Balance(s.Account, money) < totalBet)
-                {
-                    Message(s, "Số dư không đủ để quay.", 0);
-                    return null;
-                }
                 Pay(s, money, -totalBet, Service, "#" + spinId);
                 AddJackpot(room, money, totalBet / 100);
             }

@@ -69,6 +69,9 @@ namespace Tortanix.Scripts.Manager.Games
             if (Hub != null)
             {
                 Hub.DisableReconnect();
+                // Leaving settles the seat on the server (an x2 offer, free spins): once the hub has
+                // left, the account is read again for the lobby's header.
+                if (Hub.Connection != null) Hub.Connection.OnClosed += connection => BDontDestroySingleton<GameManager>.Instance.UpdateAccount();
                 Hub.Reset();
             }
         }

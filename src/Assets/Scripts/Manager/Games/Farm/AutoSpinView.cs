@@ -204,8 +204,6 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		/// </summary>
 		private void OnBtnStartClick()
 		{
-			Controller.IsAutoServer = true;
-			Controller.IsAutoSpin = true;
 			ConditionModel item = new ConditionModel
 			{
 				Condition = ECondition.SpinCount,
@@ -258,6 +256,8 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 				};
 				m_Config.List.Add(item4);
 			}
+			Controller.IsAutoServer = true;
+			Controller.IsAutoSpin = true;
 			Controller.AutoController.StartAutoServer(m_Config);
 			Hide();
 		}
