@@ -237,6 +237,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Back_WithAnX2Won_TheLobbyShowsWhatTheHubPaidAsItLeft()
+        {
+            Account a = Open();
+            Spin(Cells(Line1(11, 3)), new[] { 1 });
+            Player.Run("click " + Menu + "/BtnX2");
+            Player.Run("click " + Pop + "/CAB_X2View/BtnChoose2");
+            Assert.True(Until(() => Text(Pop + "/CAB_X2View/TxtResult") == "WIN"));
+            Player.Run("click MultiGameManager/PopupContainer/PopupGameContainer/Header_BackForward/BtnBack");
+            // 1.000.000 - 2.500 + 2.000, the 2.000 staked in x2, and its 4.000 paid when the hub left.
+            Assert.True(Until(() => Get<Text>("LobbyManager/UIContainer/HeaderController/ObjLogin/TxtBalance")?.text == "1.001.500", 15));
+            Assert.Equal(1001500, a.ZonBalance);
+        }
+
+        [Fact]
         public void AutoSpin_ClientRunsItsCount_AndTheHistoryShowsAPageOfTen()
         {
             Account a = Open();

@@ -158,6 +158,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_ARefusedStopStartsNoRun_SoAHandSpinGivesTheMenuBack()
+        {
+            Open();
+            string auto = Pop + "/BXN_AutoSpinView";
+            Player.Run("click " + Menu + "/BtnAuto");
+            Player.Run("click " + auto + "/Main/BtnSpinALl");
+            Player.Run("type " + auto + "/Auto/InputLowBalance 12ab");
+            Player.Run("click " + auto + "/Auto/BtnStart");
+            Assert.True(Commands.Find(Pop + "/BXN_MessageView").activeSelf);
+            Player.Run("click " + Pop + "/BXN_MessageView/BtnOk");
+            Player.Run("click " + auto + "/BtnClose");
+            Spin(Cells(Line1(11, 3)));
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnSpin").interactable && Get<Button>(Menu + "/BtnChangeBet").interactable));
+        }
+
+        [Fact]
         public void Bonus_PicksThenTheEndPaysPrizePlusLines()
         {
             Account a = Open();

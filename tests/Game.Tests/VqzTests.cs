@@ -233,6 +233,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void X2_StillPlays_AfterASpinRefusedForTheBalance()
+        {
+            // 2.000 is one spin: it wins 200, and the next spin is refused.
+            Open(before: acc => Backend.Server.Bank.Change(acc, x => Backend.Server.Record(x, "test", -998000, 0, 0, 0)));
+            string x2 = Pop + "/VQZ_X2View";
+            Spin(Cells(Win()), new[] { 1 });
+            Player.Run("click " + Menu + "/BtnSpin");
+            Assert.True(Until(() => Active(Pop + "/VQZ_MessageView")));
+            Player.Run("click " + Pop + "/VQZ_MessageView/BtnOk");
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnX2").interactable));
+            Player.Run("click " + Menu + "/BtnX2");
+            Player.Run("click " + x2 + "/BtnChoose2");
+            Assert.True(Until(() => Text(x2 + "/TxtResult") == "WIN"));
+            Assert.Equal("400", Text(x2 + "/TxtStake"));
+        }
+
+        [Fact]
         public void JackpotHeader_ShowsTheRoomsJackpots_AndTheEvent()
         {
             // Late on a Tuesday: the event waits for Wednesday, one of its days.
