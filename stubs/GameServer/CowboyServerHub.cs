@@ -201,9 +201,7 @@ namespace GameServer
                     s.X2Staked = true;
                 }
                 s.X2Step++;
-                int card;
-                lock (draw) card = 1 + Random.Next(2);
-                bool win = card == selected;
+                bool win = DrawnCard(selected);
                 s.X2Prize = win ? s.X2Prize * 2 : 0;
                 bool stop = !win;
                 var data = X2Data(s, stop);

@@ -141,9 +141,7 @@ namespace GameServer
             lock (s)
             {
                 if (s.X2Prize <= 0 || Balance(s.Account, s.Money) < s.X2Prize) return false;
-                int card;
-                lock (draw) card = 1 + Random.Next(2);
-                bool win = card == selected;
+                bool win = DrawnCard(selected);
                 long stake = s.X2Prize;
                 Pay(s, s.Money, win ? stake : -stake, Service + " x2", "#" + s.X2TurnId);
                 s.X2Prize = win ? stake * 2 : 0;

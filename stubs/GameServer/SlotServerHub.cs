@@ -83,6 +83,12 @@ namespace GameServer
 
         protected static long Balance(Account a, int money) { return money == 1 ? a.ZonBalance : a.ZeniBalance; }
 
+        /// <summary>x2 draws one of two cards: true when it is the card picked (1 or 2).</summary>
+        protected bool DrawnCard(int selected)
+        {
+            lock (draw) return 1 + Random.Next(2) == selected;
+        }
+
         /// <summary>Adds the amount (negative to take) to the money's balance and keeps it in the history; a Zon pay counts as winnings.</summary>
         protected virtual void Pay(TSeat s, int money, long amount, string service, string description)
         {

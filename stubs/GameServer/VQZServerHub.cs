@@ -128,9 +128,7 @@ namespace GameServer
                     s.X2Staked = true;
                 }
                 s.X2Step++;
-                int card;
-                lock (draw) card = 1 + Random.Next(2);
-                bool win = card == selected;
+                bool win = DrawnCard(selected);
                 s.X2Prize = win ? s.X2Prize * 2 : 0;
                 var data = X2Data(s, !win);
                 if (!win) ClearX2(s);

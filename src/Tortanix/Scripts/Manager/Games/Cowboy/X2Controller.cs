@@ -14,11 +14,11 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
 
         private ISubGame lastGame;
 
-        public void CallPlayX2(int step)
+        public void CallPlayX2(int card)
         {
             // Only sends the chosen card; the outcome comes back through Model.X2Data and is shown
             // by ResultX2.
-            CowboyManager.Instance.Hub.PlayX2Game(step);
+            CowboyManager.Instance.Hub.PlayX2Game(card);
         }
 
         public void ResultX2()
