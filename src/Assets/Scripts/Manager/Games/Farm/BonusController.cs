@@ -45,7 +45,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		/// </summary>
 		private void OnShowMainGame(EGame game)
 		{
-			if (game == EGame.Cowboy && m_IsPlayingPortrait)
+			if (game == EGame.Farm && m_IsPlayingPortrait)
 			{
 				View.BonusView.Show(m_BonusDatas, m_Multiplier);
 			}
