@@ -71,7 +71,7 @@ public class NotifyHeaderManager : BSingleton<NotifyHeaderManager>
 		var list = new List<string>(message.Split(';'));
 		for (int i = 0; i < list.Count; i++)
 		{
-			if (list[i].Split(',').Length > 1)
+			if (list[i].Split(',').Length > 2)
 			{
 				var roomId = list[i].Split(',')[1];
 				var money = list[i].Split(',')[2];
