@@ -18,7 +18,7 @@ namespace ObroTor
 			string text = string.Empty;
 			if (_stringFormat.Length >= _minLength)
 			{
-				text = _stringFormat.Substring(0, 12);
+				text = _stringFormat.Substring(0, Math.Min(12, _stringFormat.Length));
 				text += "...";
 			}
 			else
@@ -938,11 +938,11 @@ namespace ObroTor
 			{
 				if (CONFIG.Merchant == MERCHANT.TORDARIX)
 				{
-					text = stringBuilder.ToString().Substring(0, 12);
+					text = stringBuilder.ToString().Substring(0, Math.Min(12, stringBuilder.Length));
 				}
 				else
 				{
-					text = _stringFormat.Substring(0, 12);
+					text = _stringFormat.Substring(0, Math.Min(12, _stringFormat.Length));
 				}
 				text += "...";
 			}
