@@ -107,8 +107,8 @@ namespace ObroTor
 
         #region Event Server Send
         /// <summary>
-        /// The balance is set only if the actor is found, but the lines after this dereference both
-        /// the actor and the fish without null checks, so an unknown peer or fish id throws here.
+        /// The balance is set only if the actor is found. An unknown fish id ends the handler there,
+        /// and effects tied to the actor are skipped when the actor is not found.
         /// </summary>
         public void HandleKillFish(int fishId, int peerId, long currentRik, long rikReward)
         {
@@ -118,9 +118,16 @@ namespace ObroTor
                 actorWhoKillFish.SetInGameBalance(currentRik);
             }
             Fish fish = fishCollection.GetFishById(fishId);
+            if (fish == null)
+            {
+                return;
+            }
             fish.SetFishDie();
-            Vector3 vectorCoinTransform = actorWhoKillFish.actorUI.gameObject.transform.position;
-            fish.ShowCoin(vectorCoinTransform);
+            if (actorWhoKillFish != null)
+            {
+                Vector3 vectorCoinTransform = actorWhoKillFish.actorUI.gameObject.transform.position;
+                fish.ShowCoin(vectorCoinTransform);
+            }
             if (fish.GetTransform() != null)
             {
                 var scoreUIObject = ObjectPoolManager.Inst.GetScoreObject(Singleton<InGameManager>.Instance.LightingContainerObject);
@@ -138,7 +145,10 @@ namespace ObroTor
             // sound.
             if (fish.fishProperties != null && fish.fishProperties.fishType >= 15)
             {
-                actorWhoKillFish.EffectKillBigFish(rikReward);
+                if (actorWhoKillFish != null)
+                {
+                    actorWhoKillFish.EffectKillBigFish(rikReward);
+                }
                 fish.ShowBoomBigFish();
                 BSingleton<AudioManager>.Instance.PlayBigWin();
             }
@@ -159,12 +169,19 @@ namespace ObroTor
                 actorWhoKillFish.actorUI.ShowEffectKillJackpot();
             }
 
-            // Assumes a jackpot fish exists; a null result throws on the next line.
+            // Without a jackpot fish there is nothing more to show.
             Fish fish = fishCollection.FindJackpotFish();
+            if (fish == null)
+            {
+                return;
+            }
             fish.SetFishDie();
 
-            Vector3 vectorCoinTransform = actorWhoKillFish.actorUI.gameObject.transform.position;
-            fish.ShowCoin(vectorCoinTransform);
+            if (actorWhoKillFish != null)
+            {
+                Vector3 vectorCoinTransform = actorWhoKillFish.actorUI.gameObject.transform.position;
+                fish.ShowCoin(vectorCoinTransform);
+            }
             fish.ShowBoom();
 
             var scoreUIObject = ObjectPoolManager.Inst.GetScoreObject(Singleton<InGameManager>.Instance.LightingContainerObject);
@@ -461,6 +478,10 @@ namespace ObroTor
             // this client's view of the table.
             BulletProperties otherBulletProperties = new BulletProperties(bulletInfo, GetMainActorSittingId());
             Actor actorShoot = actorCollection.GetActorBySittingId(otherBulletProperties.sittingId);
+            if (actorShoot == null)
+            {
+                return;
+            }
             actorShoot.SetInGameBalance(myMoney);
             if (mainActor.ActorProperties.sittingId == otherBulletProperties.sittingId)
             {
