@@ -46,7 +46,7 @@ namespace ObroTor
         }
 
         /// <summary>
-        /// Recycles every bullet's objects but leaves the entries in the list.
+        /// Recycles every bullet's objects, then removes the entries from the list.
         /// </summary>
         public void RemoveALlBullet()
         {
@@ -54,6 +54,7 @@ namespace ObroTor
             {
                 this[i].RemoveAllReference();
             }
+            Clear();
         }
     }
 }
