@@ -129,6 +129,7 @@ namespace ObroTor
 			// Children must be found and _actor set before positioning and sprite setup, because
 			// both read them.
 			FindAllObjectInGun();
+			_sprEfGun = new Sprite[4];
 			_actor = mActor;
 			SetupOwnPosition(id);
 			ChangeGunUI();
