@@ -435,7 +435,7 @@ namespace ObroTor
 				previousPlayPageButton.gameObject.SetActive (true);
 			}
 			// With pageCount 1 the page is 0, so both previous and next are hidden.
-			if (page == pageCount - 1) {
+			if (page >= Math.Min (pageCount, pageIndexes.Count) - 1) {
 				nextPlayPageButton.gameObject.SetActive (false);
 			} else {
 				nextPlayPageButton.gameObject.SetActive (true);
@@ -472,7 +472,7 @@ namespace ObroTor
 			} else {
 				prevousButton.gameObject.SetActive (true);
 			}
-			if (page == pageCount - 1) {
+			if (page >= Math.Min (pageCount, pageIndexes.Count) - 1) {
 				nextButton.gameObject.SetActive (false);
 			} else {
 				nextButton.gameObject.SetActive (true);
