@@ -175,16 +175,16 @@ namespace ObroTor
         /// </summary>
         public Vector2 GetPosByTime(float t)
         {
-            int indexPoint = 1;
+            int indexPoint = timeMoveList.Count - 1;
             for (int i = 1; i < timeMoveList.Count; i++)
             {
                 if (t < timeMoveList[i])
                 {
-                    t -= timeMoveList[i - 1];
                     indexPoint = i;
                     break;
                 }
             }
+            t -= timeMoveList[indexPoint - 1];
 
             Vector2 deltaPoint = pointList[indexPoint] - pointList[indexPoint - 1];
 
