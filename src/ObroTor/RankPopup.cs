@@ -382,7 +382,7 @@ namespace ObroTor
 
             // The last page hides Next; totalPage of zero means one page without page buttons,
             // where Next is hidden as well.
-            if (page == totalPage - 1)
+            if (page == totalPage - 1 || page == buttonPagesWinner.Count - 1)
             {
                 nextWinnerButton.gameObject.SetActive(false);
             }
@@ -438,7 +438,7 @@ namespace ObroTor
             }
 
             // This tab has no zero-page case; totalPage is always at least 1 after ShowPyramid.
-            if (page == totalPage - 1)
+            if (page == totalPage - 1 || page == buttonPageJackPot.Count - 1)
             {
                 nextJackpotButton.gameObject.SetActive(false);
             }
