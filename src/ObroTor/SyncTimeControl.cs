@@ -22,7 +22,7 @@ namespace ObroTor
 		{
 			DateTime dateTime = DateTime.ParseExact(timeServerStr, StringDecryptor.Decrypt(611255288), CultureInfo.InvariantCulture);
 			float num = float.Parse(pingReceive) - float.Parse(pingSend);
-			this.serverTimeAtSync = (dateTime - DateTime.MinValue).TotalMilliseconds * 0.001f + num / 2f * 0.001f;
+			this.serverTimeAtSync = (dateTime - DateTime.MinValue).TotalMilliseconds * 0.001f + num / 2f;
 			this.localTimeAtSync = (double)Time.realtimeSinceStartup;
 		}
 		/// <summary>
