@@ -54,18 +54,12 @@ public class SwipeController : MonoBehaviour
                 var d = b[i];
                 b[i].GetComponent<Button>().onClick.AddListener(() =>
                 {
-                    // The offset from the current page decides how the tap is handled: positive
-                    // offsets run a drag of 160 per step and then the snap, and negative ones run
-                    // a single right swipe.
+                    // Any offset from the current page slides straight to the tapped page.
                     var re = id - CurIndex;
-                    if (re > 0)
+                    if (re != 0)
                     {
-                        Swiping(160 * re);
-                        EndSwipe();
-                    }
-                    else if (re < 0)
-                    {
-                        Doingswipe(SwipeDirection.Right);
+                        if (coroutineTap != null) StopCoroutine(coroutineTap);
+                        coroutineTap = StartCoroutine(ActiveCardById(id));
                     }
                 });
             }
@@ -126,12 +120,12 @@ public class SwipeController : MonoBehaviour
         // slide in while the finger drags.
         if (prev)
         {
-            prev.localPosition = new Vector3(-720f, prev.transform.position.y);
+            prev.localPosition = new Vector3(-720f, prev.localPosition.y);
             prev.gameObject.SetActive(true);
         }
         if (next)
         {
-            next.localPosition = new Vector3(720f, next.transform.position.y);
+            next.localPosition = new Vector3(720f, next.localPosition.y);
             next.gameObject.SetActive(true);
         }
         
@@ -145,13 +139,13 @@ public class SwipeController : MonoBehaviour
     {
         if (prev)
         {
-            prev.localPosition = new Vector3(-720f + pos, prev.transform.position.y);
+            prev.localPosition = new Vector3(-720f + pos, prev.localPosition.y);
         }
         if (next)
         {
-            next.localPosition = new Vector3(720f + pos, next.transform.position.y);
+            next.localPosition = new Vector3(720f + pos, next.localPosition.y);
         }
-        cur.localPosition = new Vector3(pos, cur.transform.position.y);
+        cur.localPosition = new Vector3(pos, cur.localPosition.y);
         // The bar moves opposite to the drag, scaled by the button count: a drag of -720 with 4
         // buttons moves it +180, one button to the right.
         if (selectionBar) selectionBar.localPosition = new Vector3(dots[CurIndex].localPosition.x - pos / dots.Count, selectionBar.localPosition.y);
@@ -193,6 +187,25 @@ public class SwipeController : MonoBehaviour
         // A new swipe replaces an unfinished one.
         if (coroutineTap != null) StopCoroutine(coroutineTap);
         coroutineTap = StartCoroutine(ActiveMaxCardtap(swipeDirection));
+    }
+    IEnumerator<object> ActiveCardById(int id)
+    {
+        IsPause = true;
+        Pageupdate();
+        var target = panel[id];
+        if (id != CurIndex)
+        {
+            var dir = id > CurIndex ? 1f : -1f;
+            target.localPosition = new Vector3(720f * dir, target.localPosition.y);
+            target.gameObject.SetActive(true);
+            cur.DOLocalMoveX(-720f * dir, 0.2f);
+            target.DOLocalMoveX(0, 0.2f);
+        }
+        if (selectionBar) selectionBar.DOMoveX(dots[id].position.x, .2f);
+        yield return new WaitForSeconds(0.2f);
+        for (int i = 0; i < panel.Count; i++) panel[i].gameObject.SetActive(i == id);
+        CurIndex = id;
+        Pagefinish();
     }
     IEnumerator<object> ActiveMaxCardtap(SwipeDirection swipeDirection)
     {
