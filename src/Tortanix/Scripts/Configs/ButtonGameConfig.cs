@@ -29,8 +29,8 @@ namespace Tortanix.Scripts.Configs
 
         public static List<ButtonGameConfig> GetAvaiableGame()
         {
-            // In layout 2, Cowboy and HiLo share slot 6 and no game gets slot 7, so what ends up
-            // in slot 6 depends on how the layout handles duplicates.
+            // In layout 2, Cowboy and Farm swap slots 4 and 6; every other game keeps its
+            // layout 1 slot.
             var list = new List<ButtonGameConfig>
             {
                 new ButtonGameConfig(EGame.TaiXiu, true, EGameStatus.Hot, 1, 1),
@@ -39,7 +39,7 @@ namespace Tortanix.Scripts.Configs
                 new ButtonGameConfig(EGame.Cowboy, true, EGameStatus.None, 4, 6),
                 new ButtonGameConfig(EGame.ObroTor, true, EGameStatus.None, 5, 5),
                 new ButtonGameConfig(EGame.Farm, true, EGameStatus.New, 6, 4),
-                new ButtonGameConfig(EGame.HiLo, true, EGameStatus.ComingSoon, 7, 6),
+                new ButtonGameConfig(EGame.HiLo, true, EGameStatus.ComingSoon, 7, 7),
                 new ButtonGameConfig(EGame.MiniPoker, true, EGameStatus.ComingSoon, 8, 8)
             };
             return list;
