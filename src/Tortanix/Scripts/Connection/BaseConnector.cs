@@ -63,7 +63,7 @@ namespace Tortanix.Scripts.Connection
             {
                 if (c.Name.Equals(AuthenCookieName))
                     continue;
-                var cookie = _currentRequestCookie.Find(x => x.Name.Equals(c.Name) && x.Domain.Equals(c.Domain));
+                var cookie = _currentRequestCookie.Find(x => x.Name.Equals(c.Name) && x.Domain.Equals(AuthenCookieDomain));
                 if (cookie != null)
                     _currentRequestCookie.Remove(cookie);
                 c.Domain = AuthenCookieDomain;
