@@ -65,9 +65,10 @@ namespace Tortanix.Scripts.Connection
                 //TaiXiu
                 if (BSingleton<TaiXiuManager>.Instance != null && BSingleton<TaiXiuManager>.Instance.Container.gameObject.activeInHierarchy && isCanShowFlashMess)
                 {
-                    // On resume only the room list is requested here. Init and the reconnect paths
-                    // also request the current session.
+                    // On resume the room list and the current session are requested, as in Init
+                    // and the reconnect paths.
                     GetCurrentRooms(BSingleton<TaiXiuManager>.Instance.Container.BetType);
+                    GetCurrentSession();
                 }
                 // Cleared after both games are handled, so a second resume without a pause does
                 // not refetch again.
