@@ -318,6 +318,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AutoSpin_SettingsShowTheCountTheyResetTo_AndAFixedLimitSendsEachConditionOnce()
+        {
+            Account a = Open();
+            string auto = Pop + "/CAB_AutoSpinView", setting = auto + "/Auto Setting";
+            Player.Run("click " + Menu + "/BtnAuto");
+            Player.Run("click " + auto + "/Auto Spin/Btn6");
+            Player.Run("click " + setting + "/dropdownList/itemSpin50");
+            Player.Run("click " + auto + "/Close/close");
+            Player.Run("click " + Menu + "/BtnAuto");
+            Player.Run("click " + auto + "/Auto Spin/Btn6");
+            Assert.Equal("5.000", Text(setting + "/dropdown/Text"));
+            Player.Run("type " + setting + "/inputBalanceUpTo 1.000");
+            Player.Run("click " + setting + "/autoSpinButton");
+            Player.Run("click " + Pop + "/CAB_MessageView/BtnOk");
+            Player.Run("type " + setting + "/inputBalanceUpTo 2.000.000");
+            Player.Run("click " + setting + "/autoSpinButton");
+            Assert.True(Until(() => Backend.Server.Cowboy.SeatOf(a).Auto != null));
+            Assert.Equal(new[] { ((int)CowboyServerHub.Condition.SpinCount, 5000L), ((int)CowboyServerHub.Condition.BalanceUpTo, 2000000L) },
+                Backend.Server.Cowboy.SeatOf(a).Auto.Conditions);
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnStopAuto").gameObject.activeSelf));
+            Player.Run("click " + Menu + "/BtnStopAuto");
+            Assert.True(Until(() => Backend.Server.Cowboy.SeatOf(a).Auto == null));
+        }
+
+        [Fact]
         public void History_NextStepsFromPage1ThroughTheLastPartialPage()
         {
             Account a = Open();

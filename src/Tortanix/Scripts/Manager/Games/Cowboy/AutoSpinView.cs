@@ -142,13 +142,14 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         }
 
         /// <summary>
-        /// The settings page always starts at 5000 spins whatever the dropdown label shows, and it
+        /// The settings page always starts at 5000 spins and sets the dropdown label to match, and it
         /// takes a fresh condition list each time it opens.
         /// </summary>
         private void OnSettingButtonClick()
         {
             _autoSettingContainer.SetActive(true);
             _segmentValue = 5000;
+            _segmentSettingText.text = Utils.NumberGroup(_segmentValue);
 
             // The balance in the active currency is taken once, when the page opens. Both
             // threshold checks compare against this value, not against a live balance.
@@ -193,8 +194,8 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
                 Condition = ECondition.SpinCount,
                 Value = _segmentValue
             };
-            // The list is created only in OnSettingButtonClick. Entries added before an early
-            // return stay in it, so pressing start again adds duplicates.
+            // The list is rebuilt on each press, so entries left by an earlier early return are dropped.
+            _autoServerConfig.List = new List<ConditionModel>();
             _autoServerConfig.List.Add(spin);
 
             if (_isGotoBonus)
