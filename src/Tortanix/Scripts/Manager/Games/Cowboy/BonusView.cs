@@ -63,6 +63,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             m_BonusHats = this.transform.Find(BONUS_HATS).gameObject;
 
             m_BonusTotals = this.transform.Find(BONUS_TOTALS).gameObject;
+            bool firstInit = this.m_BonusHatItems[0] == null;
             // Arrays fill only on the first call; checking slot 0 stands for the whole array.
             if (this.m_BonusHatItems[0] == null)
             {
@@ -93,22 +94,25 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             m_ButtonCloseResult = m_ResultTotal.transform.Find(BUTTONSTOP).GetComponent<Button>();
             m_ButtonAutoEvent = this.transform.Find(BUTTONAUTO_EVENT).GetComponent<Button>();
 
-            this.m_BonusHatItems[0].GetComponent<Button>().onClick.AddListener(() => { this.OnClickHat(0); });
-            this.m_BonusHatItems[1].GetComponent<Button>().onClick.AddListener(() => { this.OnClickHat(1); });
-            this.m_BonusHatItems[2].GetComponent<Button>().onClick.AddListener(() => { this.OnClickHat(2); });
-
-
-            for (int i = 0; i < m_BonusItems.Length; i++)
+            if (firstInit)
             {
-                // Copy the loop index so each listener keeps its own target number rather than the
-                // loop variable.
-                int m = i;
-                this.m_BonusItems[i].GetComponent<Button>().onClick.AddListener(() => { this.OnClickRockBull(m); });
-            }
+                this.m_BonusHatItems[0].GetComponent<Button>().onClick.AddListener(() => { this.OnClickHat(0); });
+                this.m_BonusHatItems[1].GetComponent<Button>().onClick.AddListener(() => { this.OnClickHat(1); });
+                this.m_BonusHatItems[2].GetComponent<Button>().onClick.AddListener(() => { this.OnClickHat(2); });
 
-            this.m_ButtonStart.onClick.AddListener(OnClickStart);
-            this.m_ButtonCloseResult.onClick.AddListener(OnClickStop);
-            this.m_ButtonAutoEvent.onClick.AddListener(OnClickAutoPick);
+
+                for (int i = 0; i < m_BonusItems.Length; i++)
+                {
+                    // Copy the loop index so each listener keeps its own target number rather than the
+                    // loop variable.
+                    int m = i;
+                    this.m_BonusItems[i].GetComponent<Button>().onClick.AddListener(() => { this.OnClickRockBull(m); });
+                }
+
+                this.m_ButtonStart.onClick.AddListener(OnClickStart);
+                this.m_ButtonCloseResult.onClick.AddListener(OnClickStop);
+                this.m_ButtonAutoEvent.onClick.AddListener(OnClickAutoPick);
+            }
 
         }
 
@@ -451,9 +455,8 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         }
 
         /// <summary>
-        /// Values under 10000 are grouped only. Larger values keep the text before the first '.' of
-        /// the grouped number and add "k". If NumberGroup separates thousands with '.', 125000
-        /// becomes "125.000" and then "125k".
+        /// Values under 10000 are grouped only. Larger values are counted in whole thousands,
+        /// grouped, with "k" added: 125000 becomes "125k" and 1250000 "1.250k".
         /// </summary>
         public string FormatMoney(long m)
         {
@@ -461,7 +464,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             {
                 return Utils.NumberGroup(m.ToString());
             }
-            return (Utils.NumberGroup(m.ToString()).Split('.')[0] + "k");
+            return (Utils.NumberGroup((m / 1000).ToString()) + "k");
         }
 
         /// <summary>
