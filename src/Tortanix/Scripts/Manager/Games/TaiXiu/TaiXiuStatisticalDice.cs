@@ -213,7 +213,7 @@ namespace Tortanix.Scripts.Manager.Games.TaiXiu
                             _SetPositionToggle1(i, _StatisticalDisModelList[i].Dice1,
                                 newGameObject.GetComponent<RectTransform>());
                             newGameObject.GetComponent<Image>().color = new Color(1, 1, 0, 1);
-                            newGameObject.transform.SetParent(_PanelResult1.transform);
+                            newGameObject.transform.SetParent(_PanelResult1.transform, false);
                             _PanelResult1ObjectList.Add(newGameObject.GetComponent<RectTransform>());
 
                             break;
@@ -221,7 +221,7 @@ namespace Tortanix.Scripts.Manager.Games.TaiXiu
                             _SetPositionToggle1(i, _StatisticalDisModelList[i].Dice2,
                                 newGameObject.GetComponent<RectTransform>());
                             newGameObject.GetComponent<Image>().color = new Color(1, 0, 1, 1);
-                            newGameObject.transform.SetParent(_PanelResult2.transform);
+                            newGameObject.transform.SetParent(_PanelResult2.transform, false);
                             _PanelResult2ObjectList.Add(newGameObject.GetComponent<RectTransform>());
 
                             break;
@@ -229,7 +229,7 @@ namespace Tortanix.Scripts.Manager.Games.TaiXiu
                             _SetPositionToggle1(i, _StatisticalDisModelList[i].Dice3,
                                 newGameObject.GetComponent<RectTransform>());
                             newGameObject.GetComponent<Image>().color = new Color(0, 1, 1, 1);
-                            newGameObject.transform.SetParent(_PanelResult3.transform);
+                            newGameObject.transform.SetParent(_PanelResult3.transform, false);
                             _PanelResult3ObjectList.Add(newGameObject.GetComponent<RectTransform>());
 
                             break;
