@@ -28,6 +28,7 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         private bool _isRuning;
         private AnimationControl AnimationControl;
         private Button _btnSummary;
+        private Coroutine _increaseTextWinRoutine;
 
         /// <summary>
         /// Must be called before any Show method; every effect object is looked up here and the
@@ -196,6 +197,13 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         //ẩn hết textNumber và effect
         public void HideAllEffect()
         {
+            if (_increaseTextWinRoutine != null)
+            {
+                StopCoroutine(_increaseTextWinRoutine);
+                _increaseTextWinRoutine = null;
+                _isCounting = false;
+                Controller.UpdateWinValue(_winCountCurrent);
+            }
             _winCountCurrent = 0;
             _total = 0;
             _goSuperwin.SetActive(false);
@@ -207,7 +215,7 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
 
         private void StartIncreaseTextWin()
         {
-            StartCoroutine(OnIncreaseTextWin());
+            _increaseTextWinRoutine = StartCoroutine(OnIncreaseTextWin());
         }
 
         /// <summary>
@@ -250,6 +258,7 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
             yield return new WaitForSeconds(1f);
             // The controller is told the win and that the effect ended only after the count
             // finishes, plus a one-second hold.
+            _increaseTextWinRoutine = null;
             Controller.UpdateWinValue(_winCountCurrent);
             Controller.ShowEffectDone();
             HideAllEffect();
