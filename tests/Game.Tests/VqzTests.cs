@@ -273,8 +273,10 @@ namespace Game.Tests
             Player.Run("click " + Menu + "/BtnGuide");
             string table = Pop + "/VQZ_GuideView/Table";
             Assert.True(Active(table + "/Content/Page1"));
-            Player.Run("click " + table + "/PrevButton");
+            Player.Run("click " + table + "/NextButton");
             Assert.True(Active(table + "/Content/Page2"));
+            Player.Run("click " + table + "/PrevButton");
+            Assert.True(Active(table + "/Content/Page1"));
             Player.Run("click " + table + "/CloseButton");
             Assert.False(Active(table));
         }

@@ -34,8 +34,8 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
                 _pages.Add(page.gameObject);
             }
 
-            _prevButton.onClick.AddListener(OnNextButton);
-            _nextButton.onClick.AddListener(OnPreviousButton);
+            _prevButton.onClick.AddListener(OnPreviousButton);
+            _nextButton.onClick.AddListener(OnNextButton);
             _closeButton.onClick.AddListener(OnCloseButton);
         }
 
