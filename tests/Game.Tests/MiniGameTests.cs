@@ -251,6 +251,15 @@ namespace Game.Tests
             Assert.Equal("3\n/3", TextOf(Game + "/TxtNumGame"));
             Assert.Equal(EGame.HiLo, multi.CurrentGame);
 
+            // A game brought back from its side slot frees that slot for the one it displaces,
+            // and choosing the game already in the main area leaves it there.
+            multi.AddGame(EGame.ThreeCard);
+            multi.AddGame(EGame.ThreeCard);
+            Assert.Equal(EGame.ThreeCard, multi.CurrentGame);
+            Assert.NotNull(Commands.Find(Game + "/MainContainer/3Cay"));
+            Assert.Equal(new[] { EGame.TaiXiu, EGame.HiLo, EGame.NotChoose },
+                multi.GameContainers.Select(c => c.GetComponent<Assets.Scripts.Managers.Games.MultiGames.MultiGameElement>().GameId));
+
             Player.Run("click " + Game + "/MultiContainer/GameContainer1");
             Assert.Equal(EGame.TaiXiu, multi.CurrentGame);
             Assert.NotNull(Commands.Find(Tx));

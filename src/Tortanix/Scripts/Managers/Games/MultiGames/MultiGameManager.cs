@@ -240,6 +240,22 @@ namespace Tortanix.Scripts.Managers.Games.MultiGames
                     return;
                 }
 
+                // The game already shown in the main area stays where it is.
+                if (gameId == CurrentGame)
+                {
+                    return;
+                }
+
+                // Frees the side slot that held this game so it can be reused.
+                foreach (var container in GameContainers)
+                {
+                    var element = container.GetComponent<MultiGameElement>();
+                    if (element.GameId == gameId)
+                    {
+                        element.GameId = EGame.NotChoose;
+                    }
+                }
+
                 // Re-parents a game that may be sitting scaled down in a side slot back to the
                 // main area at full scale.
                 _dicGameId[gameId].transform.parent = MainContainer.transform;
