@@ -75,7 +75,7 @@ namespace Game.Tests
             Account account = SignInFresh();
             Player.Run("click LobbyManager/UIContainer/HeaderController/ObjLogin/ImgAvatar");
             Player.Run("click " + Profile + "/InfoData/BtnAvatar");
-            Player.Run("click " + Profile + "/ChangeAvatar/Popup/ScrollView/Viewport/Content/Button(Clone)#4");
+            Player.Run("click " + Profile + "/ChangeAvatar/Content/Popup/ScrollView/Viewport/Content/Button(Clone)#4");
             Player.Run("click " + Profile + "/ChangeAvatar/Content/Popup/btn_updateAvatar");
 
             Assert.True(Until(() => GameManager.Instance.AccountInfo.AvatarID == 4));

@@ -43,7 +43,7 @@ namespace Tortanix.Scripts.Managers.Profile.Profile.Controler
 
         private void InitElement()
         {
-            Content = this.transform.Find("Popup/ScrollView/Viewport/Content").GetComponent<RectTransform>();
+            Content = this.transform.Find("Content/Popup/ScrollView/Viewport/Content").GetComponent<RectTransform>();
             btnAvatar = Content.transform.Find("Button").GetComponent<Button>();
             btnClose = this.transform.Find("Content/Popup/Window/btn_close").GetComponent<Button>();
             btnUpdateAvatar = this.transform.Find("Content/Popup/btn_updateAvatar").GetComponent<Button>();
