@@ -156,6 +156,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		{
 			m_AutoContainer.SetActive(value: true);
 			m_SpinCount = 5000;
+			m_TxtSpinCount.text = Utils.NumberGroup(m_SpinCount);
 			if (Model.MoneyType == MoneyType.Zeni)
 			{
 				m_DefaultMoney = Model.ZeniBalance;
@@ -209,6 +210,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 				Condition = ECondition.SpinCount,
 				Value = m_SpinCount
 			};
+			m_Config.List = new List<ConditionModel>();
 			m_Config.List.Add(item);
 			if (m_BJackpot)
 			{
