@@ -48,7 +48,7 @@ namespace ObroTor
 					this.isCounting = false;
 					if (!this.gameLogic.mainActor.ActorProperties.isViewer)
 					{
-						if (aa.sj().lnf())
+						if (MyNetwork.Instance.IsConnecting())
 						{
 							Singleton<UIManager>.Instance.PopupPanel.ShowCountDownPopup(MyLocalization.GetText(StringDecryptor.Decrypt(611260665)), 10, new UnityEngine.Events.UnityAction(this.LeaveRoom), null);
 						}

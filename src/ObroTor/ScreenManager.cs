@@ -19,7 +19,7 @@ namespace ObroTor
             {
                 case SCREEN_CODE.LOGIN:
                     {
-                        aa.sj().sk();
+                        MyNetwork.Instance.HandleDisconnect();
                         DisplayLoginScreen();
                         currentScreen = SCREEN_CODE.LOGIN;
                     }

@@ -68,8 +68,8 @@ namespace ObroTor
 					return;
 				}
 				Singleton<GateGameTranslate>.Instance.SetLanguage(Fishing2ApiConfig.Instance.gameData.Language);
-				aa.sj().SetConnectCallback(Singleton<GateGameTranslate>.Instance.SendLoginMessage);
-				aa.sj().HandleConnect();
+				MyNetwork.Instance.SetConnectCallback(Singleton<GateGameTranslate>.Instance.SendLoginMessage);
+				MyNetwork.Instance.HandleConnect();
 			});
 		}
 

@@ -203,7 +203,7 @@ namespace Game.Tests
         public void Responses_AreRoutedByCode()
         {
             Enter();
-            aa network = aa.sj();
+            MyNetwork network = MyNetwork.Instance;
             network.OnOperationResponse(Response(19, (1, new[] { "{\"roomId\":42,\"string_roomId\":\"42\",\"string_gameTypeName\":\"Ngư Sĩ\",\"numberPlayerInRoom\":4,\"isCanJoin\":false}" })));
             Assert.False(Get<Button>(RoomLobby + "/RoomList/Room42/BtnJoin").interactable);
             network.OnOperationResponse(Response(20, (1, 7L), (2, 8L)));

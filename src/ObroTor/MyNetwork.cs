@@ -5,44 +5,31 @@ using ExitGames.Client.Photon;
 namespace ObroTor
 {
     /// <summary>
-    /// The fishing game's network class, under the obfuscated name its callers use: one Photon
-    /// connection to the game server at DomainConfig.TLNUrlConfig. sj() gives the connection,
-    /// sj(code, parameters, reliable) sends, sk() disconnects and lnf() tells whether it is
-    /// connected. Every reply goes to ReceiveResponse.HandleResponse; a connection lost without
-    /// sk() shows the connection error while the game's screen is up.
+    /// The fishing game's network class: one Photon connection to the game server at
+    /// DomainConfig.TLNUrlConfig, shared through Instance. Every reply goes to
+    /// ReceiveResponse.HandleResponse; a connection lost without HandleDisconnect shows the
+    /// connection error while the game's screen is up.
     /// </summary>
-    public class aa : IMyNetwork, IPhotonPeerListener
+    public class MyNetwork : IMyNetwork, IPhotonPeerListener
     {
         private const string ApplicationName = "photon";
-        private static aa instance;
+        private static MyNetwork instance;
         private readonly PhotonPeer peer;
         private string connectString;
         private Action connectCallback;
 
-        private aa()
+        private MyNetwork()
         {
             peer = new PhotonPeer(this, ConnectionProtocol.WebSocket);
         }
 
-        public static aa sj()
+        public static MyNetwork Instance
         {
-            if (instance == null) instance = new aa();
-            return instance;
-        }
-
-        public void sj(REQUEST_CODE requestCode, Dictionary<byte, object> parameters, bool reliable)
-        {
-            SendMsg(requestCode, parameters, reliable);
-        }
-
-        public void sk()
-        {
-            HandleDisconnect();
-        }
-
-        public bool lnf()
-        {
-            return IsConnecting();
+            get
+            {
+                if (instance == null) instance = new MyNetwork();
+                return instance;
+            }
         }
 
         /// <summary>
