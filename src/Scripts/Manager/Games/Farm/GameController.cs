@@ -526,12 +526,12 @@ namespace Tortanix.Scripts.Manager.Games.Farm
             Model.LineNumber = value;
         }
 
-        public void PlayReal(bool isTool)
+        public void PlayReal(bool isZon)
         {
             IsPlayReal = true;
-            FarmManager.Instance.Hub.ChangeMoney(isTool);
-            // Money type is 0 when isTool is false and 1 when it is true.
-            FarmManager.Instance.Hub.PlayNow(Model.RoomId, !isTool ? 0 : 1);
+            FarmManager.Instance.Hub.ChangeMoney(isZon);
+            // Money type is 0 when isZon is false and 1 when it is true.
+            FarmManager.Instance.Hub.PlayNow(Model.RoomId, !isZon ? 0 : 1);
             View.NormalView.ShowTrialMode(false);
         }
 

@@ -455,12 +455,12 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
 			Model.LineNumber = value;
 		}
 
-		public void PlayReal(bool IsZeni)
+		public void PlayReal(bool isZon)
 		{
 			this.IsPlayReal = true;
 			// true asks for money type 1, false for money type 0.
-			CowboyManager.Instance.Hub.PlayNow(Model.RoomId, (!IsZeni) ? 0 : 1);
-			CowboyManager.Instance.Hub.ChangeMoney(IsZeni);
+			CowboyManager.Instance.Hub.PlayNow(Model.RoomId, (!isZon) ? 0 : 1);
+			CowboyManager.Instance.Hub.ChangeMoney(isZon);
 			View.NormalView.ShowTrialMode(false);
 		}
 
