@@ -20,9 +20,9 @@ public class SwipeController : MonoBehaviour
     private Coroutine coroutineTap;
     private List<Transform> dots = new List<Transform>();
 
-    public SwipeController(List<Transform> a)
+    public SwipeController(List<Transform> panels)
     {
-        panel = a;
+        panel = panels;
     }
     private void OnDisable()
     {
@@ -32,27 +32,27 @@ public class SwipeController : MonoBehaviour
     {
         ResumeSwipe();
     }
-    public void SetPanelsToSwipe(List<Transform> a, List<Transform> b = null, Transform selectBar = null)
+    public void SetPanelsToSwipe(List<Transform> panels, List<Transform> buttons = null, Transform selectBar = null)
     {
-        panel = a;
-        dots = b;
+        panel = panels;
+        dots = buttons;
         selectionBar = selectBar;
 
         if (selectBar)
         {
             // Bar width is the 720-unit page width split evenly among the buttons, using integer
             // division; 4 buttons give 180.
-            selectBar.GetComponent<RectTransform>().sizeDelta = new Vector2(720 / b.Count, selectBar.GetComponent<RectTransform>().sizeDelta.y);
+            selectBar.GetComponent<RectTransform>().sizeDelta = new Vector2(720 / buttons.Count, selectBar.GetComponent<RectTransform>().sizeDelta.y);
             Debug.Log(selectBar.GetComponent<RectTransform>().localPosition);
             // Places the bar over the first button: with 4 buttons, (180 - 720) / 2 = -270, so its
             // left edge sits at -360.
-            selectBar.GetComponent<RectTransform>().localPosition = new Vector2((720 / b.Count - 720) / 2, selectBar.GetComponent<RectTransform>().localPosition.y);
-            for (int i = 0; i < b.Count; i++)
+            selectBar.GetComponent<RectTransform>().localPosition = new Vector2((720 / buttons.Count - 720) / 2, selectBar.GetComponent<RectTransform>().localPosition.y);
+            for (int i = 0; i < buttons.Count; i++)
             {
                 // Copies the loop index so each listener keeps its own button index.
                 var id = i;
-                var d = b[i];
-                b[i].GetComponent<Button>().onClick.AddListener(() =>
+                var d = buttons[i];
+                buttons[i].GetComponent<Button>().onClick.AddListener(() =>
                 {
                     // Any offset from the current page slides straight to the tapped page.
                     var re = id - CurIndex;
@@ -65,9 +65,9 @@ public class SwipeController : MonoBehaviour
             }
         }
     }
-    void Pageupdate(Transform a)
+    void Pageupdate(Transform target)
     {
-        selectionBar.position = new Vector2(a.position.x, selectionBar.position.y);
+        selectionBar.position = new Vector2(target.position.x, selectionBar.position.y);
     }
     public void PauseSwipe()
     {

@@ -100,16 +100,16 @@ namespace ObroTor
         /// <summary>
         /// Vị trí set scale cho các item đối vs chính mình
         /// </summary>
-        private void Init(Vector2 a) 
+        private void Init(Vector2 scale) 
         {
-            txtBalanceActor.transform.localScale = a;
-            txtShotPrice.transform.localScale = a;
-            txtHighestScore.transform.localScale = a;
-            imgJackpot.transform.localScale = a;
-            killElectricFishUI.transform.localScale = a;
-            apprehendUI.transform.localScale = a;
-            imgIconKillElectricFish.transform.localScale = a;
-            txtNameActor.transform.localScale = new Vector3(0.8f * a.x, 0.8f * a.y, 0.8f);
+            txtBalanceActor.transform.localScale = scale;
+            txtShotPrice.transform.localScale = scale;
+            txtHighestScore.transform.localScale = scale;
+            imgJackpot.transform.localScale = scale;
+            killElectricFishUI.transform.localScale = scale;
+            apprehendUI.transform.localScale = scale;
+            imgIconKillElectricFish.transform.localScale = scale;
+            txtNameActor.transform.localScale = new Vector3(0.8f * scale.x, 0.8f * scale.y, 0.8f);
         }
 
         /// <summary>
@@ -392,11 +392,11 @@ namespace ObroTor
             return pPrice;
         }
 
-        public void EffectTargetInUser(bool b)
+        public void EffectTargetInUser(bool isTurnTarget)
         {
-            imgIconCursorTarget.gameObject.SetActive(b);
+            imgIconCursorTarget.gameObject.SetActive(isTurnTarget);
             // Turning the target cursor off also hides the lock marker.
-            if (!b)
+            if (!isTurnTarget)
             {
                 HideItemLockFish();
             }

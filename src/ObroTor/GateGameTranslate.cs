@@ -7,11 +7,11 @@ namespace ObroTor
 	public class GateGameTranslate : Singleton<GateGameTranslate>
 	{
 		// doi ngon ngu
-		public virtual void SetLanguage(ELanguage a) 
+		public virtual void SetLanguage(ELanguage language) 
 		{
 			if(CONFIG.Merchant == MERCHANT.TORDARIX)
 			{
-				MyLocalization.SetupLanguage(a);
+				MyLocalization.SetupLanguage(language);
 			}
 		}
 		

@@ -27,9 +27,9 @@ namespace ObroTor
         /// <summary>
         /// Must run before UpdatePosByTime, which indexes the segment list this fills.
         /// </summary>
-        public void Setup(GameObject f, int pathId, float speed, float radiusScale, Vector2 screen_vt)
+        public void Setup(GameObject fish, int pathId, float speed, float radiusScale, Vector2 screen_vt)
         {
-            this.fish = f;
+            this.fish = fish;
             this.totalDuration = 0;
             // CreatePath must come first, because CreateRenderPath reads the point, radius and
             // duration lists it fills.

@@ -29,9 +29,9 @@ namespace ObroTor
         /// <summary>
         /// Scene types with no case are ignored and load nothing.
         /// </summary>
-        public void LoadScene(SCENE_TYPE i)
+        public void LoadScene(SCENE_TYPE sceneType)
         {
-            switch (i)
+            switch (sceneType)
             {
                 case SCENE_TYPE.FIRST_SCENE:
                     SceneManager.LoadScene(StringDecryptor.Decrypt(611304561));

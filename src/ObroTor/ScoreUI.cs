@@ -21,13 +21,13 @@ namespace ObroTor
         /// <summary>
         /// Resets the label's timer and scale, so a pooled object can be reused.
         /// </summary>
-        public void Show(Vector3 position, long s)
+        public void Show(Vector3 position, long reward)
         {
             gameObject.SetActive(true);
             gameObject.transform.localScale = Vector3.one;
             isShowScore = true;
             currentTimeShowScore = 0;
-            score.text = AppUtils.formatMoney4(s);
+            score.text = AppUtils.formatMoney4(reward);
             gameObject.transform.position = position;
         }
         void Update()

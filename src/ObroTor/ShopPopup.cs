@@ -88,7 +88,7 @@ namespace ObroTor
 		{
 			this.CreateReference();
 		}
-		public void Show(SHOP_STATE a)
+		public void Show(SHOP_STATE shopState)
 		{
 			base.OnShow();
 			// In game the tab switchers are hidden and the in-game image is shown instead, so the
@@ -108,13 +108,13 @@ namespace ObroTor
 			// Clearing here and again inside the tab methods keeps an old amount from carrying
 			// over to another currency direction.
 			this.ClearAmount();
-			if (a == SHOP_STATE.CHANGE_GEM)
+			if (shopState == SHOP_STATE.CHANGE_GEM)
 			{
 				this.isViewer = false;
 				this.ShowChangeGem();
 				return;
 			}
-			if (a == SHOP_STATE.CHANGE_RIK)
+			if (shopState == SHOP_STATE.CHANGE_RIK)
 			{
 				this.isViewer = false;
 				this.ShowChangeRik();
@@ -122,7 +122,7 @@ namespace ObroTor
 			}
 			// Viewer mode opens the rik-to-gem tab but sets isViewer; any other state leaves the
 			// tabs as they were.
-			if (a == SHOP_STATE.VIEWER)
+			if (shopState == SHOP_STATE.VIEWER)
 			{
 				this.isViewer = true;
 				this.ShowChangeGem();
@@ -175,7 +175,7 @@ namespace ObroTor
 		/// does not parse restarts the sum at 0. Example: "1,000" plus preset 500 gives 1500, shown
 		/// formatted.
 		/// </summary>
-		private void AddValue(int a)
+		private void AddValue(int index)
 		{
 			try
 			{
@@ -188,13 +188,13 @@ namespace ObroTor
 			}
 			if (this.state == SHOP_STATE.CHANGE_GEM)
 			{
-				this.amount += (long)this.rikToGemValues[a];
+				this.amount += (long)this.rikToGemValues[index];
 				this.SetAmount(this.amount);
 				return;
 			}
 			if (this.state == SHOP_STATE.CHANGE_RIK)
 			{
-				this.amount += (long)this.gemToRikValues[a];
+				this.amount += (long)this.gemToRikValues[index];
 				this.SetAmount(this.amount);
 			}
 		}
@@ -256,11 +256,11 @@ namespace ObroTor
 		/// Loading is hidden and the captcha renewed before the error check, so a failed check
 		/// still leaves a new image to retry with.
 		/// </summary>
-		private void OnVerifyCaptcha(ResponseData a)
+		private void OnVerifyCaptcha(ResponseData response)
 		{
 			Singleton<UIManager>.Instance.PopupPanel.HideLoading();
 			this.RefreshCaptcha();
-			if (!AppUtils.CheckErrorFromServerAPI(a, COMMAND_SERVER.NONE, true))
+			if (!AppUtils.CheckErrorFromServerAPI(response, COMMAND_SERVER.NONE, true))
 			{
 				return;
 			}

@@ -18,9 +18,9 @@ namespace ObroTor
 		/// Seat 2 keeps signs, 3 flips x, 5 flips both axes, 7 flips y; any other seat is left
 		/// unflipped.
 		/// </summary>
-		private static UnityEngine.Vector2 GetSignBySeat(int a)
+		private static UnityEngine.Vector2 GetSignBySeat(int seatId)
 		{
-			switch (a)
+			switch (seatId)
 			{
 			case 2:
 				return SlicePosition.signNone;

@@ -17,53 +17,53 @@ namespace ObroTor
 		/// The Animator is cached on first use and cleared in DestroySnare, so a reused pooled
 		/// object fetches it again. An id outside the listed cases plays nothing.
 		/// </summary>
-		private void PlayAnimation(int a)
+		private void PlayAnimation(int snareId)
 		{
 			if (this.animator == null)
 			{
 				this.animator = base.GetComponent<UnityEngine.Animator>();
 			}
-			if (a == CONFIG.GUN_ID_1)
+			if (snareId == CONFIG.GUN_ID_1)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611303899));
 				return;
 			}
-			if (a == 2)
+			if (snareId == 2)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611303876));
 				return;
 			}
-			if (a == 3)
+			if (snareId == 3)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611303984));
 				return;
 			}
-			if (a == 4)
+			if (snareId == 4)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611303964));
 				return;
 			}
-			if (a == 5)
+			if (snareId == 5)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611303944));
 				return;
 			}
-			if (a == 6)
+			if (snareId == 6)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611304052));
 				return;
 			}
-			if (a == 7)
+			if (snareId == 7)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611304032));
 				return;
 			}
-			if (a == 8)
+			if (snareId == 8)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611304012));
 				return;
 			}
-			if (a == 9)
+			if (snareId == 9)
 			{
 				this.animator.Play(StringDecryptor.Decrypt(611304120));
 			}

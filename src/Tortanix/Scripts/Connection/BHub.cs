@@ -28,7 +28,7 @@ namespace Tortanix.Scripts.Connection
         /// </summary>
         public delegate void Action<in T1, in T2, in T3, in T4, in T5>(T1 p0, T2 p1, T3 p2, T4 p3, T5 p4);
 
-        public BHub(string a) : base(a)
+        public BHub(string hubName) : base(hubName)
         {
         }
 
@@ -325,41 +325,41 @@ namespace Tortanix.Scripts.Connection
             return data == null ? default(T) : JsonConvert.DeserializeObject<T>(DefaultEncoder.Encode(data));
         }
 
-        private void OnMessageServer(JToken data1, int data2)
+        private void OnMessageServer(JToken payload, int type)
         {
             // A null payload is dropped, and subclasses never see it.
-            if (data1 == null)
+            if (payload == null)
                 return;
             // A plain string payload is wrapped in a MessageObj that carries the string. Any other
             // token must deserialize into MessageObj.
-            var items = data1.Type != JTokenType.String
-                ? data1.ToObject<MessageObj>()
-                : new MessageObj(9999, null, data1.ToObject<string>());
-            OnMessageServer(items, data2);
+            var items = payload.Type != JTokenType.String
+                ? payload.ToObject<MessageObj>()
+                : new MessageObj(9999, null, payload.ToObject<string>());
+            OnMessageServer(items, type);
         }
 
-        private void OnMessageServer(JToken data1)
+        private void OnMessageServer(JToken payload)
         {
-            if (data1 == null)
+            if (payload == null)
                 return;
             // This has the same string-or-object rule as the two-argument form, but uses the
             // default type of the virtual overload.
-            var items = data1.Type != JTokenType.String
-                ? data1.ToObject<MessageObj>()
-                : new MessageObj(9999, null, data1.ToObject<string>());
+            var items = payload.Type != JTokenType.String
+                ? payload.ToObject<MessageObj>()
+                : new MessageObj(9999, null, payload.ToObject<string>());
             OnMessageServer(items);
         }
 
-        private void OnMessageToOne(JToken data1, int data2)
+        private void OnMessageToOne(JToken payload, int type)
         {
-            if (data1 == null)
+            if (payload == null)
                 return;
-            var items = data1.Type != JTokenType.String
-                ? data1.ToObject<MessageObj>()
-                : new MessageObj(9999, null, data1.ToObject<string>());
+            var items = payload.Type != JTokenType.String
+                ? payload.ToObject<MessageObj>()
+                : new MessageObj(9999, null, payload.ToObject<string>());
             // Direct messages are routed through the same virtual handler as broadcasts, so
             // subclasses handle both in one place.
-            OnMessageServer(items, data2);
+            OnMessageServer(items, type);
         }
     }
 }

@@ -282,19 +282,19 @@ namespace Tortanix.Scripts.Connection
         /// The server sends either two or three arguments. Any other count is ignored, and with two
         /// arguments the info parameter is passed as null.
         /// </summary>
-        private void OnMessage(BestHTTP.SignalR.Hubs.Hub arg1, BestHTTP.SignalR.Messages.MethodCallMessage arg2)
+        private void OnMessage(BestHTTP.SignalR.Hubs.Hub hub, BestHTTP.SignalR.Messages.MethodCallMessage methodCall)
         {
-            if (arg2.Arguments.Length == 2)
+            if (methodCall.Arguments.Length == 2)
             {
                 FarmManager.Instance.Model.Message(
-                    ConvertReturn<MessageModel>(arg2.Arguments[0]).Content,
-                    ConvertReturn<int>(arg2.Arguments[1]), null);
+                    ConvertReturn<MessageModel>(methodCall.Arguments[0]).Content,
+                    ConvertReturn<int>(methodCall.Arguments[1]), null);
             }
-            else if (arg2.Arguments.Length == 3)
+            else if (methodCall.Arguments.Length == 3)
             {
                 FarmManager.Instance.Model.Message(
-                    ConvertReturn<MessageModel>(arg2.Arguments[0]).Content,
-                    ConvertReturn<int>(arg2.Arguments[1]), ConvertReturn<MessageInfo>(arg2.Arguments[2]));
+                    ConvertReturn<MessageModel>(methodCall.Arguments[0]).Content,
+                    ConvertReturn<int>(methodCall.Arguments[1]), ConvertReturn<MessageInfo>(methodCall.Arguments[2]));
             }
         }
 

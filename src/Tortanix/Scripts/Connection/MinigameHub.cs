@@ -433,78 +433,78 @@ namespace Tortanix.Scripts.Connection
         #region RecieveServer
         #region ThreeCard
 
-        static void SessionChangedTc(ThreeCardSession s)
+        static void SessionChangedTc(ThreeCardSession session)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.UpdateSession(s);
+                BSingleton<ThreeCardGameManager>.Instance.Container.UpdateSession(session);
             }
         }
 
-        static void ResultTc(List<ThreeCardResult> r)
+        static void ResultTc(List<ThreeCardResult> results)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.ShowResult(r);
+                BSingleton<ThreeCardGameManager>.Instance.Container.ShowResult(results);
             }
         }
 
-        static void AccountResultTc(List<ThreeCardAccountResult> a)
+        static void AccountResultTc(List<ThreeCardAccountResult> results)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.ShowVipResult(a);
+                BSingleton<ThreeCardGameManager>.Instance.Container.ShowVipResult(results);
             }
         }
 
-        static void GameHistoryTc(List<ThreeCardGameHistory> g)
+        static void GameHistoryTc(List<ThreeCardGameHistory> history)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.ShowGameHistory(g);
+                BSingleton<ThreeCardGameManager>.Instance.Container.ShowGameHistory(history);
             }
         }
 
-        static void RoomInfoTc(ThreeCardRoomInfo r)
+        static void RoomInfoTc(ThreeCardRoomInfo room)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.UpdateRoom(r);
+                BSingleton<ThreeCardGameManager>.Instance.Container.UpdateRoom(room);
             }
         }
 
-        static void SetBetTc(ThreeCardBetData r)
+        static void SetBetTc(ThreeCardBetData betData)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.SetBet(r);
+                BSingleton<ThreeCardGameManager>.Instance.Container.SetBet(betData);
             }
         }
 
         /// <summary>
         /// Vip Result
         /// </summary>
-        static void VipAccountResult(List<ThreeCardAccountResult> a)
+        static void VipAccountResult(List<ThreeCardAccountResult> results)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.ShowAccountResult(a, true);
+                BSingleton<ThreeCardGameManager>.Instance.Container.ShowAccountResult(results, true);
             }
         }
 
-        static void SetVipPositionTc(List<ThreeCardVipPosition> r)
+        static void SetVipPositionTc(List<ThreeCardVipPosition> positions)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.RenderVipPlayer(r);
+                BSingleton<ThreeCardGameManager>.Instance.Container.RenderVipPlayer(positions);
             }
         }
 
-        static void UpdateJackpot(JackpotData j)
+        static void UpdateJackpot(JackpotData jackpot)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<ThreeCardGameManager>.Instance.Container.UpdateJackpot(j);
+                BSingleton<ThreeCardGameManager>.Instance.Container.UpdateJackpot(jackpot);
             }
         }
 
@@ -512,11 +512,11 @@ namespace Tortanix.Scripts.Connection
         /// This is an instance method, not static, because it needs StartCoroutine on this hub to
         /// show the flash message.
         /// </summary>
-        void ClientMessageTc(ClientMessage s)
+        void ClientMessageTc(ClientMessage message)
         {
             if (BSingleton<ThreeCardGameManager>.Instance != null && BSingleton<ThreeCardGameManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                StartCoroutine(BSingleton<ThreeCardGameManager>.Instance.Container.IeShowFlashMess(false, BSingleton<ThreeCardGameManager>.Instance.Container.ConvertError(s.Code), 2));
+                StartCoroutine(BSingleton<ThreeCardGameManager>.Instance.Container.IeShowFlashMess(false, BSingleton<ThreeCardGameManager>.Instance.Container.ConvertError(message.Code), 2));
             }
         }
 
@@ -568,35 +568,35 @@ namespace Tortanix.Scripts.Connection
         /// <summary>
         /// Danh sách phòng
         /// </summary>
-        static void CurrentRoomsTaiXiu(List<LdRoom> l)
+        static void CurrentRoomsTaiXiu(List<LdRoom> rooms)
         {
             // Here the manager check uses Unity's bool conversion, which also treats a destroyed
             // object as missing. The card game checks use != null.
             if (BSingleton<TaiXiuManager>.Instance && BSingleton<TaiXiuManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<TaiXiuManager>.Instance.Container.CurrentRoomsTaiXiu(l);
+                BSingleton<TaiXiuManager>.Instance.Container.CurrentRoomsTaiXiu(rooms);
             }
         }
 
         /// <summary>
         /// Trạng thái phiên
         /// </summary>
-        static void CurrentSessionTaiXiu(LdSession s)
+        static void CurrentSessionTaiXiu(LdSession session)
         {
             if (BSingleton<TaiXiuManager>.Instance && BSingleton<TaiXiuManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<TaiXiuManager>.Instance.Container.CurrentSessionTaiXiu(s);
+                BSingleton<TaiXiuManager>.Instance.Container.CurrentSessionTaiXiu(session);
             }
         }
 
         /// <summary>
         /// Lịch sử kết quả
         /// </summary>
-        static void GetHistoryTaiXiu(List<TxHistoryModel> l)
+        static void GetHistoryTaiXiu(List<TxHistoryModel> history)
         {
             if (BSingleton<TaiXiuManager>.Instance && BSingleton<TaiXiuManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<TaiXiuManager>.Instance.Container.LoadHistory(l);
+                BSingleton<TaiXiuManager>.Instance.Container.LoadHistory(history);
             }
         }
 
@@ -614,11 +614,11 @@ namespace Tortanix.Scripts.Connection
         /// <summary>
         /// Kết quả của phiên
         /// </summary>
-        static void UpdateResult(LdSessionResult s)
+        static void UpdateResult(LdSessionResult result)
         {
             if (BSingleton<TaiXiuManager>.Instance && BSingleton<TaiXiuManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<TaiXiuManager>.Instance.Container.UpdateResultTaiXiu(s);
+                BSingleton<TaiXiuManager>.Instance.Container.UpdateResultTaiXiu(result);
             }
         }
 
@@ -627,24 +627,24 @@ namespace Tortanix.Scripts.Connection
         /// <summary>
         /// Ket qua cá cược của phiên
         /// </summary>
-        static void UpdateAccountResult(List<BetDetailsModel> l)
+        static void UpdateAccountResult(List<BetDetailsModel> results)
         {
             if (BSingleton<TaiXiuManager>.Instance && BSingleton<TaiXiuManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<TaiXiuManager>.Instance.Container.ResultOfAccount(l);
+                BSingleton<TaiXiuManager>.Instance.Container.ResultOfAccount(results);
             }
         }
 
         /// <summary>
         /// Refund nếu ko có ai đặt
         /// </summary>
-        static void UpdateRefund(LdRoom l, List<BetDetailsModel> r)
+        static void UpdateRefund(LdRoom room, List<BetDetailsModel> refunds)
         {
             // Pushed when a room's session ends with a refund. The room and the refunded bet
             // details are passed on together.
             if (BSingleton<TaiXiuManager>.Instance && BSingleton<TaiXiuManager>.Instance.Container.gameObject.activeInHierarchy)
             {
-                BSingleton<TaiXiuManager>.Instance.Container.Refund(l, r);
+                BSingleton<TaiXiuManager>.Instance.Container.Refund(room, refunds);
             }
         }
         #endregion

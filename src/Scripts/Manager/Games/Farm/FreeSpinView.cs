@@ -63,14 +63,14 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         /// Opens the start popup with a spin count in both the start text and the remaining
         /// counter, then auto-starts after five seconds.
         /// </summary>
-        public void Show(int a)
+        public void Show(int totalFree)
         {
             gameObject.SetActive(true);
             _objStartPopup.SetActive(true);
             _objResultPopup.SetActive(false);
 
-            _txtFreeStart.text = a.ToString();
-            _txtTimeCountdown2.text = a.ToString();
+            _txtFreeStart.text = totalFree.ToString();
+            _txtTimeCountdown2.text = totalFree.ToString();
 
             // With 5 here the popup reads "AUTO START IN 4s" after one second and calls OnStart
             // after five ticks.
@@ -137,16 +137,16 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         /// The balance is credited before any UI work, so the win is applied even in the minimized
         /// branch.
         /// </summary>
-        public void ShowResult(int a, long b)
+        public void ShowResult(int countFree, long totalWin)
         {
-            Controller.UpdateBalance(b);
+            Controller.UpdateBalance(totalWin);
 
             if (!FarmManager.Instance.IsPlayingMinimize)
             {
                 _objWinPopup.SetActive(false);
                 _objResultPopup.SetActive(true);
-                _txtWinValue.text = "RETRIGGER " + a + " TIMES";
-                _txtTotalFree.text = Utils.NumberGroup(b);
+                _txtWinValue.text = "RETRIGGER " + countFree + " TIMES";
+                _txtTotalFree.text = Utils.NumberGroup(totalWin);
 
                 if (_coroutineStart != null)
                 {

@@ -652,9 +652,9 @@ namespace Tortanix.Scripts.Manager.Games.Farm
             }
         }
 
-        public void UpdateWinValue(long m)
+        public void UpdateWinValue(long winValue)
         {
-            View.MenuView.SetUIWinValue(m);
+            View.MenuView.SetUIWinValue(winValue);
         }
 
         #endregion

@@ -163,17 +163,17 @@ namespace Tortanix.Scripts.Manager.Profile
         /// <summary>
         /// The value is ignored because all three toggles are read again.
         /// </summary>
-        private void OnTabAddGiftCodeChange(bool a)
+        private void OnTabAddGiftCodeChange(bool isOn)
         {
             UpdateContentGiftCode();
         }
 
-        private void OnTabManagerGiftCodeChange(bool a)
+        private void OnTabManagerGiftCodeChange(bool isOn)
         {
             UpdateContentGiftCode();
         }
 
-        void OnTabCreateGiftCodeChange(bool a)
+        void OnTabCreateGiftCodeChange(bool isOn)
         {
             UpdateContentGiftCode();
         }

@@ -205,12 +205,12 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             m_animFrame.Play("Frame_LogoBonus_Gun");
         }
 
-        public void ResultBonus(int i, int c)
+        public void ResultBonus(int turn, int prizeId)
         {
             // Replaces the click counter with the index from the result, so target prizes continue
             // from that position.
-            m_iDealer = c;
-            m_i = i;
+            m_iDealer = prizeId;
+            m_i = turn;
             CloseButtonHat();
             Assign();
         }
@@ -458,13 +458,13 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         /// Values under 10000 are grouped only. Larger values are counted in whole thousands,
         /// grouped, with "k" added: 125000 becomes "125k" and 1250000 "1.250k".
         /// </summary>
-        public string FormatMoney(long m)
+        public string FormatMoney(long money)
         {
-            if (m < 10000)
+            if (money < 10000)
             {
-                return Utils.NumberGroup(m.ToString());
+                return Utils.NumberGroup(money.ToString());
             }
-            return (Utils.NumberGroup((m / 1000).ToString()) + "k");
+            return (Utils.NumberGroup((money / 1000).ToString()) + "k");
         }
 
         /// <summary>

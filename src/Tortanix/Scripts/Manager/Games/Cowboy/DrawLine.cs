@@ -201,15 +201,15 @@ public class DrawLine : BSingleton<DrawLine> {
     /// <summary>
     /// Numbers are 1-based (1..25); any other value is ignored.
     /// </summary>
-    public void ShowLine(int i) {
-        if (i >= 1 && i <= 25) {
-            line[i - 1].SetActive(true);
+    public void ShowLine(int lineId) {
+        if (lineId >= 1 && lineId <= 25) {
+            line[lineId - 1].SetActive(true);
         }
     }
 
-    public void HideLine(int i) {
-        if (i >= 1 && i <= 25) {
-            line[i - 1].SetActive(false);
+    public void HideLine(int lineId) {
+        if (lineId >= 1 && lineId <= 25) {
+            line[lineId - 1].SetActive(false);
         }
     }
 

@@ -195,28 +195,28 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
 			Sound_Background.mute = true;
 		}
 		/// <summary>
-		/// a sets the mute state of every effect and b sets the background music; true means muted.
+		/// isSoundMuted sets the mute state of every effect and isMusicMuted sets the background music; true means muted.
 		/// </summary>
-		public void OnSoundInMain(bool a, bool b)
+		public void OnSoundInMain(bool isSoundMuted, bool isMusicMuted)
 		{
-			Sound_SpinWin.mute = a;
-			Sound_Spinning.mute = a;
-			Sound_SpinStop.mute = a;
-			Sound_BonusStart.mute = a;
-			Sound_BonusShoot.mute = a;
-			Sound_BonusDied.mute = a;
-			Sound_BonusGun.mute = a;
-			Sound_BonusHat.mute = a;
-			Sound_FreeSpinning.mute = a;
-			Sound_FreeResult.mute = a;
-			Sound_x2Win.mute = a;
-			Sound_x2Lose.mute = a;
-			Sound_Bigwin.mute = a;
-			Sound_Superwin.mute = a;
-			Sound_Jackpot.mute = a;
-			Sound_Click.mute = a;
-			Sound_ColumnEffect.mute = a;
-			Sound_Background.mute = b;
+			Sound_SpinWin.mute = isSoundMuted;
+			Sound_Spinning.mute = isSoundMuted;
+			Sound_SpinStop.mute = isSoundMuted;
+			Sound_BonusStart.mute = isSoundMuted;
+			Sound_BonusShoot.mute = isSoundMuted;
+			Sound_BonusDied.mute = isSoundMuted;
+			Sound_BonusGun.mute = isSoundMuted;
+			Sound_BonusHat.mute = isSoundMuted;
+			Sound_FreeSpinning.mute = isSoundMuted;
+			Sound_FreeResult.mute = isSoundMuted;
+			Sound_x2Win.mute = isSoundMuted;
+			Sound_x2Lose.mute = isSoundMuted;
+			Sound_Bigwin.mute = isSoundMuted;
+			Sound_Superwin.mute = isSoundMuted;
+			Sound_Jackpot.mute = isSoundMuted;
+			Sound_Click.mute = isSoundMuted;
+			Sound_ColumnEffect.mute = isSoundMuted;
+			Sound_Background.mute = isMusicMuted;
 		}
 		/// <summary>
 		/// Covers every source except Sound_Background. Music is muted separately through

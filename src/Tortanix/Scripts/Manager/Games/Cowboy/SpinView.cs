@@ -426,14 +426,14 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
 		/// Despite the name, this compares columns: same column, or either cell in the last column,
 		/// does not count.
 		/// </summary>
-		private bool CheckRow(int a, int b)
+		private bool CheckRow(int firstCell, int secondCell)
 		{
-			if (a % 5 == b % 5)
+			if (firstCell % 5 == secondCell % 5)
 			{
 				return false;
 			}
 
-			if (a % 5 == 4 || b % 5 == 4)
+			if (firstCell % 5 == 4 || secondCell % 5 == 4)
 			{
 				return false;
 			}

@@ -130,28 +130,28 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             }
         }
 
-        public void GetHistory(int a)
+        public void GetHistory(int page)
         {
-            GameManager.Instance.Connector.GetHistoryCowboy(a, CallHistory_One);
+            GameManager.Instance.Connector.GetHistoryCowboy(page, CallHistory_One);
             Container.SetActive(true);
         }
 
-        public void GetStatistic(int a, int b)
+        public void GetStatistic(int type, int page)
         {
-            GameManager.Instance.Connector.GetStatisticCowboy(a, b, CallJackPot_One);
+            GameManager.Instance.Connector.GetStatisticCowboy(type, page, CallJackPot_One);
             Container.SetActive(true);
             // The button for the category being shown is disabled so the same request cannot be
             // sent again from the dropdown.
-            Button_Jackpot.interactable = a != 1;
-            Button_Prize.interactable = a != 2;
-            Button_Bonus.interactable = a != 3;
+            Button_Jackpot.interactable = type != 1;
+            Button_Prize.interactable = type != 2;
+            Button_Bonus.interactable = type != 3;
 
-            if (a == 1)
+            if (type == 1)
             {
                 dropdownText.text = "X2000";
                 txtTitle.text = "Stat_X2000";
             }
-            else if (a == 2)
+            else if (type == 2)
             {
                 dropdownText.text = "X500";
                 txtTitle.text = "Stat_X500";

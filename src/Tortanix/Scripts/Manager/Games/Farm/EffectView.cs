@@ -92,15 +92,15 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		}
 
 		/// <summary>
-		/// a is the total win to count up to; b scales both the counting speed and the big/super
-		/// thresholds. If b is zero the step is zero and the count only ends through the stop
+		/// totalWin is the total win to count up to; betValue scales both the counting speed and the big/super
+		/// thresholds. If betValue is zero the step is zero and the count only ends through the stop
 		/// button.
 		/// </summary>
-		public void ShowBigwin(long a, long b)
+		public void ShowBigwin(long totalWin, long betValue)
 		{
 #region ShowBigwin
-			_last_totalWin = a;
-			_secAddToDisplay = b;
+			_last_totalWin = totalWin;
+			_secAddToDisplay = betValue;
 			_isPlaying = true;
 			winEffect.SetActive(true);
 			bigWinEffect.SetActive(true);
@@ -114,8 +114,8 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		{
 			#region _animateWinningNumber
 			_displayedWin = 0L;
-			// Per-tick step before the big-win threshold is 80*b/60; e.g. b=600 gives 800 per
-			// 0.025 s tick, so 80*b is reached in 60 ticks (1.5 s).
+			// Per-tick step before the big-win threshold is 80*betValue/60; e.g. betValue=600 gives 800 per
+			// 0.025 s tick, so 80*betValue is reached in 60 ticks (1.5 s).
 			long millAddToDisplay = 80L * _secAddToDisplay / 60L;
 			// Ends early when _isPlaying is cleared by the stop button or when the count reaches
 			// the total; either way the exact total is shown below.
@@ -127,11 +127,11 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 				}
 				else
 				{
-					// Past 80*b the step becomes a sixtieth of the total win, so the rest of the
+					// Past 80*betValue the step becomes a sixtieth of the total win, so the rest of the
 					// count takes at most about 60 ticks however large the win is.
 					millAddToDisplay = this._last_totalWin / 60L;
 					// Super-win overlay and enlarged text start once the shown amount reaches
-					// 150*b; ShowSuperWin is guarded, so calling it every tick replays nothing.
+					// 150*betValue; ShowSuperWin is guarded, so calling it every tick replays nothing.
 					if (this._displayedWin >= 150L * this._secAddToDisplay)
 					{
 						this.ShowSuperWin();
@@ -262,9 +262,9 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 			jackpotEffect.SetActive(false);
 		}
 
-		private void _animateJackpotNumber(long start, TextNumberHelper t)
+		private void _animateJackpotNumber(long start, TextNumberHelper numberText)
 		{
-			t.IncreaseFromZeroTo(start, 2);
+			numberText.IncreaseFromZeroTo(start, 2);
 		}
 
 		/// <summary>
@@ -290,33 +290,33 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		/// Type 1 shows a plain banner, 2..9 a single digit and 10..20 two digits; any other value
 		/// leaves the banners unchanged.
 		/// </summary>
-		private void ShowJackpotType(int t)
+		private void ShowJackpotType(int type)
 		{
 			#region ShowJackpotType
-			if (t == 1)
+			if (type == 1)
 			{
 				jackpotType_1.SetActive(true);
 				jackpotType_2.SetActive(false);
 				jackpotType_3.SetActive(false);
 				return;
 			}
-			if (t >= 2 && t <= 9)
+			if (type >= 2 && type <= 9)
 			{
 				jackpotType_1.SetActive(false);
 				jackpotType_2.SetActive(true);
 				jackpotType_3.SetActive(false);
-				jackpotHundred.sprite = this._spriteNumber[t];
+				jackpotHundred.sprite = this._spriteNumber[type];
 				return;
 			}
-			if (t >= 10 && t <= 20)
+			if (type >= 10 && type <= 20)
 			{
 				jackpotType_1.SetActive(false);
 				jackpotType_2.SetActive(false);
 				jackpotType_3.SetActive(true);
 				// Splits the tier into digit sprites, e.g. 15 gives tens 1 and ones 5;
 				// _spriteNumber must hold at least ten entries.
-				int num = t / 10;
-				int num2 = t % 10;
+				int num = type / 10;
+				int num2 = type % 10;
 				this.jackpotTen.sprite = this._spriteNumber[num];
 				this.jackpotOne.sprite = this._spriteNumber[num2];
 			}
@@ -332,7 +332,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 			{
 				this._displayedWin = this._last_totalWin;
 				this._isPlaying = false;
-				// A skip can jump past the 150*b threshold, so the super-win overlay is forced
+				// A skip can jump past the 150*betValue threshold, so the super-win overlay is forced
 				// here when the controller says this win qualifies.
 				if (Controller.IsSuperWin)
 				{

@@ -467,24 +467,24 @@ namespace Tortanix.Scripts.Manager.Games.TaiXiu
             return obj;
         }
 
-        private void OnToggle1Changed(bool arg0)
+        private void OnToggle1Changed(bool isOn)
         {
-            _SetToggle1(arg0);
+            _SetToggle1(isOn);
         }
 
-        private void OnToggle2Changed(bool arg0)
+        private void OnToggle2Changed(bool isOn)
         {
-            _SetToggle2(arg0);
+            _SetToggle2(isOn);
         }
 
-        private void OnToggle3Changed(bool arg0)
+        private void OnToggle3Changed(bool isOn)
         {
-            _SetToggle3(arg0);
+            _SetToggle3(isOn);
         }
 
-        private void OnToggle4Changed(bool arg0)
+        private void OnToggle4Changed(bool isOn)
         {
-            _SetToggle4(arg0);
+            _SetToggle4(isOn);
         }
     }
 }

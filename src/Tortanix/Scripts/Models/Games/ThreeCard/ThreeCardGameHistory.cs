@@ -13,12 +13,12 @@ namespace Tortanix.Scripts.Models.Games.ThreeCard
         public List<ThreeCardResult> Value { get; set; }
 
         /// <summary>
-        /// Orders histories by Key ascending; a null argument throws because a.Key is read without
+        /// Orders histories by Key ascending; a null argument throws because other.Key is read without
         /// a check.
         /// </summary>
-        public int CompareTo(ThreeCardGameHistory a)
+        public int CompareTo(ThreeCardGameHistory other)
         {
-            return this.Key.CompareTo(a.Key);
+            return this.Key.CompareTo(other.Key);
         }
     }
 }
