@@ -25,7 +25,7 @@ namespace ObroTor
         /// <summary>
         /// Defaults to gun 1 so a previous gun exists before the player has ever switched weapons.
         /// </summary>
-        public int    prevGunID     = 1;
+        public int    prevGunID     = CONFIG.GUN_ID_1;
         public bool   isTurnTarget;
         public float  currentFreeExp;
 

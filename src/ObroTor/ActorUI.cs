@@ -293,22 +293,22 @@ namespace ObroTor
             // Gun ids cycle through 1..9. Next on 9 wraps to 1, and previous on 1 wraps to 9.
             if (value)
             {
-                if (actorProp.currentGunID < 9)
+                if (actorProp.currentGunID < CONFIG.GUN_ID_9)
                 {
                     SendRequestChangTypeGun(actorProp.currentGunID + 1);
                 }
                 else
                 {
-                    SendRequestChangTypeGun(1);
+                    SendRequestChangTypeGun(CONFIG.GUN_ID_1);
                 }
             }
-            else if (actorProp.currentGunID > 1)
+            else if (actorProp.currentGunID > CONFIG.GUN_ID_1)
             {
                 SendRequestChangTypeGun(actorProp.currentGunID - 1);
             }
             else
             {
-                SendRequestChangTypeGun(9);
+                SendRequestChangTypeGun(CONFIG.GUN_ID_9);
             }
 
         }

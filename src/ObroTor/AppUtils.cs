@@ -53,14 +53,12 @@ namespace ObroTor
 				if (_number < 0L)
 				{
 					text = "z";
-					long num = _number;
-					text = num.ToString("N0") + text;
+					text = _number.ToString("N0") + text;
 				}
 				else if (_number == 0L)
 				{
 					text = "z";
-					long num2 = _number;
-					text = num2.ToString() + text;
+					text = _number.ToString() + text;
 				}
 				else
 				{
@@ -107,14 +105,12 @@ namespace ObroTor
 				if (_number < 0L)
 				{
 					text = "¢";
-					long num = _number;
-					text = num.ToString("N0") + text;
+					text = _number.ToString("N0") + text;
 				}
 				else if (_number == 0L)
 				{
 					text = "¢";
-					long num2 = _number;
-					text = num2.ToString() + text;
+					text = _number.ToString() + text;
 				}
 				else
 				{
@@ -161,14 +157,12 @@ namespace ObroTor
 				if (_number < 0L)
 				{
 					text = string.Empty;
-					long num = _number;
-					text = num.ToString("N0") + text;
+					text = _number.ToString("N0") + text;
 				}
 				else if (_number == 0L)
 				{
 					text = string.Empty;
-					long num2 = _number;
-					text = num2.ToString() + text;
+					text = _number.ToString() + text;
 				}
 				else
 				{
@@ -235,8 +229,7 @@ namespace ObroTor
 			{
 				if (_number < 0L)
 				{
-					long num = _number;
-					text = num.ToString("N0");
+					text = _number.ToString("N0");
 				}
 				else
 				{
@@ -279,15 +272,13 @@ namespace ObroTor
 				if (_number < 0L)
 				{
 					text = "z";
-					long num = _number;
 					// Multiplying by -1 removes the sign, because the bracket stands in for it.
-					text = "(" + (-1L * num).ToString("N0") + text;
+					text = "(" + (-1L * _number).ToString("N0") + text;
 				}
 				else if (_number == 0L)
 				{
 					text = "z";
-					long num2 = _number;
-					text = num2.ToString() + text;
+					text = _number.ToString() + text;
 				}
 				else
 				{
@@ -358,8 +349,7 @@ namespace ObroTor
 			{
 				_amountChanged = _maxTarget;
 			}
-			string text = _amountChanged + "/" + _maxTarget;
-			return text;
+			return _amountChanged + "/" + _maxTarget;
 		}
 
 		/// <summary>
@@ -464,8 +454,7 @@ namespace ObroTor
 		{
 			DateTime minValue = DateTime.MinValue;
 			DateTime dateTime = minValue.AddMilliseconds(_milllisecond);
-			string text = dateTime.ToString("mm:ss");
-			return text;
+			return dateTime.ToString("mm:ss");
 		}
 
 		public static void DebugLog(string _debugKey)

@@ -25,7 +25,7 @@ namespace ObroTor
             if (code == BACKGROUND_SCREEN_CODE.INGAME)
             {
                 // Random.Range with ints excludes the upper bound, so this picks 1 or 2.
-                int randomNumber = Random.Range((int)1, (int)3);
+                int randomNumber = Random.Range(1, 3);
 
                 background.sprite = PrefabManager.BackgroundInGameSprite(randomNumber);
             }

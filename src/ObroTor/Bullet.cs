@@ -69,8 +69,7 @@ namespace ObroTor
         }
         public Fish FindFishByIdFromBullet(int fishId)
         {
-            Fish fish = bancaGameLogic.fishCollection.GetFishById(fishId);
-            return fish;
+            return bancaGameLogic.fishCollection.GetFishById(fishId);
         }
     }
 }

@@ -34,8 +34,7 @@ namespace ObroTor
 		
 		public virtual Sprite GetBackground(Sprite currentSprite) 
 		{
-			Sprite sprite = currentSprite;
-			return sprite;
+			return currentSprite;
 		}
 		
 		public virtual void SendLoginMessage() 

@@ -161,7 +161,7 @@ namespace ObroTor
 			// used by the paging math. Changing one without the other leaves rows blank or records
 			// unreachable.
 			for (int i = 0; i < 9; i++) {
-				Transform elementTransform = (Instantiate (playHistoryElement.gameObject) as GameObject).transform;
+				Transform elementTransform = Instantiate (playHistoryElement.gameObject).transform;
 				// Clones are parented to the template's parent, so a layout group there orders
 				// them after the template.
 				elementTransform.SetParent (playHistoryElement.transform.parent);
@@ -174,7 +174,7 @@ namespace ObroTor
 			cashInElements = new List<HistoryCashElement> ();
 			cashInElements.Add (cashInHistoryElement);
 			for (int i = 0; i < 9; i++) {
-				Transform elementTransform = (Instantiate (cashInHistoryElement.gameObject) as GameObject).transform;
+				Transform elementTransform = Instantiate (cashInHistoryElement.gameObject).transform;
 				elementTransform.SetParent (cashInHistoryElement.transform.parent);
 				elementTransform.transform.localScale = Vector3.one;
 				cashInElements.Add (elementTransform.GetComponent<HistoryCashElement> ());
@@ -183,7 +183,7 @@ namespace ObroTor
 			cashOutElements = new List<HistoryCashElement> ();
 			cashOutElements.Add (cashOutHistoryElement);
 			for (int i = 0; i < 9; i++) {
-				Transform elementTransform = (Instantiate (cashOutHistoryElement.gameObject) as GameObject).transform;
+				Transform elementTransform = Instantiate (cashOutHistoryElement.gameObject).transform;
 				elementTransform.SetParent (cashOutHistoryElement.transform.parent);
 				elementTransform.transform.localScale = Vector3.one;
 				cashOutElements.Add (elementTransform.GetComponent<HistoryCashElement> ());
@@ -194,7 +194,7 @@ namespace ObroTor
 			// Buttons 2 to 10 are cloned from the first one, which keeps its own label and
 			// listener. Each clone gets the label i and opens page i - 1.
 			for (int i = 2; i <= 10; i++) {
-				Transform buttonTransform = (Instantiate (firstPlayPageButton.gameObject) as GameObject).transform;
+				Transform buttonTransform = Instantiate (firstPlayPageButton.gameObject).transform;
 				buttonTransform.SetParent (firstPlayPageButton.transform.parent);
 				buttonTransform.transform.localScale = Vector3.one;
 				buttonTransform.GetComponentInChildren<Text> ().text = i.ToString ();
@@ -213,7 +213,7 @@ namespace ObroTor
 			cashInPageNumberButtons = new List<Button> ();
 			cashInPageNumberButtons.Add (firstCashInPageButton);
 			for (int i = 2; i <= 10; i++) {
-				Transform buttonTransform = (Instantiate (firstCashInPageButton.gameObject) as GameObject).transform;
+				Transform buttonTransform = Instantiate (firstCashInPageButton.gameObject).transform;
 				buttonTransform.SetParent (firstCashInPageButton.transform.parent);
 				buttonTransform.transform.localScale = Vector3.one;
 				buttonTransform.GetComponentInChildren<Text> ().text = i.ToString ();
@@ -226,7 +226,7 @@ namespace ObroTor
 			cashOutPageNumberButtons = new List<Button> ();
 			cashOutPageNumberButtons.Add (firstCashOutPageButton);
 			for (int i = 2; i <= 10; i++) {
-				Transform buttonTransform = (Instantiate (firstCashOutPageButton.gameObject) as GameObject).transform;
+				Transform buttonTransform = Instantiate (firstCashOutPageButton.gameObject).transform;
 				buttonTransform.SetParent (firstCashOutPageButton.transform.parent);
 				buttonTransform.transform.localScale = Vector3.one;
 				buttonTransform.GetComponentInChildren<Text> ().text = i.ToString ();

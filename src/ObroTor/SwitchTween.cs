@@ -10,8 +10,7 @@ namespace ObroTor
 		/// </summary>
 		public static EaseType SwitchEaseType(EASE_TYPE type)
 		{
-			int num = (int)type;
-			return (EaseType)Enum.Parse(typeof(EaseType), num.ToString());
+			return (EaseType)Enum.Parse(typeof(EaseType), ((int)type).ToString());
 		}
 	}
 }

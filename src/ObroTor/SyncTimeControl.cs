@@ -23,16 +23,15 @@ namespace ObroTor
 			DateTime dateTime = DateTime.ParseExact(timeServerStr, StringDecryptor.Decrypt(611255288), CultureInfo.InvariantCulture);
 			float num = float.Parse(pingReceive) - float.Parse(pingSend);
 			this.serverTimeAtSync = (dateTime - DateTime.MinValue).TotalMilliseconds * 0.001f + num / 2f;
-			this.localTimeAtSync = (double)Time.realtimeSinceStartup;
+			this.localTimeAtSync = Time.realtimeSinceStartup;
 		}
 		/// <summary>
 		/// Adds local time elapsed since the last sync to the synced server time, all in seconds.
 		/// </summary>
 		public double GetCurrentTimeServer()
 		{
-			double num = (double)Time.realtimeSinceStartup;
-			double result = num - this.localTimeAtSync + this.serverTimeAtSync;
-			return result;
+			double num = Time.realtimeSinceStartup;
+			return num - this.localTimeAtSync + this.serverTimeAtSync;
 		}
 		private void Update()
 		{

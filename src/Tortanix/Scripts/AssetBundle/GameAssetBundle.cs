@@ -115,11 +115,11 @@ namespace Tortanix.Scripts.AssetBundle
             if (lstT.Count >= 3)
             {
                 if (_txtJackpot1)
-                    _txtJackpot1.IncreaseTo((long) lstT[0].Jackpot);
+                    _txtJackpot1.IncreaseTo(lstT[0].Jackpot);
                 if (_txtJackpot2)
-                    _txtJackpot2.IncreaseTo((long) lstT[1].Jackpot);
+                    _txtJackpot2.IncreaseTo(lstT[1].Jackpot);
                 if (_txtJackpot3)
-                    _txtJackpot3.IncreaseTo((long) lstT[2].Jackpot);
+                    _txtJackpot3.IncreaseTo(lstT[2].Jackpot);
             }
         }
 

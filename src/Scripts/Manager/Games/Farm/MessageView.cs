@@ -48,7 +48,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         {
             gameObject.SetActive(true);
             _contentText.text = message;
-            _infoText.text = info == null ? string.Empty : info.RoomID + " - " + (info.MoneyType == 1 ? "Zon" : "Zeni");
+            _infoText.text = info == null ? string.Empty : info.RoomID + " - " + (info.MoneyType == MoneyType.Zon ? "Zon" : "Zeni");
             _okText.text = button;
             _okButton.gameObject.SetActive((ButtonType)type == ButtonType.Ok);
             if (_hide != null)

@@ -55,9 +55,9 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         private int CurrentPage = 1;
         private int MaxPage;
 
-        private string[] linesList = new string[10];
-        private string[] prizeList = new string[10];
-        private string[] spinList = new string[10];
+        private string[] linesList = new string[TABLE_ROW];
+        private string[] prizeList = new string[TABLE_ROW];
+        private string[] spinList = new string[TABLE_ROW];
         private int total;
 
         private GameObject hotPanel;

@@ -142,7 +142,7 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
             // markers.
             for (int i = 0; i < listLine.Length - 1; i++)
             {
-                Image imgLine = Instantiate(ImgLine) as Image;
+                Image imgLine = Instantiate(ImgLine);
                 imgLine.transform.SetParent(goLine.transform);
                 imgLine.color = color;
                 if (i == 0)
@@ -201,8 +201,8 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         /// </summary>
         private Vector2 GetMiddlePoint(GameObject vectorA, GameObject vectorB)
         {
-            return new Vector2(((float)vectorA.transform.localPosition.x + (float)vectorB.transform.localPosition.x) / 2,
-                           ((float)vectorA.transform.localPosition.y + (float)vectorB.transform.localPosition.y) / 2);
+            return new Vector2((vectorA.transform.localPosition.x + vectorB.transform.localPosition.x) / 2,
+                           (vectorA.transform.localPosition.y + vectorB.transform.localPosition.y) / 2);
         }
 
         private float GetDistance(GameObject vectorA, GameObject vectorB)
@@ -212,11 +212,11 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
 
         private float GetAbsX(GameObject vectorA, GameObject vectorB)
         {
-            return Mathf.Abs((float)vectorA.transform.localPosition.x - (float)vectorB.transform.localPosition.x);
+            return Mathf.Abs(vectorA.transform.localPosition.x - vectorB.transform.localPosition.x);
         }
         private float GetAbsY(GameObject vectorA, GameObject vectorB)
         {
-            return Mathf.Abs((float)vectorA.transform.localPosition.y - (float)vectorB.transform.localPosition.y);
+            return Mathf.Abs(vectorA.transform.localPosition.y - vectorB.transform.localPosition.y);
         }
     }
 }
