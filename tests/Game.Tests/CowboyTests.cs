@@ -324,7 +324,9 @@ namespace Game.Tests
             string auto = Pop + "/CAB_AutoSpinView", setting = auto + "/Auto Setting";
             Player.Run("click " + Menu + "/BtnAuto");
             Player.Run("click " + auto + "/Auto Spin/Btn6");
+            Player.Run("click " + setting + "/dropdown");
             Player.Run("click " + setting + "/dropdownList/itemSpin50");
+            Assert.Equal("50", Text(setting + "/dropdown/Text"));
             Player.Run("click " + auto + "/Close/close");
             Player.Run("click " + Menu + "/BtnAuto");
             Player.Run("click " + auto + "/Auto Spin/Btn6");
