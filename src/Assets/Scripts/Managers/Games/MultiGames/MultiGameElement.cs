@@ -51,14 +51,12 @@ namespace Assets.Scripts.Managers.Games.MultiGames
         }
 
         /// <summary>
-        /// The slot is marked empty first, so that the main game can move into it; AddGame hides
-        /// the slots left empty.
+        /// AddGame frees this slot, so that the main game can move into it, and hides the slots
+        /// left empty.
         /// </summary>
         private void ShowMain()
         {
-            EGame gameId = GameId;
-            GameId = EGame.NotChoose;
-            MultiGameManager.Instance.AddGame(gameId);
+            MultiGameManager.Instance.AddGame(GameId);
         }
 
         private void Free()
