@@ -150,7 +150,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 
 		/// <summary>
 		/// Snapshots the balance of the current money type so the balance limits are checked
-		/// against it, and starts a fresh condition list.
+		/// against it.
 		/// </summary>
 		private void OnBtnSpinAllClick()
 		{
@@ -166,7 +166,6 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 				m_DefaultMoney = Model.ZonBalance;
 			}
 			Reset();
-			m_Config.List = new List<ConditionModel>();
 			m_Config.Lines = Model.LineNumber;
 			m_Config.RoomId = Model.RoomId;
 			m_Config.MoneyType = Model.MoneyType;

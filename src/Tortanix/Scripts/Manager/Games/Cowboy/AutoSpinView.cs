@@ -142,8 +142,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         }
 
         /// <summary>
-        /// The settings page always starts at 5000 spins and sets the dropdown label to match, and it
-        /// takes a fresh condition list each time it opens.
+        /// The settings page always starts at 5000 spins and sets the dropdown label to match.
         /// </summary>
         private void OnSettingButtonClick()
         {
@@ -156,7 +155,6 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
             _checkBalance = Model.MoneyType == 0 ? Model.ZeniBalance : Model.ZonBalance;
             Reset();
 
-            _autoServerConfig.List = new List<ConditionModel>();
             _autoServerConfig.Lines = Model.LineNumber;
             _autoServerConfig.RoomId = Model.RoomId;
             _autoServerConfig.MoneyType = Model.MoneyType;
