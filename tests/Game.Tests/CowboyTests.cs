@@ -5,7 +5,9 @@ using System.Linq;
 using GameServer;
 using Host;
 using Tortanix.Scripts.Connection;
+using Tortanix.Scripts.Enums;
 using Tortanix.Scripts.Manager.Games.Cowboy;
+using Tortanix.Scripts.Managers.Games.MultiGames;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -165,6 +167,28 @@ namespace Game.Tests
             Assert.Equal("10.000", Text(Pop + "/CAB_FreeSpinView/ResultRoot/TotalText"));
             Assert.Equal(before - 2500 + 5 * 2000, a.ZonBalance);
             Assert.True(Until(() => Cowboy.CurSubGame == Cowboy.Controller.NormalController && Text(Balance) == "1.007.500"));
+        }
+
+        [Fact]
+        public void FreeSpins_StartedMinimized_ShowTheSpinsLeftOnReturn_AndStartOnce()
+        {
+            Account a = Open();
+            long before = a.ZonBalance;
+            int[] win = Line1(11, 3);
+            Rig(Cells(Lose.Take(5).Select((s, i) => FreeTop[i]).Concat(Lose.Skip(5)).ToArray()),
+                Cells(win), Cells(win), Cells(win), Cells(win), Cells(win));
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnSpin").interactable));
+            Player.Run("click " + Menu + "/BtnSpin");
+            MultiGameManager.Instance.AddGame(EGame.TaiXiu);
+            Assert.True(Until(() => Cowboy.Controller.FreeController._isFreeSpinMinimize && Cowboy.Model.TotalFreeSpin < 4, 30));
+
+            MultiGameManager.Instance.AddGame(EGame.Cowboy);
+            string view = Pop + "/CAB_FreeSpinView";
+            Assert.False(Commands.Find(view + "/TraditionRoot").activeSelf);
+            Assert.True(Commands.Find(view + "/HistoryRoot").activeInHierarchy);
+            Assert.Equal(Cowboy.Model.TotalFreeSpin.ToString(), Text(view + "/HistoryRoot/FreeText"));
+            Assert.True(Until(() => Cowboy.CurSubGame == Cowboy.Controller.NormalController, 60));
+            Assert.Equal(before - 2500 + 5 * 2000, a.ZonBalance);
         }
 
         [Fact]

@@ -29,10 +29,11 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
 
         private void MultiGameManager_OnShowMainGame(Tortanix.Scripts.Enums.EGame game)
         {
-            // Reopens the view only for this game, and only for a round that began minimized.
+            // Reopens the view only for this game, and only for a round that began minimized: the
+            // round is already running, so it shows the spins left, not the start screen.
             if (game == Tortanix.Scripts.Enums.EGame.Cowboy && _isFreeSpinMinimize)
             {
-                View.FreeView.Show(Model.TotalFreeSpin);
+                View.FreeView.SetFreeRemain(Model.TotalFreeSpin);
             }
         }
 

@@ -30,9 +30,9 @@ namespace Tortanix.Scripts.Manager.Games.Farm
 		private void _onShowMainGame(EGame game)
 		{
 			#region _onShowMainGame
-			if (game == EGame.VQZ && _isFreeSpinMinimize)
+			if (game == EGame.Farm && _isFreeSpinMinimize)
 			{
-				View.FreeView.Show(Model.TotalFreeSpin);
+				View.FreeView.SetFreeRemain(Model.TotalFreeSpin);
 			}
 			#endregion _onShowMainGame
 		}

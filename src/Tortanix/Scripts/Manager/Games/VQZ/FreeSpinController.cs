@@ -35,7 +35,7 @@ namespace Tortanix.Scripts.Manager.Games.VQZ
         {
             if (game == EGame.VQZ && _isFreeSpinMinimize)
             {
-                View.FreeView.Show(Model.TotalFreeSpin);
+                View.FreeView.SetFreeRemain(Model.TotalFreeSpin);
             }
         }
         //SubGame
