@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using GameServer;
 using Host;
+using Tortanix.Scripts.Enums;
 using Tortanix.Scripts.Manager.Games.Farm;
+using Tortanix.Scripts.Managers.Games.MultiGames;
 using Tortanix.Scripts.Models.Games.Farm;
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,10 +52,11 @@ namespace Game.Tests
         }
 
         /// <summary>A new account opens Farm from the lobby tile (in trial play), then plays Zon in room 1 unless told to stay.</summary>
-        private Account Open(bool real = true)
+        private Account Open(bool real = true, Action<Account> before = null)
         {
             string name = "fm" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Account account = Backend.Server.OpenAccount(name, "123456", false);
+            before?.Invoke(account);
             StartLobby();
             Login(name);
             Assert.True(Until(() => GameManager.Instance.IsLogin));
@@ -229,6 +232,37 @@ namespace Game.Tests
             Assert.Equal("18.000", Text(result + "/TxtTotalFree"));
             Assert.Equal(before + 18000, a.ZonBalance);
             Assert.True(Until(() => Farm.CurSubGame == Farm.Controller.NormalController && Text(Balance) == Utils.NumberGroup(before + 18000)));
+        }
+
+        [Fact]
+        public void FreeTickets_AreFarmsOwn_AndJoinTheirRoom()
+        {
+            Account a = Open(false, x =>
+            {
+                Backend.Server.GiveFreeTickets(x, 203, 1, 5);
+                Backend.Server.GiveFreeTickets(x, FarmServerHub.GameId, 2, 3);
+            });
+            Assert.True(Until(() => Farm.Model.RoomId == 2 && Farm.Model.FreeTickets == 3));
+            Assert.Equal(2, Backend.Server.Farm.SeatOf(a).Room);
+        }
+
+        [Fact]
+        public void FreeSpins_StartedMinimized_ShowTheSpinsLeftOnReturn()
+        {
+            Account a = Open();
+            int[] scatters = new[] { 3, 5, 3, 7, 3, 9, 10, 11, 4, 5 }.Concat(Bottom).ToArray();
+            Rig(new[] { Cells(scatters) }.Concat(Enumerable.Repeat(Cells(Line1(11, 3)), 5)).ToArray());
+            Assert.True(Until(() => Get<Button>(Menu + "/BtnSpin").interactable));
+            Player.Run("click " + Menu + "/BtnSpin");
+            MultiGameManager.Instance.AddGame(EGame.TaiXiu);
+            Assert.True(Until(() => Farm.Controller.FreeController._isFreeSpinMinimize && Farm.Model.TotalFreeSpin < 4, 30));
+
+            MultiGameManager.Instance.AddGame(EGame.Farm);
+            string view = Pop + "/BXN_FreeSpinView";
+            Assert.False(Commands.Find(view + "/StartPopup").activeSelf);
+            Assert.True(Commands.Find(view + "/WinPopup").activeInHierarchy);
+            Assert.Equal(Farm.Model.TotalFreeSpin.ToString(), Text(view + "/WinPopup/TxtTimeCountdown"));
+            Assert.True(Until(() => Farm.CurSubGame == Farm.Controller.NormalController, 60));
         }
 
         [Fact]

@@ -426,6 +426,16 @@ namespace Tortanix.Scripts.Connection
         }
 
         /// <summary>
+        /// The free tickets of the Farm game, room by room; the reply is read whole, and a failed
+        /// request gives null.
+        /// </summary>
+        public void GetFreeTicketFarm(Action<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel> done)
+        {
+            Send<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel>(Domain.SlotGetFreeTicket + "?gameId=" + (int)EGame.Farm, null,
+                (model, response) => done(model), () => done(null));
+        }
+
+        /// <summary>
         /// A page of the player's Cowboy spins, newest first.
         /// </summary>
         public void GetHistoryCowboy(int page, Action<Tortanix.Scripts.Models.Games.Cowboy.HistoryModel> done)

@@ -36,7 +36,7 @@ namespace Tortanix.Scripts.Connection
         {
             base.InitDone();
             // The room is joined only inside OnFreeTicket, so joining waits for this response.
-            GameManager.Instance.Connector.GetFreeTicketCowboy(OnFreeTicket);
+            GameManager.Instance.Connector.GetFreeTicketFarm(OnFreeTicket);
             PopupManager.Instance.HideLoading();
         }
 

@@ -4,7 +4,7 @@ using Tortanix.Scripts.Models.Games.Farm;
 using Tortanix.Scripts.Models.Games.VQZ;
 using GamePlayer = Tortanix.Scripts.Models.Games.Farm.GamePlayer;
 using MessageInfo = Tortanix.Scripts.Models.Games.Farm.MessageInfo;
-using FreeTicketModel = Tortanix.Scripts.Models.Games.VQZ.FreeTicketModel;
+using FreeTicketModel = Tortanix.Scripts.Models.Games.Farm.FreeTicketModel;
 
 namespace Tortanix.Scripts.Manager.Games.Farm
 {
@@ -477,7 +477,7 @@ namespace Tortanix.Scripts.Manager.Games.Farm
         {
             if (Model.MoneyType == 0)
             {
-                GameManager.Instance.Connector.GetFreeTicketVQZ(HandleGetFreeTicket);
+                GameManager.Instance.Connector.GetFreeTicketFarm(HandleGetFreeTicket);
             }
             else
             {
