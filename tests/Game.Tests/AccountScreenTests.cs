@@ -114,6 +114,7 @@ namespace Game.Tests
             Player.Run("click " + form + "/btn_submit");
             Assert.True(Until(() => Shown(Message) == "Message_-999000"));
             Assert.Equal("123456", account.Password);
+            Assert.False(Commands.Find(Popups + "/PopupLoading").activeSelf);
 
             Assert.True(Until(() => Backend.Log.Count(l => l.StartsWith("captcha for " + account.Username)) == 2));
             Player.Run("type " + form + "/input_captcha " + LastCaptcha());

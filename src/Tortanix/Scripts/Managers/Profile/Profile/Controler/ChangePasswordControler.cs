@@ -158,6 +158,7 @@ namespace Tortanix.Scripts.Managers.Profile.Profile.Controler
 
         void OnChangePasswordComplete(Models.ResponseModel error)
         {
+            BDontDestroySingleton<PopupManager>.Instance.HideLoading();
             OnClickCaptcha();
             // Failure always shows the message mapped from the fixed code -999000, whatever the
             // response holds.
