@@ -309,6 +309,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         {
             // Switching category clears the table and restarts at page 1 of that category.
             Selected = 1;
+            CurrentPage = 1;
             ResetJackpot();
             GetStatistic(Selected, 1);
             Dropdown.SetActive(false);
@@ -317,6 +318,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         private void Dropdown_Prize()
         {
             Selected = 2;
+            CurrentPage = 1;
             ResetJackpot();
             GetStatistic(Selected, 1);
             Dropdown.SetActive(false);
@@ -325,6 +327,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         private void Dropdown_Bonus()
         {
             Selected = 3;
+            CurrentPage = 1;
             ResetJackpot();
             GetStatistic(Selected, 1);
             Dropdown.SetActive(false);
