@@ -392,15 +392,13 @@ namespace ObroTor
 
 		/// <summary>
 		/// A valid username has only ASCII letters, digits and underscore. It must start with a
-		/// letter and end with a digit. The check that it ends with a letter can never pass
-		/// together with the check that it ends with a digit, so this method always returns false
-		/// for every input.
+		/// letter and end with a digit.
 		/// </summary>
 		public static bool ValidateUsername(string username)
 		{
 			Regex regex = new Regex("^[a-zA-Z0-9_]+$");
 			Regex regex2 = new Regex("^[a-zA-Z]+");
-			Regex regex3 = new Regex("[a-zA-Z]+$");
+			Regex regex3 = new Regex("[0-9]+$");
 			Regex regex4 = new Regex("^[a-zA-Z]+\\w*\\d$");
 			if (!regex.IsMatch(username))
 			{

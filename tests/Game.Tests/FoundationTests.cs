@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Tortanix.Scripts.Configs;
+using Tortanix.Scripts.Enums;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,31 @@ namespace Game.Tests
             Assert.NotEqual("Xin chào 123", cipher);
             Assert.Equal("Xin chào 123", aes.Decrypt(cipher, null));
             Assert.Equal(string.Empty, aes.Decrypt("not base64!", null));
+        }
+
+        [Fact]
+        public void GameConfig_TakesAShortVersionWhole()
+        {
+            string version = Application.version;
+            try
+            {
+                Application.version = "1.0.0";
+                Assert.StartsWith(new DomainConfig(EConfigType.Alpha).AssetBundleUrl + "1.0.0/*", GameConfig.GetConfigAlpha().DomainConfig.AssetBundleUrl);
+                Assert.StartsWith(new DomainConfig(EConfigType.Real).AssetBundleUrl + "1.0.0/*", GameConfig.GetConfigPublic().DomainConfig.AssetBundleUrl);
+            }
+            finally
+            {
+                Application.version = version;
+            }
+        }
+
+        [Fact]
+        public void ValidateUsername_WantsALetterFirstAndADigitLast()
+        {
+            Assert.True(ObroTor.AppUtils.ValidateUsername("player7"));
+            Assert.False(ObroTor.AppUtils.ValidateUsername("player"));
+            Assert.False(ObroTor.AppUtils.ValidateUsername("7player7"));
+            Assert.False(ObroTor.AppUtils.ValidateUsername("play er7"));
         }
 
         [Fact]

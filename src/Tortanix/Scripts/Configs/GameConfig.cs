@@ -61,10 +61,9 @@ namespace Tortanix.Scripts.Configs
             GameConfig config = new GameConfig();
 
             config.DomainConfig = new DomainConfig(EConfigType.Alpha);
-            // Substring(0, 6) throws ArgumentOutOfRangeException if Application.version is shorter
-            // than six characters. The suffix is appended once to the DomainConfig created just
-            // above.
-            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, 6) + StringDecryptor.Decrypt(611281412);
+            // At most the first six characters of Application.version are taken. The suffix is
+            // appended once to the DomainConfig created just above.
+            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, Mathf.Min(6, Application.version.Length)) + StringDecryptor.Decrypt(611281412);
 
             config.ButtonConfig = ButtonConfig.GetDefault();
             
@@ -100,7 +99,7 @@ namespace Tortanix.Scripts.Configs
         {
             GameConfig config = new GameConfig();
             config.DomainConfig = new DomainConfig(EConfigType.Real);
-            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, 6) + StringDecryptor.Decrypt(611281412);
+            config.DomainConfig.AssetBundleUrl += Application.version.Substring(0, Mathf.Min(6, Application.version.Length)) + StringDecryptor.Decrypt(611281412);
 
             config.ButtonConfig = ButtonConfig.GetDefault();
             
