@@ -138,6 +138,7 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
 
         public void GetStatistic(int type, int page)
         {
+            CurrentPage = page;
             GameManager.Instance.Connector.GetStatisticCowboy(type, page, CallJackPot_One);
             Container.SetActive(true);
             // The button for the category being shown is disabled so the same request cannot be
@@ -309,7 +310,6 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         {
             // Switching category clears the table and restarts at page 1 of that category.
             Selected = 1;
-            CurrentPage = 1;
             ResetJackpot();
             GetStatistic(Selected, 1);
             Dropdown.SetActive(false);
@@ -318,7 +318,6 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         private void Dropdown_Prize()
         {
             Selected = 2;
-            CurrentPage = 1;
             ResetJackpot();
             GetStatistic(Selected, 1);
             Dropdown.SetActive(false);
@@ -327,7 +326,6 @@ namespace Tortanix.Scripts.Manager.Games.Cowboy
         private void Dropdown_Bonus()
         {
             Selected = 3;
-            CurrentPage = 1;
             ResetJackpot();
             GetStatistic(Selected, 1);
             Dropdown.SetActive(false);
