@@ -416,23 +416,28 @@ namespace Tortanix.Scripts.Connection
         }
 
         /// <summary>
-        /// The free tickets of the Cowboy game, room by room; the reply is read whole, and a failed
+        /// The free tickets of one slot game, room by room; the reply is read whole, and a failed
         /// request gives null.
         /// </summary>
-        public void GetFreeTicketCowboy(Action<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel> done)
+        private void GetFreeTicket<T>(EGame game, Action<T> done) where T : class
         {
-            Send<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel>(Domain.SlotGetFreeTicket + "?gameId=" + (int)EGame.Cowboy, null,
-                (model, response) => done(model), () => done(null));
+            Send<T>(Domain.SlotGetFreeTicket + "?gameId=" + (int)game, null, (model, response) => done(model), () => done(null));
         }
 
         /// <summary>
-        /// The free tickets of the Farm game, room by room; the reply is read whole, and a failed
-        /// request gives null.
+        /// The free tickets of the Cowboy game.
+        /// </summary>
+        public void GetFreeTicketCowboy(Action<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel> done)
+        {
+            GetFreeTicket(EGame.Cowboy, done);
+        }
+
+        /// <summary>
+        /// The free tickets of the Farm game.
         /// </summary>
         public void GetFreeTicketFarm(Action<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel> done)
         {
-            Send<Tortanix.Scripts.Models.Games.Farm.FreeTicketModel>(Domain.SlotGetFreeTicket + "?gameId=" + (int)EGame.Farm, null,
-                (model, response) => done(model), () => done(null));
+            GetFreeTicket(EGame.Farm, done);
         }
 
         /// <summary>
@@ -453,13 +458,11 @@ namespace Tortanix.Scripts.Connection
         }
 
         /// <summary>
-        /// The free tickets of the VQZ game, room by room; the reply is read whole, and a failed
-        /// request gives null.
+        /// The free tickets of the VQZ game.
         /// </summary>
         public void GetFreeTicketVQZ(Action<Tortanix.Scripts.Models.Games.VQZ.FreeTicketModel> done)
         {
-            Send<Tortanix.Scripts.Models.Games.VQZ.FreeTicketModel>(Domain.SlotGetFreeTicket + "?gameId=" + (int)EGame.VQZ, null,
-                (model, response) => done(model), () => done(null));
+            GetFreeTicket(EGame.VQZ, done);
         }
 
         /// <summary>
