@@ -33,7 +33,8 @@ namespace GameServer
         private readonly List<Account> accounts = new List<Account>();
         private readonly Dictionary<string, Account> sessions = new Dictionary<string, Account>();
         private readonly Dictionary<string, (Account account, string code)> pendingOtp = new Dictionary<string, (Account, string)>();
-        public Random Random = new Random();
+        /// <summary>Safe on many threads, as the tables' timers and the requests draw from it at once.</summary>
+        public Random Random = Random.Shared;
 
         public Account Add(string username, string password, bool needOtp)
         {
